@@ -1,0 +1,37 @@
+/*
+ * Calls a public method by name through reflection, with no arguments, on obj; an empty name or a
+ * method that is not found does nothing.
+ */
+using System;
+using System.Reflection;
+
+
+namespace  BLL
+{
+    public class MethodRefelect
+    {
+        public static void InvokeMethod(Object obj, string assemblyName, string className, string publicMethodName)
+        {
+            string methodName = publicMethodName;
+            if (string.IsNullOrEmpty(methodName))
+            {   
+            }
+            else
+            {
+                Assembly ass = Assembly.Load(assemblyName);
+                // The type is looked up as the assembly name, a dot, then the class name, so "BLL"
+                // and "X" search for "BLL.X".
+                Type type = ass.GetType(assemblyName + "." + className);
+                MethodInfo method = type.GetMethod(methodName);
+
+                if (method == null)
+                {   
+                    return;
+                }
+                method.Invoke(obj, null);
+            }
+        }
+
+
+    }
+}
