@@ -504,7 +504,7 @@ namespace BLL
         /// </summary>
         public static ListItem[] OrderTimeList()
         {
-            ListItem[] items = new ListItem[15];
+            ListItem[] items = new ListItem[14];
             // Declared nullable so it can live outside the loop. The i == 0 branch assigns it
             // before any .Value is read.
             DateTime? StartTime =null;

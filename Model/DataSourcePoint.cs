@@ -1,0 +1,9 @@
+namespace Model
+{
+    public class DataSourcePoint
+    {
+        public string PointText { get; set; }
+
+        public string PointValue { get; set; }
+    }
+}

@@ -1,0 +1,55 @@
+using System;
+using System.IO;
+using System.Web;
+using System.Web.Hosting;
+using System.Web.SessionState;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace BLL.Tests
+{
+    /// <summary>
+    /// Makes this app domain an ASP.NET application rooted in a fresh folder and starts a request in
+    /// it, with a session, so that HttpContext, Server.MapPath, HttpRuntime.Cache and forms
+    /// authentication work, and Funs.DB hands out a new context for the request.
+    /// </summary>
+    public static class Web
+    {
+        public static readonly string Root = CreateRoot();
+
+        private static string CreateRoot()
+        {
+            string root = Path.Combine(Path.GetTempPath(), "bll-tests-" + Guid.NewGuid().ToString("N")) + Path.DirectorySeparatorChar;
+            Directory.CreateDirectory(root);
+            AppDomain domain = AppDomain.CurrentDomain;
+            domain.SetData(".appDomain", "*");
+            domain.SetData(".appPath", root);
+            domain.SetData(".appVPath", "/");
+            domain.SetData(".hostingVirtualPath", "/");
+            domain.SetData(".hostingInstallDir", Path.GetDirectoryName(typeof(object).Assembly.Location));
+            domain.SetData(".appId", "bll-tests");
+            return root;
+        }
+
+        public static HttpContext BeginRequest()
+        {
+            HttpContext context = new HttpContext(new SimpleWorkerRequest("default.aspx", "", new StringWriter()));
+            SessionStateUtility.AddHttpSessionStateToContext(context, new HttpSessionStateContainer(Guid.NewGuid().ToString("N"),
+                new SessionStateItemCollection(), new HttpStaticObjectsCollection(), 20, true, HttpCookieMode.UseCookies, SessionStateMode.InProc, false));
+            HttpContext.Current = context;
+            return context;
+        }
+    }
+
+    /// <summary>
+    /// Base of the tests: each test runs in a request of its own.
+    /// </summary>
+    public abstract class WebTest
+    {
+        protected WebTest()
+        {
+            Web.BeginRequest();
+        }
+    }
+}
