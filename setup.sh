@@ -16,10 +16,10 @@ fi
 # PostgreSQL stands in for SQL Server: a fresh database from compat.sql and the schema.
 pg_ctlcluster 15 main start 2>/dev/null || true
 until pg_isready -q -h 127.0.0.1; do sleep 1; done
-su postgres -c "psql -q -v ON_ERROR_STOP=1" <<'SQL'
-DROP DATABASE IF EXISTS sggl_test;
-DO $$ BEGIN CREATE ROLE sggl LOGIN PASSWORD 'sggl'; EXCEPTION WHEN duplicate_object THEN NULL; END $$;
-CREATE DATABASE sggl_test OWNER sggl;
+su postgres -c "psql -q -v ON_ERROR_STOP=1" <<SQL
+DROP DATABASE IF EXISTS ${SGGL_DB:-sggl_test};
+DO \$\$ BEGIN CREATE ROLE sggl LOGIN PASSWORD 'sggl'; EXCEPTION WHEN duplicate_object THEN NULL; END \$\$;
+CREATE DATABASE ${SGGL_DB:-sggl_test} OWNER sggl;
 SQL
-PGPASSWORD=sggl psql -q -h 127.0.0.1 -U sggl -d sggl_test -v ON_ERROR_STOP=1 -f stubs/SqlServer/compat.sql -f Model/SGGLDB.sql >/dev/null
+PGPASSWORD=sggl psql -q -h 127.0.0.1 -U sggl -d "${SGGL_DB:-sggl_test}" -v ON_ERROR_STOP=1 -f stubs/SqlServer/compat.sql -f Model/SGGLDB.sql >/dev/null
 
