@@ -11,7 +11,7 @@ class Program
         string main = SQLHelper.GetNewID(), sub = SQLHelper.GetNewID();
         Base_UnitService.AddUnit(new Model.Base_Unit { UnitId = main, UnitCode = "01", UnitName = "Main contractor", IsMain = true, IsSubUnit = false });
         Base_UnitService.AddUnit(new Model.Base_Unit { UnitId = sub, UnitCode = "02", UnitName = "Pipe subcontractor", IsSubUnit = true });
-        Project_UnitService.AddProject_Unit(new Model.Project_Unit { ProjectId = projectId, UnitId = sub, UnitType = "2", InTime = DateTime.Today });
+        Project_UnitService.AddProject_Unit(new Model.Project_Unit { ProjectId = projectId, UnitId = sub, UnitType = "4", InTime = DateTime.Today });
 
         Console.WriteLine("Units: " + ConvertObject.ConvertUnitNameById(main + "|" + sub));
         foreach (Model.Base_Unit unit in Base_UnitService.GetSubUnits(projectId))
