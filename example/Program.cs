@@ -18,6 +18,6 @@ class Program
         {
             Console.WriteLine("Sub-unit of the project: " + unit.UnitCode + " " + unit.UnitName);
         }
-        Console.WriteLine("Unit type: " + Base_UnitService.ConvertUnitTypeStr("2"));
+        Console.WriteLine("Its type in the project: " + Base_UnitService.ConvertUnitTypeStr(Project_UnitService.GetProject_UnitByProjectIdUnitId(projectId, sub).UnitType));
     }
 }

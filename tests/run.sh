@@ -9,9 +9,10 @@ bash setup.sh
 dotnet build tests/Tests.csproj -c Release -nologo -v q
 bash stubs/native/build.sh tests/bin/Release/net48
 runner="$(dotnet nuget locals global-packages -l | sed 's/^global-packages: //')/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe"
-mono "$runner" tests/bin/Release/net48/BLL.Tests.dll -noshadow -nologo "$@" 2>&1 | tee /tmp/bll-tests.log || true
+log=$(mktemp)
+mono "$runner" tests/bin/Release/net48/BLL.Tests.dll -noshadow -nologo "$@" 2>&1 | tee "$log" || true
 # xunit's summary line "Total: N, Errors: E, Failed: F, Skipped: S" becomes "N passed, N failed".
-python3 - /tmp/bll-tests.log <<'PY'
+python3 - "$log" <<'PY'
 import re, sys
 m = re.findall(r"Total: (\d+), Errors: (\d+), Failed: (\d+), Skipped: (\d+)", open(sys.argv[1]).read())
 total, errors, failed, skipped = map(int, m[-1]) if m else (0, 1, 0, 0)
