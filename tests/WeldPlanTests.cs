@@ -1,0 +1,212 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using BLL.API;
+using Model;
+using Model.APIItem;
+using Xunit;
+
+namespace BLL.Tests
+{
+    public class WeldPlanTests : WebTest
+    {
+        private static string NewId()
+        {
+            return SQLHelper.GetNewID();
+        }
+
+        private static Weld_UsingPlan AddPlan(string welderId, DateTime? orderDate, string orderTime, bool? isCancel)
+        {
+            var plan = new Weld_UsingPlan { UsingPlanId = NewId(), WeldId = NewId(), UsingManOne = welderId, InPutDate = orderDate, OrderDate = orderDate, OrderTime = orderTime, IsCancel = isCancel };
+            UsingPlanService.AddUsingPlan(plan);
+            return plan;
+        }
+
+        [Fact]
+        public void UsagePlansAreBookedCancelledAndFinished()
+        {
+            string welder = NewId(), slot = "T" + NewId();
+            var day = new DateTime(2026, 4, 1);
+            var plan = new Weld_UsingPlan
+            {
+                UsingPlanId = NewId(), WeldId = NewId(), ProjectId = NewId(), UsingManOne = welder, UsingManTwo = "second", Amount = 2.5M, InPutDate = day, OrderDate = day, OrderTime = slot,
+                IsCancel = false, IsSteelStru = true, IsFinish = true, FinishMan = "ignored", IsNeedConfirm = true
+            };
+            UsingPlanService.AddUsingPlan(plan);
+            var notCancelled = AddPlan(welder, day, slot, null);
+            AddPlan(welder, day, slot, true);
+            Web.BeginRequest();
+            var stored = UsingPlanService.GetUsingPlanById(plan.UsingPlanId);
+            Assert.Equal(2.5M, stored.Amount);
+            Assert.True(stored.IsSteelStru);
+            Assert.Null(stored.IsFinish);
+            Assert.Null(stored.FinishMan);
+            Assert.Null(stored.IsNeedConfirm);
+            // Only plans whose IsCancel is false are the welder's current ones; the second welder is not matched.
+            Assert.Equal(new[] { plan.UsingPlanId }, UsingPlanService.GetWelderCurTimePlan(welder, day, slot).Select(x => x.UsingPlanId));
+            Assert.Empty(UsingPlanService.GetWelderCurTimePlan(welder, day.AddDays(1), slot));
+            Assert.Equal(3, UsingPlanService.GetUsingPlanByWelderId(welder).Count);
+            Assert.Empty(UsingPlanService.GetUsingPlanByWelderId("second"));
+            Assert.Equal(1, UsingPlanService.GetUsingPlanByWeldId(plan.WeldId));
+
+            UsingPlanService.UpdateIsSubmit(plan.UsingPlanId);
+            UsingPlanService.UpdateIsFinish(plan.UsingPlanId, "finisher");
+            UsingPlanService.UpdateIsNeedConfirm(plan.UsingPlanId, true);
+            UsingPlanService.UpdateIsCancel(plan.UsingPlanId, "ill");
+            Web.BeginRequest();
+            stored = UsingPlanService.GetUsingPlanById(plan.UsingPlanId);
+            Assert.True(stored.IsSubmit);
+            Assert.True(stored.IsFinish);
+            Assert.Equal("finisher", stored.FinishMan);
+            Assert.True(stored.IsNeedConfirm);
+            Assert.True(stored.IsCancel);
+            Assert.Equal("ill", stored.CancelResult);
+            Assert.True((DateTime.Now - stored.CancelDate.Value).Duration() < TimeSpan.FromMinutes(5));
+            Assert.Empty(UsingPlanService.GetWelderCurTimePlan(welder, day, slot));
+
+            // The full update leaves the finish and confirmation marks as they are.
+            UsingPlanService.UpdateUsingPlanIsFinish(plan.UsingPlanId, false);
+            UsingPlanService.UpdateUsingPlan(new Weld_UsingPlan { UsingPlanId = notCancelled.UsingPlanId, UsingManOne = welder, OrderDate = day, OrderTime = slot, IsCancel = false, Amount = 4 });
+            UsingPlanService.UpdateUsingPlan(new Weld_UsingPlan { UsingPlanId = plan.UsingPlanId, UsingManOne = welder, Amount = 1, IsCancel = true });
+            Web.BeginRequest();
+            stored = UsingPlanService.GetUsingPlanById(plan.UsingPlanId);
+            Assert.Equal(1M, stored.Amount);
+            Assert.False(stored.IsFinish);
+            Assert.Equal("finisher", stored.FinishMan);
+            Assert.True(stored.IsNeedConfirm);
+            Assert.Null(stored.IsSubmit);
+            Assert.Equal(new[] { notCancelled.UsingPlanId }, UsingPlanService.GetWelderCurTimePlan(welder, day, slot).Select(x => x.UsingPlanId));
+
+            UsingPlanService.DeleteUsingPlanById(plan.UsingPlanId);
+            Web.BeginRequest();
+            Assert.Null(UsingPlanService.GetUsingPlanById(plan.UsingPlanId));
+            Assert.Equal(2, UsingPlanService.GetUsingPlanByWelderId(welder).Count);
+        }
+
+        [Fact]
+        public void ATimeSlotIsFullAtFourBookingsCancelledOnesIncluded()
+        {
+            string slot = "T" + NewId();
+            var day = new DateTime(2026, 4, 2);
+            AddPlan(NewId(), day, slot, true);
+            AddPlan(NewId(), day, slot, false);
+            AddPlan(NewId(), day, slot, false);
+            AddPlan(NewId(), day.AddDays(1), slot, false);
+            Web.BeginRequest();
+            Assert.False(UsingPlanService.IsFullOrderTime(day, slot));
+            AddPlan(NewId(), day, slot, false);
+            Web.BeginRequest();
+            Assert.True(UsingPlanService.IsFullOrderTime(day, slot));
+            Assert.False(UsingPlanService.IsFullOrderTime(day, "T" + NewId()));
+        }
+
+        [Fact]
+        public void ReturnedFillerIsConfirmedSummedAndDeleted()
+        {
+            string planId = NewId(), projectId = NewId(), welder = NewId(), weldId = NewId(), usingMatId = NewId();
+            var first = new Weld_RecycleMat { RecycleMatId = NewId(), ProjectId = projectId, WeldId = weldId, UsingPlanId = planId, UsingMatId = usingMatId, RecycleAmount = 2.5M, RecycleMan = welder, RecycleDate = new DateTime(2026, 4, 3), Number = 2, IsWelderConfirm = true };
+            RecycleMatService.AddRecycleMat(first);
+            RecycleMatService.AddRecycleMat(new Weld_RecycleMat { RecycleMatId = NewId(), ProjectId = projectId, UsingPlanId = planId, RecycleMan = welder });
+            RecycleMatService.AddRecycleMat(new Weld_RecycleMat { RecycleMatId = NewId(), ProjectId = projectId, UsingPlanId = planId, RecycleAmount = 1.0M, RecycleMan = NewId() });
+            Web.BeginRequest();
+            var stored = RecycleMatService.GetRecycleMatById(first.RecycleMatId);
+            Assert.Equal(2, stored.Number);
+            Assert.True(stored.IsWelderConfirm);
+            Assert.Equal(first.RecycleMatId, RecycleMatService.GetRecycleMatByUsingMatId(usingMatId).RecycleMatId);
+            Assert.Equal(first.RecycleMatId, RecycleMatService.GetRecycleMatByWeldId(weldId).RecycleMatId);
+            // Null amounts count as 0 and a plan without returns sums to 0.
+            Assert.Equal(3.5M, RecycleMatService.GetRecycleMatSum(planId));
+            Assert.Equal(0M, RecycleMatService.GetRecycleMatSum(NewId()));
+
+            RecycleMatService.StoreManConfirm(first.RecycleMatId, true);
+            RecycleMatService.WelderConfirm(first.RecycleMatId, false);
+            Web.BeginRequest();
+            stored = RecycleMatService.GetRecycleMatById(first.RecycleMatId);
+            Assert.True(stored.IsStoreManConfirm);
+            Assert.False(stored.IsWelderConfirm);
+            RecycleMatService.UpdateRecycleMat(new Weld_RecycleMat { RecycleMatId = first.RecycleMatId, ProjectId = projectId, UsingPlanId = planId, RecycleAmount = 4, RecycleMan = welder, StockMan = "keeper" });
+            Web.BeginRequest();
+            stored = RecycleMatService.GetRecycleMatById(first.RecycleMatId);
+            Assert.Equal("keeper", stored.StockMan);
+            Assert.Null(stored.UsingMatId);
+            Assert.Null(stored.IsStoreManConfirm);
+            Assert.Equal(5M, RecycleMatService.GetRecycleMatSum(planId));
+
+            // Deleting by project, welder and plan removes one of the welder's two returns.
+            RecycleMatService.DeleteRecycleMat(projectId, welder, planId);
+            Web.BeginRequest();
+            var left = Funs.DB.Weld_RecycleMat.Where(x => x.UsingPlanId == planId).ToList();
+            Assert.Equal(2, left.Count);
+            Assert.Single(left, x => x.RecycleMan == welder);
+            RecycleMatService.DeleteRecycleMatById(left[0].RecycleMatId);
+            Web.BeginRequest();
+            Assert.Null(RecycleMatService.GetRecycleMatById(left[0].RecycleMatId));
+            Assert.NotNull(RecycleMatService.GetRecycleMatById(left[1].RecycleMatId));
+        }
+
+        [Fact]
+        public void ReturnedStubsAreConfirmedSummedAndCountedPerStoreman()
+        {
+            string planId = NewId(), keeper = NewId(), usingMatId = NewId();
+            var top = new Weld_RecycleMatTop { RecycleMatTopId = NewId(), UsingPlanId = planId, UsingMatId = usingMatId, RecycleAmount = 3, StockMan = keeper, Moneys = 1.25M, IsWelderConfirm = true };
+            RecycleMatTopService.AddRecycleMatTop(top);
+            RecycleMatTopService.AddRecycleMatTop(new Weld_RecycleMatTop { RecycleMatTopId = NewId(), UsingPlanId = planId, StockMan = keeper });
+            RecycleMatTopService.AddRecycleMatTop(new Weld_RecycleMatTop { RecycleMatTopId = NewId(), UsingPlanId = planId, RecycleAmount = 4 });
+            Web.BeginRequest();
+            var stored = RecycleMatTopService.GetRecycleMatTopById(top.RecycleMatTopId);
+            Assert.Equal(1.25M, stored.Moneys);
+            Assert.Null(stored.IsWelderConfirm);
+            Assert.Equal(top.RecycleMatTopId, RecycleMatTopService.GetRecycleMatTopByUsingMatId(usingMatId).RecycleMatTopId);
+            Assert.Equal(7, RecycleMatTopService.GetRecycleMatTopSum(planId));
+            Assert.Equal(0, RecycleMatTopService.GetRecycleMatTopSum(NewId()));
+            Assert.Equal(2, RecycleMatTopService.GetRecycleMatTopByStockMan(keeper));
+
+            RecycleMatTopService.WelderConfirm(top.RecycleMatTopId, true);
+            RecycleMatTopService.StoreManConfirm(top.RecycleMatTopId, true);
+            RecycleMatTopService.UpdateRecycleMatTop(new Weld_RecycleMatTop { RecycleMatTopId = top.RecycleMatTopId, UsingPlanId = planId, RecycleAmount = 5, IsWelderConfirm = false });
+            Web.BeginRequest();
+            stored = RecycleMatTopService.GetRecycleMatTopById(top.RecycleMatTopId);
+            Assert.Equal(5, stored.RecycleAmount);
+            Assert.Equal(usingMatId, stored.UsingMatId);
+            Assert.True(stored.IsWelderConfirm);
+            Assert.True(stored.IsStoreManConfirm);
+            Assert.Null(stored.StockMan);
+            Assert.Equal(9, RecycleMatTopService.GetRecycleMatTopSum(planId));
+            Assert.Equal(1, RecycleMatTopService.GetRecycleMatTopByStockMan(keeper));
+
+            RecycleMatTopService.DeleteRecycleMatTopById(top.RecycleMatTopId);
+            Web.BeginRequest();
+            Assert.Null(RecycleMatTopService.GetRecycleMatTopById(top.RecycleMatTopId));
+            Assert.Equal(4, RecycleMatTopService.GetRecycleMatTopSum(planId));
+        }
+
+        [Fact]
+        public void ProjectPlansStayInTheirProject()
+        {
+            string projectId = NewId(), weldId = NewId();
+            var plan = new Weld_ProjectPlan { ProjectPlanId = NewId(), ProjectId = projectId, WeldId = weldId, PlanAmount = 12.5M, WeldRequire = "dry", Remark = "r" };
+            ProjectPlanService.AddProjectPlan(plan);
+            ProjectPlanService.AddProjectPlan(new Weld_ProjectPlan { ProjectPlanId = NewId(), ProjectId = NewId(), WeldId = weldId });
+            Web.BeginRequest();
+            Assert.Equal(12.5M, ProjectPlanService.GetProjectPlanById(plan.ProjectPlanId).PlanAmount);
+            Assert.Equal(plan.ProjectPlanId, ProjectPlanService.GetProjectPlanByWeldId(projectId, weldId).ProjectPlanId);
+            Assert.Null(ProjectPlanService.GetProjectPlanByWeldId(NewId(), weldId));
+            Assert.Equal(2, ProjectPlanService.GetProjectPlanNumByWeldId(weldId));
+
+            string otherWeld = NewId();
+            ProjectPlanService.UpdateProjectPlan(new Weld_ProjectPlan { ProjectPlanId = plan.ProjectPlanId, ProjectId = NewId(), WeldId = otherWeld, PlanAmount = 3 });
+            Web.BeginRequest();
+            var stored = Funs.DB.Weld_ProjectPlan.Single(x => x.ProjectPlanId == plan.ProjectPlanId);
+            Assert.Equal(projectId, stored.ProjectId);
+            Assert.Equal(otherWeld, stored.WeldId);
+            Assert.Equal(3M, stored.PlanAmount);
+            Assert.Null(stored.WeldRequire);
+            Assert.Equal(1, ProjectPlanService.GetProjectPlanNumByWeldId(weldId));
+
+            ProjectPlanService.DeleteProjectPlanById(plan.ProjectPlanId);
+            Web.BeginRequest();
+            Assert.Null(ProjectPlanService.GetProjectPlanById(plan.ProjectPlanId));
+            Assert.False(Funs.DB.Weld_ProjectPlan.Any(x => x.ProjectPlanId == plan.ProjectPlanId));
+        }
+    }
+}
