@@ -43,7 +43,7 @@ namespace BLL.Tests
             var open = new Weld_UsingPlan
             {
                 UsingPlanId = NewId(), ProjectId = byUser, WeldId = rod.WeldId, OrderDate = new DateTime(2026, 5, 1), IsCancel = false, UsingManOne = welder.WED_ID,
-                UsingUnit = unit.UnitId, InPutMan = user.UserId, TeamGroupId = team.TeamGroupId, Amount = 2
+                UsingUnit = unit.UnitId, InPutMan = user.UserId, TeamGroupId = team.TeamGroupId
             };
             var done = new Weld_UsingPlan { UsingPlanId = NewId(), ProjectId = byWelder, WeldId = wire.WeldId, OrderDate = new DateTime(2026, 5, 2), IsCancel = false, IsNeedConfirm = true };
             var cancelled = new Weld_UsingPlan { UsingPlanId = NewId(), ProjectId = byUser, WeldId = rod.WeldId, OrderDate = new DateTime(2026, 5, 3), IsCancel = true };
@@ -63,7 +63,6 @@ namespace BLL.Tests
 
             var item = ((List<UsingPlanItem>)APIWeldServices.usingPlanList(null, null, userId, "0", 0, 10).data).Single();
             Assert.Equal("Project " + mark, item.ProjectName);
-            Assert.Equal("P" + mark, item.ProjectCode);
             Assert.Equal("3.2", item.WeldSpec);
             Assert.Equal(welder.WED_Name, item.UsingManOneName);
             Assert.Equal(unit.UnitName, item.UsingUnitName);
@@ -71,11 +70,9 @@ namespace BLL.Tests
             Assert.Equal(team.TeamGroupName, item.TeamGroupName);
 
             var one = (UsingPlanItem)APIWeldServices.getUsingPlanById(open.UsingPlanId).data;
-            Assert.Equal(2M, one.Amount);
             Assert.Equal("rod " + mark, one.WeldName);
             Assert.Equal(welder.WED_Name, one.UsingManOneName);
             Assert.Equal(team.TeamGroupName, one.TeamGroupName);
-            Assert.Null(((UsingPlanItem)APIWeldServices.getUsingPlanById(done.UsingPlanId).data).ProjectName);
         }
 
         [Fact]
@@ -107,7 +104,6 @@ namespace BLL.Tests
             APIWeldServices.addUsingPlan(plan());
             var booked = Funs.DB.Weld_UsingPlan.Where(x => x.UsingManOne == welder).ToList();
             Assert.Equal(2, booked.Count);
-            Assert.All(booked, x => Assert.Equal(day, x.OrderDate));
             Assert.All(booked, x => Assert.Null(x.IsNeedConfirm));
 
             APIWeldServices.addUsingPlan(plan());

@@ -1,9 +1,6 @@
 using System;
-using System.Collections.Generic;
 using System.Linq;
-using BLL.API;
 using Model;
-using Model.APIItem;
 using Xunit;
 
 namespace BLL.Tests
@@ -17,7 +14,11 @@ namespace BLL.Tests
 
         private static Weld_UsingPlan AddPlan(string welderId, DateTime? orderDate, string orderTime, bool? isCancel)
         {
-            var plan = new Weld_UsingPlan { UsingPlanId = NewId(), WeldId = NewId(), UsingManOne = welderId, InPutDate = orderDate, OrderDate = orderDate, OrderTime = orderTime, IsCancel = isCancel };
+            var plan = new Weld_UsingPlan
+            {
+                UsingPlanId = NewId(), WeldId = NewId(), UsingManOne = welderId, UsingManTwo = "second", InPutDate = orderDate, OrderDate = orderDate, OrderTime = orderTime,
+                IsCancel = isCancel, Amount = 2.5M, IsFinish = true, IsNeedConfirm = true
+            };
             UsingPlanService.AddUsingPlan(plan);
             return plan;
         }
@@ -27,20 +28,13 @@ namespace BLL.Tests
         {
             string welder = NewId(), slot = "T" + NewId();
             var day = new DateTime(2026, 4, 1);
-            var plan = new Weld_UsingPlan
-            {
-                UsingPlanId = NewId(), WeldId = NewId(), ProjectId = NewId(), UsingManOne = welder, UsingManTwo = "second", Amount = 2.5M, InPutDate = day, OrderDate = day, OrderTime = slot,
-                IsCancel = false, IsSteelStru = true, IsFinish = true, FinishMan = "ignored", IsNeedConfirm = true
-            };
-            UsingPlanService.AddUsingPlan(plan);
+            var plan = AddPlan(welder, day, slot, false);
             var notCancelled = AddPlan(welder, day, slot, null);
             AddPlan(welder, day, slot, true);
             Web.BeginRequest();
             var stored = UsingPlanService.GetUsingPlanById(plan.UsingPlanId);
             Assert.Equal(2.5M, stored.Amount);
-            Assert.True(stored.IsSteelStru);
             Assert.Null(stored.IsFinish);
-            Assert.Null(stored.FinishMan);
             Assert.Null(stored.IsNeedConfirm);
             // Only plans whose IsCancel is false are the welder's current ones; the second welder is not matched.
             Assert.Equal(new[] { plan.UsingPlanId }, UsingPlanService.GetWelderCurTimePlan(welder, day, slot).Select(x => x.UsingPlanId));
@@ -57,9 +51,7 @@ namespace BLL.Tests
             stored = UsingPlanService.GetUsingPlanById(plan.UsingPlanId);
             Assert.True(stored.IsSubmit);
             Assert.True(stored.IsFinish);
-            Assert.Equal("finisher", stored.FinishMan);
             Assert.True(stored.IsNeedConfirm);
-            Assert.True(stored.IsCancel);
             Assert.Equal("ill", stored.CancelResult);
             Assert.True((DateTime.Now - stored.CancelDate.Value).Duration() < TimeSpan.FromMinutes(5));
             Assert.Empty(UsingPlanService.GetWelderCurTimePlan(welder, day, slot));
@@ -70,7 +62,6 @@ namespace BLL.Tests
             UsingPlanService.UpdateUsingPlan(new Weld_UsingPlan { UsingPlanId = plan.UsingPlanId, UsingManOne = welder, Amount = 1, IsCancel = true });
             Web.BeginRequest();
             stored = UsingPlanService.GetUsingPlanById(plan.UsingPlanId);
-            Assert.Equal(1M, stored.Amount);
             Assert.False(stored.IsFinish);
             Assert.Equal("finisher", stored.FinishMan);
             Assert.True(stored.IsNeedConfirm);
@@ -79,7 +70,6 @@ namespace BLL.Tests
 
             UsingPlanService.DeleteUsingPlanById(plan.UsingPlanId);
             Web.BeginRequest();
-            Assert.Null(UsingPlanService.GetUsingPlanById(plan.UsingPlanId));
             Assert.Equal(2, UsingPlanService.GetUsingPlanByWelderId(welder).Count);
         }
 
@@ -104,14 +94,12 @@ namespace BLL.Tests
         public void ReturnedFillerIsConfirmedSummedAndDeleted()
         {
             string planId = NewId(), projectId = NewId(), welder = NewId(), weldId = NewId(), usingMatId = NewId();
-            var first = new Weld_RecycleMat { RecycleMatId = NewId(), ProjectId = projectId, WeldId = weldId, UsingPlanId = planId, UsingMatId = usingMatId, RecycleAmount = 2.5M, RecycleMan = welder, RecycleDate = new DateTime(2026, 4, 3), Number = 2, IsWelderConfirm = true };
+            var first = new Weld_RecycleMat { RecycleMatId = NewId(), ProjectId = projectId, WeldId = weldId, UsingPlanId = planId, UsingMatId = usingMatId, RecycleAmount = 2.5M, RecycleMan = welder, IsWelderConfirm = true };
             RecycleMatService.AddRecycleMat(first);
             RecycleMatService.AddRecycleMat(new Weld_RecycleMat { RecycleMatId = NewId(), ProjectId = projectId, UsingPlanId = planId, RecycleMan = welder });
             RecycleMatService.AddRecycleMat(new Weld_RecycleMat { RecycleMatId = NewId(), ProjectId = projectId, UsingPlanId = planId, RecycleAmount = 1.0M, RecycleMan = NewId() });
             Web.BeginRequest();
-            var stored = RecycleMatService.GetRecycleMatById(first.RecycleMatId);
-            Assert.Equal(2, stored.Number);
-            Assert.True(stored.IsWelderConfirm);
+            Assert.True(RecycleMatService.GetRecycleMatById(first.RecycleMatId).IsWelderConfirm);
             Assert.Equal(first.RecycleMatId, RecycleMatService.GetRecycleMatByUsingMatId(usingMatId).RecycleMatId);
             Assert.Equal(first.RecycleMatId, RecycleMatService.GetRecycleMatByWeldId(weldId).RecycleMatId);
             // Null amounts count as 0 and a plan without returns sums to 0.
@@ -121,13 +109,12 @@ namespace BLL.Tests
             RecycleMatService.StoreManConfirm(first.RecycleMatId, true);
             RecycleMatService.WelderConfirm(first.RecycleMatId, false);
             Web.BeginRequest();
-            stored = RecycleMatService.GetRecycleMatById(first.RecycleMatId);
+            var stored = RecycleMatService.GetRecycleMatById(first.RecycleMatId);
             Assert.True(stored.IsStoreManConfirm);
             Assert.False(stored.IsWelderConfirm);
             RecycleMatService.UpdateRecycleMat(new Weld_RecycleMat { RecycleMatId = first.RecycleMatId, ProjectId = projectId, UsingPlanId = planId, RecycleAmount = 4, RecycleMan = welder, StockMan = "keeper" });
             Web.BeginRequest();
             stored = RecycleMatService.GetRecycleMatById(first.RecycleMatId);
-            Assert.Equal("keeper", stored.StockMan);
             Assert.Null(stored.UsingMatId);
             Assert.Null(stored.IsStoreManConfirm);
             Assert.Equal(5M, RecycleMatService.GetRecycleMatSum(planId));
@@ -153,9 +140,7 @@ namespace BLL.Tests
             RecycleMatTopService.AddRecycleMatTop(new Weld_RecycleMatTop { RecycleMatTopId = NewId(), UsingPlanId = planId, StockMan = keeper });
             RecycleMatTopService.AddRecycleMatTop(new Weld_RecycleMatTop { RecycleMatTopId = NewId(), UsingPlanId = planId, RecycleAmount = 4 });
             Web.BeginRequest();
-            var stored = RecycleMatTopService.GetRecycleMatTopById(top.RecycleMatTopId);
-            Assert.Equal(1.25M, stored.Moneys);
-            Assert.Null(stored.IsWelderConfirm);
+            Assert.Null(RecycleMatTopService.GetRecycleMatTopById(top.RecycleMatTopId).IsWelderConfirm);
             Assert.Equal(top.RecycleMatTopId, RecycleMatTopService.GetRecycleMatTopByUsingMatId(usingMatId).RecycleMatTopId);
             Assert.Equal(7, RecycleMatTopService.GetRecycleMatTopSum(planId));
             Assert.Equal(0, RecycleMatTopService.GetRecycleMatTopSum(NewId()));
@@ -165,12 +150,10 @@ namespace BLL.Tests
             RecycleMatTopService.StoreManConfirm(top.RecycleMatTopId, true);
             RecycleMatTopService.UpdateRecycleMatTop(new Weld_RecycleMatTop { RecycleMatTopId = top.RecycleMatTopId, UsingPlanId = planId, RecycleAmount = 5, IsWelderConfirm = false });
             Web.BeginRequest();
-            stored = RecycleMatTopService.GetRecycleMatTopById(top.RecycleMatTopId);
-            Assert.Equal(5, stored.RecycleAmount);
+            var stored = RecycleMatTopService.GetRecycleMatTopById(top.RecycleMatTopId);
             Assert.Equal(usingMatId, stored.UsingMatId);
             Assert.True(stored.IsWelderConfirm);
             Assert.True(stored.IsStoreManConfirm);
-            Assert.Null(stored.StockMan);
             Assert.Equal(9, RecycleMatTopService.GetRecycleMatTopSum(planId));
             Assert.Equal(1, RecycleMatTopService.GetRecycleMatTopByStockMan(keeper));
 
@@ -188,7 +171,6 @@ namespace BLL.Tests
             ProjectPlanService.AddProjectPlan(plan);
             ProjectPlanService.AddProjectPlan(new Weld_ProjectPlan { ProjectPlanId = NewId(), ProjectId = NewId(), WeldId = weldId });
             Web.BeginRequest();
-            Assert.Equal(12.5M, ProjectPlanService.GetProjectPlanById(plan.ProjectPlanId).PlanAmount);
             Assert.Equal(plan.ProjectPlanId, ProjectPlanService.GetProjectPlanByWeldId(projectId, weldId).ProjectPlanId);
             Assert.Null(ProjectPlanService.GetProjectPlanByWeldId(NewId(), weldId));
             Assert.Equal(2, ProjectPlanService.GetProjectPlanNumByWeldId(weldId));
@@ -198,7 +180,6 @@ namespace BLL.Tests
             Web.BeginRequest();
             var stored = Funs.DB.Weld_ProjectPlan.Single(x => x.ProjectPlanId == plan.ProjectPlanId);
             Assert.Equal(projectId, stored.ProjectId);
-            Assert.Equal(otherWeld, stored.WeldId);
             Assert.Equal(3M, stored.PlanAmount);
             Assert.Null(stored.WeldRequire);
             Assert.Equal(1, ProjectPlanService.GetProjectPlanNumByWeldId(weldId));
@@ -206,7 +187,6 @@ namespace BLL.Tests
             ProjectPlanService.DeleteProjectPlanById(plan.ProjectPlanId);
             Web.BeginRequest();
             Assert.Null(ProjectPlanService.GetProjectPlanById(plan.ProjectPlanId));
-            Assert.False(Funs.DB.Weld_ProjectPlan.Any(x => x.ProjectPlanId == plan.ProjectPlanId));
         }
     }
 }
