@@ -218,6 +218,12 @@ namespace BLL.Tests
             Assert.Null(cleared.HotProessResultOK);
             Assert.Null(cleared.HotResultDate);
             Assert.Null(HJGL_CH_HotProessResultService.GetHotProessResultByID(stored.HotProessResultId));
+
+            HJGL_CH_HotProessResultService.AddHotProessResult(result);
+            string again = HJGL_CH_HotProessResultService.GetHotProessResultByHotTrustIDAndJotID(trust.HotProessTrustId, joint.JOT_ID).HotProessResultId;
+            HJGL_CH_HotProessResultService.DeleteHotProessResultByHotProessResultID(again);
+            Web.BeginRequest();
+            Assert.Null(HJGL_CH_HotProessResultService.GetHotProessResultByID(again));
         }
 
         [Fact]
