@@ -376,7 +376,9 @@ namespace BLL.Tests
             AddTrustItem(trust.HotProessTrustId, joint.JOT_ID, "4");
             string itemId = NewId();
             HJGL_HotProessManageEditService.AddHotProessItem(item(itemId), "no", "");
-            HJGL_HotProessManageEditService.AddHotProessItem(item(null), "no", "");
+            var unnumbered = item(null);
+            unnumbered.SortIndex = null;
+            HJGL_HotProessManageEditService.AddHotProessItem(unnumbered, "no", "");
             Assert.Equal("1", Joint(joint.JOT_ID).IS_Proess);
             Assert.Equal(2, HJGL_HotProessManageEditService.GetViewHotProessItemListByID(hotProessId).Count);
             Assert.Equal(hotProessId, HJGL_HotProessManageEditService.GetViewHotProessItemByJOT_ID(joint.JOT_ID).HotProessId);
@@ -401,13 +403,13 @@ namespace BLL.Tests
         [Fact]
         public void HeatTreatmentCardsAreListedUpdatedAndDeleted()
         {
-            string id = NewId();
+            string id = NewId(), before = NewId();
             HJGL_HotProcessCardService.AddHotProcessCard(new HJGL_Base_HotProcessCard { HpcId = id, Shejiwj = "D-" + id, Guandaocz = "P91", Bwwendu = "760" });
+            HJGL_HotProcessCardService.AddHotProcessCard(new HJGL_Base_HotProcessCard { HpcId = before, Shejiwj = "D-" + id.Substring(0, 8) });
             Web.BeginRequest();
             Assert.Equal("P91", HJGL_HotProcessCardService.GetHotProcessCardById(id).Guandaocz);
-            var list = HJGL_HotProcessCardService.GetHotProcessCardList();
-            Assert.Contains(list, x => x.HpcId == id);
-            Assert.Equal(list.Select(x => x.Shejiwj).OrderBy(x => x, StringComparer.Ordinal), list.Select(x => x.Shejiwj));
+            var ids = HJGL_HotProcessCardService.GetHotProcessCardList().Select(x => x.HpcId).Where(x => x == id || x == before);
+            Assert.Equal(new[] { before, id }, ids);
 
             HJGL_HotProcessCardService.UpdateHotProcessCard(new HJGL_Base_HotProcessCard { HpcId = id, Shejiwj = "D-" + id, Bwshijian = "2h" });
             Web.BeginRequest();

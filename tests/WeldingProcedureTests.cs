@@ -141,9 +141,10 @@ namespace BLL.Tests
             var image = HJGL_JointImageService.GetJointImageById(id);
             Assert.Equal("A-" + id, image.JointImageName);
             Assert.Null(image.Remark);
-            var list = HJGL_JointImageService.GetJointImageList();
-            Assert.Contains(list, x => x.JointImageId == id);
-            Assert.Equal(list.Select(x => x.JointImageName).OrderBy(x => x, StringComparer.Ordinal), list.Select(x => x.JointImageName));
+            string other = NewId();
+            HJGL_JointImageService.AddJointImage(new HJGL_WeldingProcedure_JointImage { JointImageId = other, JointImageName = "A-" + id.Substring(0, 8) });
+            var ids = HJGL_JointImageService.GetJointImageList().Select(x => x.JointImageId).Where(x => x == id || x == other);
+            Assert.Equal(new[] { other, id }, ids);
 
             var files = Attach(id, "D43D24E2-2A7F-4DB2-8725-FB4317A98A13");
             HJGL_JointImageService.DeleteJointImageById(id);
