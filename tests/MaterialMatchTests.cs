@@ -95,7 +95,7 @@ namespace BLL.Tests
         }
 
         /// <summary>
-        /// A project with component A (stock 10 in, 4 out) and B (2 in, 2 out), and pipelines that
+        /// A project with component A (stock 6 in, none out: a null) and B (2 in, 2 out), and pipelines that
         /// need A: P-01 3, P-02 5 (none used yet: a null), P-03 none left (2 of 2 used); and B: P-04 1.
         /// </summary>
         private static string AddMatchProject(out string materialA)
@@ -103,7 +103,7 @@ namespace BLL.Tests
             string projectId = NewId();
             materialA = NewId();
             string materialB = NewId();
-            HJGL_Match_StorageService.AddHJGL_Match_Storage(new HJGL_Match_Storage { StorageId = NewId(), ProjectId = projectId, MaterialId = materialA, InCount = 10, OutCount = 4 });
+            HJGL_Match_StorageService.AddHJGL_Match_Storage(new HJGL_Match_Storage { StorageId = NewId(), ProjectId = projectId, MaterialId = materialA, InCount = 6 });
             HJGL_Match_StorageService.AddHJGL_Match_Storage(new HJGL_Match_Storage { StorageId = NewId(), ProjectId = projectId, MaterialId = materialB, InCount = 2, OutCount = 2 });
             // Added out of order: the pipelines are served in drawing-number order.
             foreach (var pipe in new[] { Tuple.Create("P-02", materialA, 5m, (decimal?)null), Tuple.Create("P-01", materialA, 4m, (decimal?)1m), Tuple.Create("P-03", materialA, 2m, (decimal?)2m), Tuple.Create("P-04", materialB, 1m, (decimal?)0m) })
@@ -129,7 +129,7 @@ namespace BLL.Tests
 
             // The stock taken is only counted in memory, never written.
             NewRequest();
-            Assert.Equal(4m, HJGL_Match_StorageService.GetHJGL_Match_StorageByMaterialId(materialA).OutCount);
+            Assert.Null(HJGL_Match_StorageService.GetHJGL_Match_StorageByMaterialId(materialA).OutCount);
         }
 
         [Fact]
