@@ -8,6 +8,7 @@ need=()
 command -v mono >/dev/null || need+=(mono-complete)
 command -v gcc >/dev/null || need+=(gcc libc6-dev)
 command -v pg_ctlcluster >/dev/null || need+=(postgresql)
+/usr/bin/python3 -c 'import aiosmtpd' 2>/dev/null || need+=(python3-aiosmtpd)
 if [ ${#need[@]} -gt 0 ]; then
     apt-get update -q
     DEBIAN_FRONTEND=noninteractive apt-get install -y -q "${need[@]}"
@@ -23,3 +24,10 @@ CREATE DATABASE ${SGGL_DB:-sggl_test} OWNER sggl;
 SQL
 PGPASSWORD=sggl psql -q -h 127.0.0.1 -U sggl -d "${SGGL_DB:-sggl_test}" -v ON_ERROR_STOP=1 -f stubs/SqlServer/compat.sql -f Model/SGGLDB.sql >/dev/null
 
+# Mail for SendEmailService: the test sender's mail host is this machine, where an SMTP sink on port 25
+# (tests/smtp/sink.py) stores each message it receives under /tmp/sggl-smtp for the tests to read.
+grep -qw smtp.sggl.test /etc/hosts || echo "127.0.0.1 smtp.sggl.test" >> /etc/hosts
+if ! (exec 3<>/dev/tcp/127.0.0.1/25) 2>/dev/null; then
+    PYTHONPATH="$PWD/tests/smtp" setsid /usr/bin/python3 -m aiosmtpd -n -l 127.0.0.1:25 -c sink.Sink /tmp/sggl-smtp </dev/null >/tmp/sggl-smtp.log 2>&1 &
+    for i in $(seq 30); do (exec 3<>/dev/tcp/127.0.0.1/25) 2>/dev/null && break; sleep 1; done
+fi
