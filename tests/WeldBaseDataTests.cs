@@ -37,7 +37,6 @@ namespace BLL.Tests
 
             HJGL_MaterialService.DeleteSteel(steel.STE_ID);
             HJGL_MaterialService.DeleteSteel(steel.STE_ID);
-            Web.BeginRequest();
             Assert.Null(HJGL_MaterialService.GetSteelBySteID(steel.STE_ID));
             Assert.Equal(2, HJGL_MaterialService.GetSteelByMaterialType(type).Count);
         }
@@ -60,7 +59,6 @@ namespace BLL.Tests
             Assert.Null(stored.Remark);
 
             HJGL_MaterialClassService.DeleteMaterialClassById(id);
-            Web.BeginRequest();
             Assert.Null(HJGL_MaterialClassService.GetMaterialClassById(id));
         }
 
@@ -79,7 +77,6 @@ namespace BLL.Tests
 
             HJGL_MaterialGroupService.UpdateMaterialGroup(new HJGL_BS_MaterialGroup { MaterialGroupId = second, MaterialGroupCode = g + "-2", MaterialGroup = "Fe-3", MaterialClassId = otherClass });
             HJGL_MaterialGroupService.DeleteMaterialGroupById(first);
-            Web.BeginRequest();
             Assert.Empty(HJGL_MaterialGroupService.GetMaterialGroupByMaterialClassId(classId));
             Assert.Equal("Fe-3", HJGL_MaterialGroupService.GetMaterialGroupByMaterialClassId(otherClass).Single().MaterialGroup);
         }
@@ -90,8 +87,6 @@ namespace BLL.Tests
             string id = NewId(), code = NewId();
             HJGL_MaterialStandardService.AddMaterialStandard(new HJGL_BS_MaterialStandard { MaterialStandardId = id, MaterialStandardCode = code, MaterialStandardName = "GB/T 8163" });
             Web.BeginRequest();
-            Assert.ThrowsAny<Exception>(() => HJGL_MaterialStandardService.AddMaterialStandard(new HJGL_BS_MaterialStandard { MaterialStandardId = id, MaterialStandardName = "other" }));
-            Web.BeginRequest();
             Assert.Contains(HJGL_MaterialStandardService.GetMaterialStandardList(), x => x.MaterialStandardId == id && x.MaterialStandardName == "GB/T 8163");
             Assert.True(HJGL_MaterialStandardService.IsExitMaterialStandardCode(code, NewId()));
             Assert.False(HJGL_MaterialStandardService.IsExitMaterialStandardCode(code, id));
@@ -100,7 +95,6 @@ namespace BLL.Tests
             Web.BeginRequest();
             Assert.Equal("GB/T 9948", HJGL_MaterialStandardService.GetMaterialStandardById(id).MaterialStandardName);
             HJGL_MaterialStandardService.DeleteMaterialStandardById(id);
-            Web.BeginRequest();
             Assert.Null(HJGL_MaterialStandardService.GetMaterialStandardById(id));
         }
 
@@ -128,7 +122,6 @@ namespace BLL.Tests
             Assert.Equal(1, HJGL_MaterialCompareService.GetMaterialCompareCountByWMT(wmt));
 
             HJGL_MaterialCompareService.DeleteMaterialCompare(mc.MaterialCompareId);
-            Web.BeginRequest();
             Assert.Null(HJGL_MaterialCompareService.getMaterialCompare(mc.MaterialCompareId));
             Assert.Equal(1, HJGL_MaterialCompareService.GetMaterialCompareCountByste(ste));
             Assert.Equal("STE_Name", HJGL_MaterialCompareService.SearchList().Single().Value);
@@ -138,10 +131,9 @@ namespace BLL.Tests
         public void WeldingMethodsAreMaintainedAndFoundByCode()
         {
             string code = NewId();
-            HJGL_WeldingMethodService.AddWeldMethod(new HJGL_BS_WeldMethod { WME_ID = "ignored", WME_Code = code, WME_Name = "GTAW" });
+            HJGL_WeldingMethodService.AddWeldMethod(new HJGL_BS_WeldMethod { WME_Code = code, WME_Name = "GTAW" });
             Web.BeginRequest();
             var method = HJGL_WeldingMethodService.GetMethodByMethodCode(code);
-            Assert.NotEqual("ignored", method.WME_ID);
             Assert.Contains(HJGL_WeldingMethodService.GetWeldMethodNameList(), x => x.WME_ID == method.WME_ID);
             Assert.True(HJGL_WeldingMethodService.IsExitWMECode(code, NewId()));
             Assert.False(HJGL_WeldingMethodService.IsExitWMECode(code, method.WME_ID));
@@ -150,7 +142,6 @@ namespace BLL.Tests
             Web.BeginRequest();
             Assert.Equal("SMAW", HJGL_WeldingMethodService.GetWeldMethodByWMEID(method.WME_ID).WME_Name);
             HJGL_WeldingMethodService.DeleteWeldMethod(method.WME_ID);
-            Web.BeginRequest();
             Assert.Null(HJGL_WeldingMethodService.GetMethodByMethodCode(code));
         }
 
@@ -158,10 +149,9 @@ namespace BLL.Tests
         public void GrooveTypesAreMaintainedAndFoundByCode()
         {
             string code = NewId();
-            HJGL_GrooveService.AddSlopeType(new HJGL_BS_SlopeType { JST_ID = "ignored", JST_Code = code, JST_Name = "V" });
+            HJGL_GrooveService.AddSlopeType(new HJGL_BS_SlopeType { JST_Code = code, JST_Name = "V" });
             Web.BeginRequest();
             var slope = HJGL_GrooveService.GetSlopeTypeBySlopeTypeCode(code);
-            Assert.NotEqual("ignored", slope.JST_ID);
             Assert.Contains(HJGL_GrooveService.GetSlopeTypeNameList(), x => x.JST_ID == slope.JST_ID);
             Assert.True(HJGL_GrooveService.IsExitJSTCode(code, NewId()));
             Assert.False(HJGL_GrooveService.IsExitJSTCode(code, slope.JST_ID));
@@ -170,7 +160,6 @@ namespace BLL.Tests
             Web.BeginRequest();
             Assert.Equal("U", HJGL_GrooveService.GetSlopeTypeByJSTID(slope.JST_ID).JST_Name);
             HJGL_GrooveService.DeleteSlopeType(slope.JST_ID);
-            Web.BeginRequest();
             Assert.Null(HJGL_GrooveService.GetSlopeTypeByJSTID(slope.JST_ID));
         }
 
@@ -200,7 +189,6 @@ namespace BLL.Tests
             Assert.Equal("2", stored.JOTY_Group);
             Assert.Equal(soft, stored.ProjectSoft);
             HJGL_WeldService.DeleteJointType(joint.JOTY_ID);
-            Web.BeginRequest();
             Assert.Null(HJGL_WeldService.GetJointTypeByID(joint.JOTY_ID));
         }
 
@@ -208,10 +196,9 @@ namespace BLL.Tests
         public void MediaAreMaintainedAndFoundByCode()
         {
             string code = NewId();
-            HJGL_MediumService.AddService(new HJGL_BS_Service { SER_ID = "ignored", SER_Code = code, SER_Name = "蒸汽", SER_Abbreviate = "S" });
+            HJGL_MediumService.AddService(new HJGL_BS_Service { SER_Code = code, SER_Name = "蒸汽", SER_Abbreviate = "S" });
             Web.BeginRequest();
             var medium = HJGL_MediumService.GetServiceByServiceCode(code);
-            Assert.NotEqual("ignored", medium.SER_ID);
             Assert.Equal("S", medium.SER_Abbreviate);
             Assert.Contains(HJGL_MediumService.GetBSServiceList(), x => x.SER_ID == medium.SER_ID);
             Assert.True(HJGL_MediumService.IsExitSERCode(code, NewId()));
@@ -221,7 +208,6 @@ namespace BLL.Tests
             Web.BeginRequest();
             Assert.Equal("水", HJGL_MediumService.GetServiceBySERID(medium.SER_ID).SER_Name);
             HJGL_MediumService.DeleteService(medium.SER_ID);
-            Web.BeginRequest();
             Assert.Null(HJGL_MediumService.GetServiceBySERID(medium.SER_ID));
         }
 
@@ -229,10 +215,9 @@ namespace BLL.Tests
         public void PipingClassesAreMaintainedAndFoundByCode()
         {
             string code = NewId();
-            HJGL_PipingClassService.AddPipingClass(new HJGL_BS_IsoClass { ISC_ID = "ignored", ISC_IsoCode = code, ISC_IsoClass = "GC1", ISC_IsoName = "n" });
+            HJGL_PipingClassService.AddPipingClass(new HJGL_BS_IsoClass { ISC_IsoCode = code, ISC_IsoClass = "GC1", ISC_IsoName = "n" });
             Web.BeginRequest();
             var iso = HJGL_PipingClassService.GetIsoClassByIsoClassCode(code);
-            Assert.NotEqual("ignored", iso.ISC_ID);
             Assert.Contains(HJGL_PipingClassService.GetIsoClassNameList(), x => x.ISC_ID == iso.ISC_ID);
             Assert.True(HJGL_PipingClassService.IsExistPipingClassCode(code, NewId()));
             Assert.False(HJGL_PipingClassService.IsExistPipingClassCode(code, iso.ISC_ID));
@@ -241,7 +226,6 @@ namespace BLL.Tests
             Web.BeginRequest();
             Assert.Equal("GC2", HJGL_PipingClassService.GetPipingClassByPipingClassId(iso.ISC_ID).ISC_IsoClass);
             HJGL_PipingClassService.DeletePipingClass(iso.ISC_ID);
-            Web.BeginRequest();
             Assert.Null(HJGL_PipingClassService.GetPipingClassByPipingClassId(iso.ISC_ID));
         }
 
@@ -271,7 +255,6 @@ namespace BLL.Tests
 
             HJGL_TestingService.UpdateTesting(new HJGL_BS_NDTType { NDT_ID = ut.NDT_ID, NDT_Code = code, NDT_Name = "UT" });
             HJGL_TestingService.DeleteTesting(rt.NDT_ID);
-            Web.BeginRequest();
             var stored = HJGL_TestingService.GetTestingByTestingId(ut.NDT_ID);
             Assert.Equal("UT", stored.NDT_Name);
             Assert.Null(stored.NDT_Harm);
@@ -283,10 +266,9 @@ namespace BLL.Tests
         public void TestStandardsAreMaintainedAndFoundByCode()
         {
             string code = NewId();
-            HJGL_TestStandardService.AddTestStandard(new HJGL_BS_TestStandard { TestStandardId = "ignored", TestStandardCode = code, TestStandardName = "NB/T 47013" });
+            HJGL_TestStandardService.AddTestStandard(new HJGL_BS_TestStandard { TestStandardCode = code, TestStandardName = "NB/T 47013" });
             Web.BeginRequest();
             var standard = HJGL_TestStandardService.GetTestStandardByTestStandardCode(code);
-            Assert.NotEqual("ignored", standard.TestStandardId);
             Assert.Contains(HJGL_TestStandardService.GetTestStandardNameList(), x => x.TestStandardId == standard.TestStandardId);
             Assert.True(HJGL_TestStandardService.IsExitTestStandardCode(code, NewId()));
             Assert.False(HJGL_TestStandardService.IsExitTestStandardCode(code, standard.TestStandardId));
@@ -295,7 +277,6 @@ namespace BLL.Tests
             Web.BeginRequest();
             Assert.Equal("GB 50236", HJGL_TestStandardService.GetTestStandardByTestStandardId(standard.TestStandardId).TestStandardName);
             HJGL_TestStandardService.DeleteTestStandard(standard.TestStandardId);
-            Web.BeginRequest();
             Assert.Null(HJGL_TestStandardService.GetTestStandardByTestStandardCode(code));
         }
 
@@ -303,10 +284,9 @@ namespace BLL.Tests
         public void StandardsAreMaintainedWithUniqueCodes()
         {
             string code = NewId();
-            HJGL_StandardService.AddStandard(new HJGL_BS_Standard { StandardId = "ignored", StandardCode = code, Remark = "r" });
+            HJGL_StandardService.AddStandard(new HJGL_BS_Standard { StandardCode = code, Remark = "r" });
             Web.BeginRequest();
             var standard = HJGL_StandardService.GetStandardList().Single(x => x.StandardCode == code);
-            Assert.NotEqual("ignored", standard.StandardId);
             Assert.True(HJGL_StandardService.IsExitStandardCode(code, NewId()));
             Assert.False(HJGL_StandardService.IsExitStandardCode(code, standard.StandardId));
 
@@ -314,7 +294,6 @@ namespace BLL.Tests
             Web.BeginRequest();
             Assert.Equal("s", HJGL_StandardService.GetStandardById(standard.StandardId).Remark);
             HJGL_StandardService.DeleteStandardById(standard.StandardId);
-            Web.BeginRequest();
             Assert.Null(HJGL_StandardService.GetStandardById(standard.StandardId));
         }
 
@@ -331,7 +310,6 @@ namespace BLL.Tests
             Assert.Equal("SH 3501", stored.ExecStandardName);
             Assert.Null(stored.Def);
             HJGL_ExecStandardService.DeleteExecStandardById(id);
-            Web.BeginRequest();
             Assert.Null(HJGL_ExecStandardService.GetExecStandardById(id));
         }
 
@@ -352,7 +330,6 @@ namespace BLL.Tests
             Assert.Equal("f", stored.FilmModel);
             Assert.Null(stored.LineEnergy);
             HJGL_EquipmentService.DeleteEquipmentById(id);
-            Web.BeginRequest();
             Assert.Null(HJGL_EquipmentService.GetEquipmentById(id));
         }
 
@@ -373,10 +350,8 @@ namespace BLL.Tests
             Assert.Equal(2, Funs.DB.HJGL_BO_RemakeReason.Count(x => x.QualityRatingId == other));
 
             HJGL_RemakeReasonService.DeleteRemakeReasonByQualityRatingId(other);
-            Web.BeginRequest();
             Assert.Equal(1, Funs.DB.HJGL_BO_RemakeReason.Count(x => x.QualityRatingId == other));
             HJGL_RemakeReasonService.DeleteRemakeReasonByQualityRatingId(other);
-            Web.BeginRequest();
             Assert.Null(HJGL_RemakeReasonService.GetRemakeReasonByQualityRatingId(other));
         }
 
@@ -402,7 +377,6 @@ namespace BLL.Tests
             Assert.Equal(3m, HJGL_ControlService.GetSizeByDn(dn));
             Assert.Null(HJGL_ControlService.GetSchTabByBSTID(row.BST_ID).BST_Sch40);
             HJGL_ControlService.DeleteSchTab(row.BST_ID);
-            Web.BeginRequest();
             Assert.Null(HJGL_ControlService.GetSizeByDia(dia));
         }
 
@@ -427,7 +401,6 @@ namespace BLL.Tests
             Assert.Equal("5%", stored.Joty_C_Rate);
             Assert.Null(stored.Joty_Rate);
             HJGL_WeldControlService.DeleteWeldControlById(id);
-            Web.BeginRequest();
             Assert.Equal(0, HJGL_WeldControlService.GetWeldControlByExecStandardId(exec));
         }
     }

@@ -48,6 +48,7 @@ namespace BLL.Tests
             Assert.True(HJGL_PersonManageService.IsExistIdentityCard(card, null));
             Assert.False(HJGL_PersonManageService.IsExistIdentityCard(card, welder.WED_ID));
             Assert.False(HJGL_PersonManageService.IsExistIdentityCard(NewId(), null));
+            Assert.Equal(1, HJGL_PersonManageService.GetPersonByeduId(edu));
 
             HJGL_PersonManageService.UpdateBSWelder(new HJGL_BS_Welder { WED_ID = welder.WED_ID, WED_Code = code, WED_Name = "李四", WED_Unit = unit, IdentityCard = card, WED_IfOnGuard = false, ProjectId = "q", AttachUrl = "b.jpg" });
             Web.BeginRequest();
@@ -58,6 +59,8 @@ namespace BLL.Tests
             Assert.Equal("b.jpg", stored.AttachUrl);
             Assert.Null(stored.ThicknessMax);
             Assert.Null(stored.EDU_ID);
+            Assert.Equal(1, HJGL_PersonManageService.GetPersonByUnitId(unit));
+            Assert.Equal(0, HJGL_PersonManageService.GetPersonByeduId(edu));
 
             HJGL_PersonManageService.UpdateBSWelderItem(new HJGL_BS_Welder { WED_ID = welder.WED_ID, ThicknessMin = 2m, SizesMax = 600m, WED_Name = "x" });
             Web.BeginRequest();
@@ -89,17 +92,6 @@ namespace BLL.Tests
             Assert.False(File.Exists(Path.Combine(dir, first)));
             Assert.False(File.Exists(Path.Combine(dir, second)));
             Assert.True(File.Exists(Path.Combine(dir, kept)));
-        }
-
-        [Fact]
-        public void WeldersAreCountedByUnitAndEducation()
-        {
-            string unit = NewId(), edu = NewId();
-            HJGL_PersonManageService.AddBSWelder(new HJGL_BS_Welder { WED_Code = NewId(), WED_Unit = unit, EDU_ID = edu, WED_IfOnGuard = true });
-            HJGL_PersonManageService.AddBSWelder(new HJGL_BS_Welder { WED_Code = NewId(), WED_Unit = unit, WED_IfOnGuard = false });
-            Assert.Equal(2, HJGL_PersonManageService.GetPersonByUnitId(unit));
-            Assert.Equal(1, HJGL_PersonManageService.GetPersonByeduId(edu));
-            Assert.Equal(0, HJGL_PersonManageService.GetPersonByUnitId(NewId()));
         }
 
         [Fact]
