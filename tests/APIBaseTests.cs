@@ -1,0 +1,129 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using BLL.API;
+using Model;
+using Model.APIItem;
+using Xunit;
+
+namespace BLL.Tests
+{
+    public class APIBaseTests : WebTest
+    {
+        [Fact]
+        public void UnitsOfOneTypeAreListedByProjectCode()
+        {
+            var project = OrganisationData.Project();
+            var builder = OrganisationData.Unit("B" + project.ProjectId);
+            var installer = OrganisationData.Unit("A" + project.ProjectId);
+            var both = OrganisationData.Unit("C" + project.ProjectId);
+            OrganisationData.JoinUnit(project.ProjectId, builder.UnitId, "1");
+            OrganisationData.JoinUnit(project.ProjectId, installer.UnitId, "2");
+            OrganisationData.JoinUnit(project.ProjectId, both.UnitId, "2,1");
+
+            var units = APIUnitInfoService.getUnitByProjectIdUnitType(project.ProjectCode, "1");
+            Assert.Equal(new[] { builder.UnitId, both.UnitId }, units.Select(x => x.UnitId));
+            Assert.Equal(builder.UnitName, units[0].UnitName);
+            Assert.Equal(both.UnitCode, units[1].UnitCode);
+            Assert.Empty(APIUnitInfoService.getUnitByProjectIdUnitType(project.ProjectCode, "3"));
+            Assert.Null(APIUnitInfoService.getUnitByProjectIdUnitType("no " + project.ProjectCode, "1"));
+        }
+
+        [Fact]
+        public void ProjectsOfAUserOrWelderAreListedAndMarkedWhenPrintsAreDue()
+        {
+            var asUser = OrganisationData.Project();
+            var asWelder = OrganisationData.Project();
+            var other = OrganisationData.Project();
+            string userId = OrganisationData.NewId();
+            OrganisationData.Insert(new Project_User { ProjectUserId = OrganisationData.NewId(), ProjectId = asUser.ProjectId, UserId = userId });
+            Project_WelderService.AddProjectWelder(new Project_Welder { ProjectWelderId = OrganisationData.NewId(), ProjectId = asWelder.ProjectId, WED_ID = userId });
+
+            var response = APIBaseServices.baseProjectList(userId, null);
+            Assert.Equal(1, response.code);
+            var projects = (List<BaseProjectItem>)response.data;
+            Assert.Equal(new[] { asUser.ProjectCode, asWelder.ProjectCode }.OrderBy(x => x), projects.Select(x => x.ProjectCode).OrderBy(x => x));
+            Assert.Equal(asUser.ProjectName, projects.Single(x => x.ProjectId == asUser.ProjectId).ProjectName);
+            Assert.All(projects, x => Assert.Null(x.IsRed));
+            Assert.Empty((List<BaseProjectItem>)APIBaseServices.baseProjectList(OrganisationData.NewId(), "1").data);
+
+            // Any heat treatment trust not printed, hardness report without a print date or NDT
+            // trust without a print date marks the projects for its trust type.
+            OrganisationData.Insert(new HJGL_CH_HotProessTrust { HotProessTrustId = OrganisationData.NewId(), ProjectId = other.ProjectId, IsPrint = false });
+            OrganisationData.Insert(new HJGL_CH_HardTestReport { HardTestReportId = OrganisationData.NewId(), ProjectId = other.ProjectId });
+            OrganisationData.Insert(new HJGL_CH_Trust { CH_TrustID = OrganisationData.NewId(), ProjectId = other.ProjectId });
+            foreach (string trustType in new[] { "1", "2", "3" })
+            {
+                Assert.All((List<BaseProjectItem>)APIBaseServices.baseProjectList(userId, trustType).data, x => Assert.True(x.IsRed));
+            }
+        }
+
+        [Fact]
+        public void ConsumablesAreListedWithTheUnitOfTheirType()
+        {
+            string typeId = OrganisationData.NewId(), code = "W" + typeId;
+            OrganisationData.Insert(new Weld_WeldType { WeldTypeId = typeId, WeldTypeName = "焊丝", WeldUnit = "kg" });
+            OrganisationData.Insert(
+                new Weld_WeldInfo { WeldId = OrganisationData.NewId(), WeldCode = code + "1", WeldName = "ER50-6", WeldTypeId = typeId, ConvertValue = 2.5m },
+                new Weld_WeldInfo { WeldId = OrganisationData.NewId(), WeldCode = code + "2", WeldName = "J422" });
+
+            var items = ((List<WeldInfoItem>)APIBaseServices.weldInfoList().data).Where(x => x.WeldCode.StartsWith(code)).ToList();
+            Assert.Equal(new[] { code + "1", code + "2" }, items.Select(x => x.WeldCode));
+            Assert.Equal("kg", items[0].WeldUnit);
+            Assert.Equal(2.5m, items[0].ConvertValue);
+            Assert.Null(items[1].WeldUnit);
+        }
+
+        [Fact]
+        public void UnitsTeamGroupsAndUsePositionsOfAProjectAreListed()
+        {
+            var project = OrganisationData.Project();
+            var second = OrganisationData.Unit("2" + project.ProjectId);
+            var first = OrganisationData.Unit("1" + project.ProjectId);
+            OrganisationData.Unit("0" + project.ProjectId);
+            OrganisationData.JoinUnit(project.ProjectId, second.UnitId, "1");
+            OrganisationData.JoinUnit(project.ProjectId, first.UnitId, "2");
+            var units = (List<BaseUnitItem>)APIBaseServices.baseUnitList(project.ProjectId).data;
+            Assert.Equal(new[] { first.UnitCode, second.UnitCode }, units.Select(x => x.UnitCode));
+            Assert.Equal(first.UnitName, units[0].UnitName);
+
+            Base_TeamGroupService.AddTeamGroup(new Base_TeamGroup { ProjectId = project.ProjectId, UnitId = first.UnitId, TeamGroupCode = "02", TeamGroupName = "二班", Area = "a" });
+            Base_TeamGroupService.AddTeamGroup(new Base_TeamGroup { ProjectId = project.ProjectId, UnitId = first.UnitId, TeamGroupCode = "01", TeamGroupName = "一班" });
+            Base_TeamGroupService.AddTeamGroup(new Base_TeamGroup { ProjectId = project.ProjectId, UnitId = second.UnitId, TeamGroupCode = "03" });
+            var teams = (List<BaseTeamgroupItem>)APIBaseServices.baseTeamGroupList(project.ProjectId, first.UnitId).data;
+            Assert.Equal(new[] { "一班", "二班" }, teams.Select(x => x.TeamGroupName));
+            Assert.Equal("a", teams[1].Area);
+
+            OrganisationData.Insert(
+                new Weld_UsingPlan { UsingPlanId = OrganisationData.NewId(), ProjectId = project.ProjectId, UsePosition = "管廊" },
+                new Weld_UsingPlan { UsingPlanId = OrganisationData.NewId(), ProjectId = project.ProjectId, UsePosition = "管廊" },
+                new Weld_UsingPlan { UsingPlanId = OrganisationData.NewId(), ProjectId = project.ProjectId, UsePosition = "B区" },
+                new Weld_UsingPlan { UsingPlanId = OrganisationData.NewId(), ProjectId = OrganisationData.NewId(), UsePosition = "C区" });
+            var positions = (List<UsepositionItem>)APIBaseServices.usePositionList(project.ProjectId).data;
+            Assert.Equal(new[] { "B区", "管廊" }, positions.Select(x => x.UsePosition));
+            Assert.All(positions, x => Assert.Equal(project.ProjectId, x.ProjectId));
+        }
+
+        [Fact]
+        public void WeldersOfAProjectAndSteelsAreListed()
+        {
+            string projectId = OrganisationData.NewId(), code = "H" + projectId;
+            string welder1 = OrganisationData.NewId(), welder2 = OrganisationData.NewId();
+            OrganisationData.Insert(
+                new HJGL_BS_Welder { WED_ID = welder2, WED_Code = code + "2", WED_Name = "李焊", WED_Unit = "u" },
+                new HJGL_BS_Welder { WED_ID = welder1, WED_Code = code + "1", WED_Name = "王焊" },
+                new HJGL_BS_Welder { WED_ID = OrganisationData.NewId(), WED_Code = code + "0" });
+            Project_WelderService.AddProjectWelder(new Project_Welder { ProjectWelderId = OrganisationData.NewId(), ProjectId = projectId, WED_ID = welder2 });
+            Project_WelderService.AddProjectWelder(new Project_Welder { ProjectWelderId = OrganisationData.NewId(), ProjectId = projectId, WED_ID = welder1 });
+            var welders = (List<WelderItem>)APIBaseServices.bsWelderList(projectId).data;
+            Assert.Equal(new[] { welder1, welder2 }, welders.Select(x => x.WED_ID));
+            Assert.Equal(new[] { "王焊", "李焊" }, welders.Select(x => x.WED_Name));
+            Assert.Equal("u", welders[1].WED_Unit);
+
+            string steelId = OrganisationData.NewId();
+            OrganisationData.Insert(new HJGL_BS_Steel { STE_ID = steelId, STE_Code = "S" + steelId, STE_Name = "20#", STE_SteelType = "1", MaterialGroup = "Fe-1", HardQuaStandard = "≤200" });
+            var steel = ((List<BSteelItem>)APIBaseServices.bsSteelList().data).Single(x => x.STE_ID == steelId);
+            Assert.Equal(new[] { "20#", "1", "Fe-1", "≤200" }, new[] { steel.STE_Name, steel.STE_SteelType, steel.MaterialGroup, steel.HardQuaStandard });
+        }
+    }
+}
