@@ -29,8 +29,8 @@ namespace BLL.Tests
             db.Project_User.InsertOnSubmit(new Project_User { ProjectUserId = NewId(), ProjectId = byUser, UserId = userId });
             db.Project_Welder.InsertOnSubmit(new Project_Welder { ProjectWelderId = NewId(), ProjectId = byWelder, WED_ID = userId });
             db.Base_Project.InsertOnSubmit(new Base_Project { ProjectId = byUser, ProjectCode = "P" + mark, ProjectName = "Project " + mark });
-            var rod = new Weld_WeldInfo { WeldId = NewId(), WeldName = "rod " + mark, WeldSpec = "3.2" };
-            var wire = new Weld_WeldInfo { WeldId = NewId(), WeldName = "wire " + mark, WeldSpec = "1.2" };
+            var rod = new Weld_WeldInfo { WeldId = NewId(), WeldCode = "R" + mark, WeldName = "rod " + mark, WeldSpec = "3.2" };
+            var wire = new Weld_WeldInfo { WeldId = NewId(), WeldCode = "W" + mark, WeldName = "wire " + mark, WeldSpec = "1.2" };
             db.Weld_WeldInfo.InsertAllOnSubmit(new[] { rod, wire });
             var welder = new HJGL_BS_Welder { WED_ID = NewId(), WED_Name = "welder " + mark };
             db.HJGL_BS_Welder.InsertOnSubmit(welder);

@@ -50,7 +50,7 @@ namespace BLL.Tests
             var type = new Weld_WeldType { WeldTypeId = NewId(), WeldTypeName = "T" + NewId(), WeldUnit = "kg", Remark = "r" };
             WeldTypeService.AddWeldType(type);
             string weldId = NewId();
-            WeldInfoService.AddWeldInfo(new Weld_WeldInfo { WeldId = weldId, WeldName = "E", WeldTypeId = type.WeldTypeId });
+            WeldInfoService.AddWeldInfo(new Weld_WeldInfo { WeldId = weldId, WeldCode = weldId, WeldName = "E", WeldTypeId = type.WeldTypeId });
             Web.BeginRequest();
             Assert.Equal("kg", WeldTypeService.GetWeldTypeById(type.WeldTypeId).WeldUnit);
             Assert.True(WeldTypeService.IsExitWeldTypeName(type.WeldTypeName, NewId()));
