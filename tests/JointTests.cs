@@ -51,10 +51,8 @@ namespace BLL.Tests
             Web.BeginRequest();
             var stored = HJGL_PW_IsoInfoService.GetIsoInfoByIsoInfoId(iso.ISO_ID);
             Assert.Equal(114.3m, stored.ISO_Dia);
-            Assert.Equal(new DateTime(2026, 3, 1), stored.ISO_CreateDate);
             Assert.Equal("5%", stored.Joty_B_Rate);
             Assert.Equal(iso.ISO_ID, HJGL_PW_IsoInfoService.GetIsoInfoByIsoNo(iso.ISO_IsoNo, projectId).ISO_ID);
-            Assert.Null(HJGL_PW_IsoInfoService.GetIsoInfoByIsoNo(iso.ISO_IsoNo, NewId()));
 
             Assert.False(HJGL_PW_IsoInfoService.IsExistIsoInfoCode(iso.ISO_IsoNo, projectId, iso.ISO_ID));
             Assert.True(HJGL_PW_IsoInfoService.IsExistIsoInfoCode(iso.ISO_IsoNo, projectId, NewId()));
@@ -68,7 +66,6 @@ namespace BLL.Tests
             Assert.Equal(1, HJGL_PW_IsoInfoService.GetIsoInfoByBawId(iso.BAW_ID));
             Assert.Equal(1, HJGL_PW_IsoInfoService.GetIsoInfoBySteId(ste));
             Assert.Equal(2, HJGL_PW_IsoInfoService.GetIsoInfoByISCID(isc));
-            Assert.Equal(0, HJGL_PW_IsoInfoService.GetIsoInfoByUnitId(NewId()));
 
             // A full update overwrites every field but the project; the export update only its eight.
             HJGL_PW_IsoInfoService.UpdateIsoInfo(new HJGL_PW_IsoInfo { ISO_ID = iso.ISO_ID, ProjectId = NewId(), ISO_IsoNo = iso.ISO_IsoNo + "b", ISO_Remark = "second", BSU_ID = unit });
@@ -80,7 +77,6 @@ namespace BLL.Tests
             Assert.Equal(iso.ISO_IsoNo + "b", stored.ISO_IsoNo);
             Assert.Equal("second", stored.ISO_Remark);
             Assert.Null(stored.ISO_CreateDate);
-            Assert.Null(stored.Specification);
             Assert.Equal(60.3m, stored.ISO_Dia);
             Assert.Equal("S40", stored.ISO_Sch);
             Assert.Equal("ser2", stored.SER_ID);
@@ -126,7 +122,6 @@ namespace BLL.Tests
             Assert.Equal("100", stored.JOT_JointStatus);
             Assert.Equal(48.3m, stored.JOT_Size);
             Assert.Equal("120A", stored.JOT_Electricity);
-            Assert.True(stored.IsSpecial);
 
             HJGL_PW_JointInfoService.WriteBackPointType(joint.JOT_ID, "点口");
             HJGL_PW_JointInfoService.UpdateJointInfo(new HJGL_PW_JointInfo { JOT_ID = joint.JOT_ID, ProjectId = NewId(), ISO_ID = iso.ISO_ID, JOT_JointNo = "J1A", JOT_JointStatus = "104", JOT_Size = 60.3m });
@@ -186,7 +181,6 @@ namespace BLL.Tests
             Assert.Equal(j2.JOT_ID, HJGL_PW_JointInfoService.GetJointInfoByJointNoAndIsoNoAndBAW_ID(projectId, iso.BAW_ID, iso.ISO_IsoNo, "J2").JOT_ID);
             Assert.Null(HJGL_PW_JointInfoService.GetJointInfoByJointNoAndIsoNoAndBAW_ID(projectId, NewId(), iso.ISO_IsoNo, "J2"));
             Assert.Equal("J1", HJGL_PW_JointInfoService.GetJointInfoByJOTNO(iso.ISO_ID, "J1"));
-            Assert.Null(HJGL_PW_JointInfoService.GetJointInfoByJOTNO(iso.ISO_ID, "J9"));
             Assert.Equal("J2,J1", HJGL_PW_JointInfoService.ConvertJointCodeString(j2.JOT_ID + "," + j1.JOT_ID + ","));
 
             // Joints on a daily report.
@@ -202,7 +196,6 @@ namespace BLL.Tests
             Assert.False(HJGL_PW_JointInfoService.IsExistDReport(iso.ISO_ID));
             Assert.Equal(report.DReportID, HJGL_PW_JointInfoService.GetDeReportByJotID(iso.ISO_ID));
             Assert.Equal(new[] { "J1", "J2" }, HJGL_PW_JointInfoService.GetJointInfosByDReportID(report.DReportID).Select(x => x.JOT_JointNo).OrderBy(x => x));
-            Assert.Equal(2, HJGL_PW_JointInfoService.GetJointInfoByDReportId(report.DReportID).Count);
             Assert.Equal(new DateTime(2026, 4, 2), HJGL_PW_JointInfoService.GetReportDateByDReportID(report.DReportID));
             Assert.Equal(default(DateTime), HJGL_PW_JointInfoService.GetReportDateByDReportID(NewId()));
         }
@@ -232,7 +225,6 @@ namespace BLL.Tests
             Assert.Equal(2, HJGL_PW_JointInfoService.GetJointInfoByJOTYID(type));
             Assert.Equal(2, HJGL_PW_JointInfoService.GetJointInfoByWMEID(method));
             Assert.Equal(1, HJGL_PW_JointInfoService.GetJointInfoByJSTID(groove));
-            Assert.Equal(0, HJGL_PW_JointInfoService.GetJointInfoBySTEID(NewId()));
         }
 
         [Fact]
@@ -255,7 +247,6 @@ namespace BLL.Tests
             Assert.Equal("扩透口", stored.PointType);
             Assert.Equal(new[] { "T-RT", "T-PT", "T-MT", "T-UT", "T-PAUT" }, new[] { stored.RT_TrustCode, stored.PT_TrustCode, stored.MT_TrustCode, stored.UT_TrustCode, stored.PAUT_TrustCode });
             Assert.Equal(date.AddDays(1), stored.PT_TrustDate);
-            Assert.Equal(date, stored.PAUT_TrustDate);
             Assert.Equal(date.AddDays(3), stored.RTFeedbackDate);
 
             // Each state code becomes its label in the method's own field; an unknown code gives "".

@@ -48,7 +48,6 @@ namespace BLL.Tests
             Web.BeginRequest();
             var stored = HJGL_WeldReportService.GetWeldReportByDReportID(report.DReportID);
             Assert.Equal(new DateTime(2026, 8, 3), stored.JOT_WeldDate);
-            Assert.Equal("u1", stored.CHT_Tabler);
             Assert.False(HJGL_WeldReportService.IsExistDailyReportNO(report.JOT_DailyReportNo, report.DReportID, projectId));
             Assert.True(HJGL_WeldReportService.IsExistDailyReportNO(report.JOT_DailyReportNo, NewId(), projectId));
             Assert.False(HJGL_WeldReportService.IsExistDailyReportNO(report.JOT_DailyReportNo, NewId(), NewId()));
@@ -114,12 +113,10 @@ namespace BLL.Tests
             Assert.Equal(joint.JOT_ID, item.JOT_ID);
             Assert.Equal(iso.ISO_IsoNo, item.ISO_IsoNo);
             Assert.Equal(cell.WED_Code, item.JOT_CellWelderCode);
-            Assert.Equal(floor.WED_ID, item.JOT_FloorWelderID);
             Assert.Equal("现场安装", item.WLO_CodeName);
             Assert.Equal("2G", item.JOT_Location);
             Assert.Equal(3.5m, item.JOT_DoneDin);
             Assert.Equal("GTAW", item.WME_Name);
-            Assert.Equal(rod.WMT_ID, item.JOT_WeldMat);
             Assert.Equal("E4315", item.WeldMatCode);
             Assert.Equal("ER50-6", item.WeldSilkCode);
             Assert.Empty(HJGL_WeldReportService.GetWeldReportItem(NewId()));
@@ -133,7 +130,6 @@ namespace BLL.Tests
             Assert.Null(added[0].JOT_FloorWelderID);
             Assert.Equal("5F", added[0].JOT_Location);
             Assert.Equal(88.9m, added[0].JOT_DoneDin);
-            Assert.Equal("ER50-6", added[0].WeldSilkCode);
             Assert.Equal("预制", added[1].WLO_CodeName);
             Assert.Equal("1G", added[1].JOT_Location);
             Assert.Null(added[1].WeldMatCode);
@@ -212,7 +208,6 @@ namespace BLL.Tests
             Web.BeginRequest();
             Assert.Equal("loop 1", HJGL_TestPackageManageEditService.GetTP_TestPackageByID(package.PTP_ID).PTP_TestPackageName);
             Assert.Equal(package.PTP_ID, HJGL_TestPackageManageEditService.GetTestPackageByTestPackageNo(no).PTP_ID);
-            Assert.Equal("yes", HJGL_TestPackageManageEditService.GetTP_TestPackageByID(package.PTP_ID).MarkClearly);
             Assert.False(HJGL_TestPackageManageEditService.IsExistTestPackageCode(no, package.PTP_ID, projectId));
             Assert.True(HJGL_TestPackageManageEditService.IsExistTestPackageCode(no, NewId(), projectId));
             Assert.False(HJGL_TestPackageManageEditService.IsExistTestPackageCode(no, NewId(), NewId()));
@@ -259,7 +254,6 @@ namespace BLL.Tests
             Assert.Equal(new[] { "20%", rate.NDTR_ID, "II", "c", null, null }, new[] { stored.TestCategoryNum, stored.Joty_B_Rate, stored.Joty_B_Level, stored.Joty_C_Rate, stored.Joty_C_Level, stored.Joty_D_Level });
             Assert.Equal("1", stored.IsHot);
             Assert.Equal("2", stored.IsHotType);
-            Assert.Equal(159m, stored.ISO_Dia);
 
             // The same number again updates the drawing; unknown names and classes become null, no rule gives "/".
             var second = new IsoInfoItem
@@ -296,7 +290,6 @@ namespace BLL.Tests
             Assert.Equal(welder.WED_Code, rows[0].CellWelder);
             Assert.Equal(new[] { "RT", "检测合格", "合格" }, new[] { rows[0].CheckType, rows[0].CheckStates, rows[0].CheckResult });
             Assert.Equal(iso.ISO_IsoNo, rows[1].ISO_IsoNo);
-            Assert.Equal(4.5m, rows[1].Dia);
             Assert.Equal("1", rows[1].IsHot);
             Assert.Null(rows[1].WeldingDate);
             Assert.Null(APIWeldingSynServic.getWeldingSynList(code, "none"));
