@@ -23,3 +23,20 @@ CREATE DATABASE ${SGGL_DB:-sggl_test} OWNER sggl;
 SQL
 PGPASSWORD=sggl psql -q -h 127.0.0.1 -U sggl -d "${SGGL_DB:-sggl_test}" -v ON_ERROR_STOP=1 -f stubs/SqlServer/compat.sql -f Model/SGGLDB.sql >/dev/null
 
+
+# The directory for ADomainService: Debian's slapd with tests/ldap/slapd.conf, loaded from
+# tests/ldap/directory.ldif when it is not already running; the domain sggl.test is this machine.
+if ! command -v slapd >/dev/null || ! command -v ldapsearch >/dev/null; then
+    echo "slapd slapd/no_configuration boolean true" | debconf-set-selections
+    DEBIAN_FRONTEND=noninteractive apt-get install -y -q slapd ldap-utils
+fi
+if ! awk '$1 == "127.0.0.1" { for (i = 2; i <= NF; i++) if ($i == "sggl.test") f = 1 } END { exit !f }' /etc/hosts; then
+    [ -z "$(tail -c1 /etc/hosts)" ] || echo >> /etc/hosts
+    echo "127.0.0.1 sggl.test" >> /etc/hosts
+fi
+if ! ldapsearch -x -H ldap://127.0.0.1:389 -b dc=sggl,dc=test -s base dn >/dev/null 2>&1; then
+    rm -rf /var/lib/sggl-ldap && mkdir -p /var/lib/sggl-ldap/db
+    slapadd -q -f tests/ldap/slapd.conf -l tests/ldap/directory.ldif
+    slapd -f tests/ldap/slapd.conf -h ldap://127.0.0.1:389/
+    until ldapsearch -x -H ldap://127.0.0.1:389 -b dc=sggl,dc=test -s base dn >/dev/null 2>&1; do sleep 1; done
+fi
