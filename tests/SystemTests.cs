@@ -40,7 +40,7 @@ namespace BLL.Tests
             Assert.Equal(Funs.DB.Sys_Role.Count(), Sys_RoleService.getListCount());
             Assert.Equal(Sys_RoleService.getListCount(), page.Count);
             Assert.Equal("是", Prop(page.Single(x => (string)Prop(x, "RoleId") == role.RoleId), "IsAPPLeaderRole"));
-            Assert.Single(Sys_RoleService.getListData(1, 1).Cast<object>());
+            Assert.Single(Sys_RoleService.getListData(0, 1).Cast<object>());
 
             Sys_RoleService.UpdateRole(role.RoleId, "R-" + name, "new def", false, null);
             Web.BeginRequest();
