@@ -3,13 +3,16 @@
 # and creates a fresh database. Used by tests/run.sh and the README's example command.
 set -euo pipefail
 cd "$(dirname "$0")"
+export PATH="$PATH:/usr/sbin:/sbin"
 
 need=()
 command -v mono >/dev/null || need+=(mono-complete)
 command -v gcc >/dev/null || need+=(gcc libc6-dev)
 command -v pg_ctlcluster >/dev/null || need+=(postgresql)
 /usr/bin/python3 -c 'import aiosmtpd' 2>/dev/null || need+=(python3-aiosmtpd)
+command -v slapd >/dev/null && command -v ldapsearch >/dev/null || need+=(slapd ldap-utils)
 if [ ${#need[@]} -gt 0 ]; then
+    echo "slapd slapd/no_configuration boolean true" | debconf-set-selections
     apt-get update -q
     DEBIAN_FRONTEND=noninteractive apt-get install -y -q "${need[@]}"
 fi
@@ -34,10 +37,6 @@ fi
 
 # The directory for ADomainService: Debian's slapd with tests/ldap/slapd.conf, loaded from
 # tests/ldap/directory.ldif when it is not already running; the domain sggl.test is this machine.
-if ! command -v slapd >/dev/null || ! command -v ldapsearch >/dev/null; then
-    echo "slapd slapd/no_configuration boolean true" | debconf-set-selections
-    DEBIAN_FRONTEND=noninteractive apt-get install -y -q slapd ldap-utils
-fi
 if ! awk '$1 == "127.0.0.1" { for (i = 2; i <= NF; i++) if ($i == "sggl.test") f = 1 } END { exit !f }' /etc/hosts; then
     [ -z "$(tail -c1 /etc/hosts)" ] || echo >> /etc/hosts
     echo "127.0.0.1 sggl.test" >> /etc/hosts
