@@ -35,9 +35,9 @@ namespace BLL.Tests
             var asUser = OrganisationData.Project();
             var asWelder = OrganisationData.Project();
             var other = OrganisationData.Project();
-            string userId = OrganisationData.NewId();
-            OrganisationData.Insert(new Project_User { ProjectUserId = OrganisationData.NewId(), ProjectId = asUser.ProjectId, UserId = userId });
-            Project_WelderService.AddProjectWelder(new Project_Welder { ProjectWelderId = OrganisationData.NewId(), ProjectId = asWelder.ProjectId, WED_ID = userId });
+            string userId = NewId();
+            OrganisationData.Insert(new Project_User { ProjectUserId = NewId(), ProjectId = asUser.ProjectId, UserId = userId });
+            Project_WelderService.AddProjectWelder(new Project_Welder { ProjectWelderId = NewId(), ProjectId = asWelder.ProjectId, WED_ID = userId });
 
             var response = APIBaseServices.baseProjectList(userId, null);
             Assert.Equal(1, response.code);
@@ -45,13 +45,13 @@ namespace BLL.Tests
             Assert.Equal(new[] { asUser.ProjectCode, asWelder.ProjectCode }.OrderBy(x => x), projects.Select(x => x.ProjectCode).OrderBy(x => x));
             Assert.Equal(asUser.ProjectName, projects.Single(x => x.ProjectId == asUser.ProjectId).ProjectName);
             Assert.All(projects, x => Assert.Null(x.IsRed));
-            Assert.Empty((List<BaseProjectItem>)APIBaseServices.baseProjectList(OrganisationData.NewId(), "1").data);
+            Assert.Empty((List<BaseProjectItem>)APIBaseServices.baseProjectList(NewId(), "1").data);
 
             // Any heat treatment trust not printed, hardness report without a print date or NDT
             // trust without a print date marks the projects for its trust type.
-            OrganisationData.Insert(new HJGL_CH_HotProessTrust { HotProessTrustId = OrganisationData.NewId(), ProjectId = other.ProjectId, IsPrint = false });
-            OrganisationData.Insert(new HJGL_CH_HardTestReport { HardTestReportId = OrganisationData.NewId(), ProjectId = other.ProjectId });
-            OrganisationData.Insert(new HJGL_CH_Trust { CH_TrustID = OrganisationData.NewId(), ProjectId = other.ProjectId });
+            OrganisationData.Insert(new HJGL_CH_HotProessTrust { HotProessTrustId = NewId(), ProjectId = other.ProjectId, IsPrint = false });
+            OrganisationData.Insert(new HJGL_CH_HardTestReport { HardTestReportId = NewId(), ProjectId = other.ProjectId });
+            OrganisationData.Insert(new HJGL_CH_Trust { CH_TrustID = NewId(), ProjectId = other.ProjectId });
             foreach (string trustType in new[] { "1", "2", "3" })
             {
                 Assert.All((List<BaseProjectItem>)APIBaseServices.baseProjectList(userId, trustType).data, x => Assert.True(x.IsRed));
@@ -61,11 +61,11 @@ namespace BLL.Tests
         [Fact]
         public void ConsumablesAreListedWithTheUnitOfTheirType()
         {
-            string typeId = OrganisationData.NewId(), code = "W" + typeId;
+            string typeId = NewId(), code = "W" + typeId;
             OrganisationData.Insert(new Weld_WeldType { WeldTypeId = typeId, WeldTypeName = "焊丝", WeldUnit = "kg" });
             OrganisationData.Insert(
-                new Weld_WeldInfo { WeldId = OrganisationData.NewId(), WeldCode = code + "1", WeldName = "ER50-6", WeldTypeId = typeId, ConvertValue = 2.5m },
-                new Weld_WeldInfo { WeldId = OrganisationData.NewId(), WeldCode = code + "2", WeldName = "J422" });
+                new Weld_WeldInfo { WeldId = NewId(), WeldCode = code + "1", WeldName = "ER50-6", WeldTypeId = typeId, ConvertValue = 2.5m },
+                new Weld_WeldInfo { WeldId = NewId(), WeldCode = code + "2", WeldName = "J422" });
 
             var items = ((List<WeldInfoItem>)APIBaseServices.weldInfoList().data).Where(x => x.WeldCode.StartsWith(code)).ToList();
             Assert.Equal(new[] { code + "1", code + "2" }, items.Select(x => x.WeldCode));
@@ -95,10 +95,10 @@ namespace BLL.Tests
             Assert.Equal("a", teams[1].Area);
 
             OrganisationData.Insert(
-                new Weld_UsingPlan { UsingPlanId = OrganisationData.NewId(), ProjectId = project.ProjectId, UsePosition = "管廊" },
-                new Weld_UsingPlan { UsingPlanId = OrganisationData.NewId(), ProjectId = project.ProjectId, UsePosition = "管廊" },
-                new Weld_UsingPlan { UsingPlanId = OrganisationData.NewId(), ProjectId = project.ProjectId, UsePosition = "B区" },
-                new Weld_UsingPlan { UsingPlanId = OrganisationData.NewId(), ProjectId = OrganisationData.NewId(), UsePosition = "C区" });
+                new Weld_UsingPlan { UsingPlanId = NewId(), ProjectId = project.ProjectId, UsePosition = "管廊" },
+                new Weld_UsingPlan { UsingPlanId = NewId(), ProjectId = project.ProjectId, UsePosition = "管廊" },
+                new Weld_UsingPlan { UsingPlanId = NewId(), ProjectId = project.ProjectId, UsePosition = "B区" },
+                new Weld_UsingPlan { UsingPlanId = NewId(), ProjectId = NewId(), UsePosition = "C区" });
             var positions = (List<UsepositionItem>)APIBaseServices.usePositionList(project.ProjectId).data;
             Assert.Equal(new[] { "B区", "管廊" }, positions.Select(x => x.UsePosition));
             Assert.All(positions, x => Assert.Equal(project.ProjectId, x.ProjectId));
@@ -107,20 +107,20 @@ namespace BLL.Tests
         [Fact]
         public void WeldersOfAProjectAndSteelsAreListed()
         {
-            string projectId = OrganisationData.NewId(), code = "H" + projectId;
-            string welder1 = OrganisationData.NewId(), welder2 = OrganisationData.NewId();
+            string projectId = NewId(), code = "H" + projectId;
+            string welder1 = NewId(), welder2 = NewId();
             OrganisationData.Insert(
                 new HJGL_BS_Welder { WED_ID = welder2, WED_Code = code + "2", WED_Name = "李焊", WED_Unit = "u" },
                 new HJGL_BS_Welder { WED_ID = welder1, WED_Code = code + "1", WED_Name = "王焊" },
-                new HJGL_BS_Welder { WED_ID = OrganisationData.NewId(), WED_Code = code + "0" });
-            Project_WelderService.AddProjectWelder(new Project_Welder { ProjectWelderId = OrganisationData.NewId(), ProjectId = projectId, WED_ID = welder2 });
-            Project_WelderService.AddProjectWelder(new Project_Welder { ProjectWelderId = OrganisationData.NewId(), ProjectId = projectId, WED_ID = welder1 });
+                new HJGL_BS_Welder { WED_ID = NewId(), WED_Code = code + "0" });
+            Project_WelderService.AddProjectWelder(new Project_Welder { ProjectWelderId = NewId(), ProjectId = projectId, WED_ID = welder2 });
+            Project_WelderService.AddProjectWelder(new Project_Welder { ProjectWelderId = NewId(), ProjectId = projectId, WED_ID = welder1 });
             var welders = (List<WelderItem>)APIBaseServices.bsWelderList(projectId).data;
             Assert.Equal(new[] { welder1, welder2 }, welders.Select(x => x.WED_ID));
             Assert.Equal(new[] { "王焊", "李焊" }, welders.Select(x => x.WED_Name));
             Assert.Equal("u", welders[1].WED_Unit);
 
-            string steelId = OrganisationData.NewId();
+            string steelId = NewId();
             OrganisationData.Insert(new HJGL_BS_Steel { STE_ID = steelId, STE_Code = "S" + steelId, STE_Name = "20#", STE_SteelType = "1", MaterialGroup = "Fe-1", HardQuaStandard = "≤200" });
             var steel = ((List<BSteelItem>)APIBaseServices.bsSteelList().data).Single(x => x.STE_ID == steelId);
             Assert.Equal(new[] { "20#", "1", "Fe-1", "≤200" }, new[] { steel.STE_Name, steel.STE_SteelType, steel.MaterialGroup, steel.HardQuaStandard });

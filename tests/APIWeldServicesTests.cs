@@ -10,11 +10,6 @@ namespace BLL.Tests
 {
     public class APIWeldServicesTests : WebTest
     {
-        private static string NewId()
-        {
-            return SQLHelper.GetNewID();
-        }
-
         private static List<string> Ids(ResponeData result)
         {
             return ((List<UsingPlanItem>)result.data).Select(x => x.UsingPlanId).ToList();

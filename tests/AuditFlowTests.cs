@@ -9,7 +9,7 @@ namespace BLL.Tests
     {
         private static string AddSteps(params int[] steps)
         {
-            string module = OrganisationData.NewId();
+            string module = NewId();
             foreach (int step in steps)
             {
                 AudiFlowService.AddAuditFlow(new AudiFlow { AudiFlowId = "ignored", FlowModule = module, AudiFlowStep = step, AuditFlowName = "第" + step + "步", RoleId = "r" + step, IsFlowEnd = step == steps.Max() });
@@ -34,7 +34,7 @@ namespace BLL.Tests
             Assert.Equal(end.AudiFlowId, Assert.Single(AudiFlowService.GetEndAuditFlowStepList(module)).AudiFlowId);
             Assert.Equal(3, AudiFlowService.GetPreStepOfEndStep(module));
             Assert.Equal("r4", AudiFlowService.GetAudiFlowsByFlowModuleAndAudiFlowId(module, end.AudiFlowId).RoleId);
-            Assert.Null(AudiFlowService.GetAudiFlowsByFlowModuleAndAudiFlowId(OrganisationData.NewId(), end.AudiFlowId));
+            Assert.Null(AudiFlowService.GetAudiFlowsByFlowModuleAndAudiFlowId(NewId(), end.AudiFlowId));
 
             // Whether an end step exists, leaving out the step being edited.
             Assert.True(AudiFlowService.IsAuditFlowEnd(module, null));
@@ -45,7 +45,7 @@ namespace BLL.Tests
         [Fact]
         public void AModuleWithoutStepsOrEndStepGivesNothing()
         {
-            string empty = OrganisationData.NewId();
+            string empty = NewId();
             Assert.Empty(AudiFlowService.GetAudiFlowsByFlowModule(empty));
             Assert.Null(AudiFlowService.GetFristAuditFlowStep(empty));
             Assert.Null(AudiFlowService.GetNextAuditFlowStep(empty, 0));
@@ -53,7 +53,7 @@ namespace BLL.Tests
             Assert.Null(AudiFlowService.GetPreStepOfEndStep(empty));
             Assert.False(AudiFlowService.IsAuditFlowEnd(empty, null));
 
-            string module = OrganisationData.NewId();
+            string module = NewId();
             AudiFlowService.AddAuditFlow(new AudiFlow { FlowModule = module, AudiFlowStep = 1, IsFlowEnd = false });
             Assert.Null(AudiFlowService.GetPreStepOfEndStep(module));
             Assert.False(AudiFlowService.IsAuditFlowEnd(module, null));
@@ -65,7 +65,7 @@ namespace BLL.Tests
             string module = AddSteps(1, 2);
             var first = AudiFlowService.GetFristAuditFlowStep(module);
             AudiFlowService.UpdateAuditFlow(new AudiFlow { AudiFlowId = first.AudiFlowId, FlowModule = module, AudiFlowStep = 3, AuditFlowName = "复核", NextAuditFlow = "n", IsFlowEnd = true });
-            AudiFlowService.UpdateAuditFlow(new AudiFlow { AudiFlowId = OrganisationData.NewId(), FlowModule = module, AudiFlowStep = 0 });
+            AudiFlowService.UpdateAuditFlow(new AudiFlow { AudiFlowId = NewId(), FlowModule = module, AudiFlowStep = 0 });
             Web.BeginRequest();
             var flows = AudiFlowService.GetAudiFlowsByFlowModule(module);
             Assert.Equal(new int?[] { 2, 3 }, flows.Select(x => x.AudiFlowStep));
@@ -81,7 +81,7 @@ namespace BLL.Tests
         [Fact]
         public void ApprovalsAreRecordedAndReadBackWithHandlerAndDate()
         {
-            string key = OrganisationData.NewId(), userId = OrganisationData.NewId();
+            string key = NewId(), userId = NewId();
             OrganisationData.Insert(new Sys_User { UserId = userId, Account = userId, UserName = "审核人" });
             var date = new DateTime(2024, 3, 5, 14, 30, 0);
             AuditFlowApproveService.AddAuditFlowApprove(new AuditFlowApprove { AuditFlowApproveId = "ignored", ToKey = key, MenuId = "m", HandleUser = userId, HandleDate = date, IsAgree = true, MyOpinions = "同意", HandleStep = 1 });

@@ -8,11 +8,6 @@ namespace BLL.Tests
 {
     public class HeatTreatmentTests : WebTest
     {
-        private static string NewId()
-        {
-            return SQLHelper.GetNewID();
-        }
-
         private static T Add<T>(T row) where T : class
         {
             SGGLDB db = Funs.DB;

@@ -11,11 +11,6 @@ namespace BLL.Tests
     /// </summary>
     public class InspectionTests : WebTest
     {
-        private static string NewId()
-        {
-            return Guid.NewGuid().ToString();
-        }
-
         /// <summary>
         /// Reads in a new request, so what is seen comes from the database, not the context's cache.
         /// </summary>

@@ -7,18 +7,6 @@ namespace BLL.Tests
 {
     public class JointTests : WebTest
     {
-        private static string NewId()
-        {
-            return SQLHelper.GetNewID();
-        }
-
-        private static T Insert<T>(T row) where T : class
-        {
-            Funs.DB.GetTable<T>().InsertOnSubmit(row);
-            Funs.DB.SubmitChanges();
-            return row;
-        }
-
         private static HJGL_PW_IsoInfo AddIso(string projectId)
         {
             var iso = new HJGL_PW_IsoInfo { ISO_ID = NewId(), ProjectId = projectId, ISO_IsoNo = "ISO-" + NewId(), BAW_ID = NewId() };

@@ -6,11 +6,6 @@ namespace BLL.Tests
 {
     public class LawAndStandardTests : WebTest
     {
-        private static string NewId()
-        {
-            return SQLHelper.GetNewID();
-        }
-
         [Fact]
         public void LawsAndRegulationsAreAddedUpdatedAndDeleted()
         {

@@ -11,11 +11,6 @@ namespace BLL.Tests
     /// </summary>
     public class MaterialMatchTests : WebTest
     {
-        private static string NewId()
-        {
-            return Guid.NewGuid().ToString();
-        }
-
         private static void NewRequest()
         {
             Web.BeginRequest();

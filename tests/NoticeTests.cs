@@ -8,11 +8,6 @@ namespace BLL.Tests
 {
     public class NoticeTests : WebTest
     {
-        private static string NewId()
-        {
-            return SQLHelper.GetNewID();
-        }
-
         private static object Field(object row, string name)
         {
             return row.GetType().GetProperty(name).GetValue(row, null);

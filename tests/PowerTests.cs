@@ -7,11 +7,6 @@ namespace BLL.Tests
 {
     public class PowerTests : WebTest
     {
-        private static string NewId()
-        {
-            return SQLHelper.GetNewID();
-        }
-
         /// <summary>The user whom the services grant everything, added once.</summary>
         private static void EnsureAdmin()
         {

@@ -11,11 +11,6 @@ namespace BLL.Tests
     /// </summary>
     internal static class OrganisationData
     {
-        public static string NewId()
-        {
-            return Guid.NewGuid().ToString();
-        }
-
         public static void Insert<T>(params T[] rows) where T : class
         {
             using (var db = new SGGLDB(Funs.ConnString))
@@ -27,7 +22,7 @@ namespace BLL.Tests
 
         public static Base_Project Project()
         {
-            string id = NewId();
+            string id = SQLHelper.GetNewID();
             var project = new Base_Project { ProjectId = id, ProjectCode = "P" + id, ProjectName = "项目" + id };
             Insert(project);
             return project;
@@ -35,14 +30,14 @@ namespace BLL.Tests
 
         public static Base_Unit Unit(string code)
         {
-            var unit = new Base_Unit { UnitId = NewId(), UnitCode = code, UnitName = "单位" + code };
+            var unit = new Base_Unit { UnitId = SQLHelper.GetNewID(), UnitCode = code, UnitName = "单位" + code };
             Insert(unit);
             return unit;
         }
 
         public static void JoinUnit(string projectId, string unitId, string unitType)
         {
-            Insert(new Project_Unit { ProjectUnitId = NewId(), ProjectId = projectId, UnitId = unitId, UnitType = unitType });
+            Insert(new Project_Unit { ProjectUnitId = SQLHelper.GetNewID(), ProjectId = projectId, UnitId = unitId, UnitType = unitType });
         }
     }
 
@@ -52,10 +47,10 @@ namespace BLL.Tests
         public void TeamGroupsArePagedCheckedListedByUnitAndCountedByWorkArea()
         {
             var project = OrganisationData.Project();
-            var unit = OrganisationData.Unit("U" + OrganisationData.NewId());
-            string areaId = OrganisationData.NewId();
+            var unit = OrganisationData.Unit("U" + NewId());
+            string areaId = NewId();
             OrganisationData.Insert(new Project_WorkArea { WorkAreaId = areaId, ProjectId = project.ProjectId, WorkAreaCode = "A-01" });
-            string prefix = "T" + OrganisationData.NewId();
+            string prefix = "T" + NewId();
             foreach (string n in new[] { "3", "1", "2" })
             {
                 Base_TeamGroupService.AddTeamGroup(new Base_TeamGroup { TeamGroupId = "ignored", TeamGroupCode = prefix + n, TeamGroupName = "班组" + prefix + n, UnitId = unit.UnitId, ProjectId = project.ProjectId, Area = areaId, Remark = n });
@@ -75,11 +70,11 @@ namespace BLL.Tests
             var byUnit = Base_TeamGroupService.GetTeamGroupByUnit(project.ProjectId, unit.UnitId);
             Assert.Equal(new[] { prefix + "1", prefix + "2", prefix + "3" }, byUnit.Select(x => x.TeamGroupCode));
             Assert.DoesNotContain(byUnit, x => x.TeamGroupId == "ignored");
-            Assert.Empty(Base_TeamGroupService.GetTeamGroupByUnit(OrganisationData.NewId(), unit.UnitId));
+            Assert.Empty(Base_TeamGroupService.GetTeamGroupByUnit(NewId(), unit.UnitId));
             Assert.Equal(3, Base_TeamGroupService.GetTeamGroupCountByworkAreaId(areaId));
 
             Assert.True(Base_TeamGroupService.IsExistTeamGroupCode(project.ProjectId, prefix + "1"));
-            Assert.False(Base_TeamGroupService.IsExistTeamGroupCode(OrganisationData.NewId(), prefix + "1"));
+            Assert.False(Base_TeamGroupService.IsExistTeamGroupCode(NewId(), prefix + "1"));
             Assert.False(Base_TeamGroupService.IsExistTeamGroupCode(project.ProjectId, prefix));
         }
 
@@ -87,10 +82,10 @@ namespace BLL.Tests
         public void TeamGroupIsFoundByNameUpdatedAndDeleted()
         {
             var project = OrganisationData.Project();
-            string name = "班组" + OrganisationData.NewId();
+            string name = "班组" + NewId();
             Base_TeamGroupService.AddTeamGroup(new Base_TeamGroup { TeamGroupCode = "01", TeamGroupName = name, ProjectId = project.ProjectId, UnitId = "u1" });
             var team = Base_TeamGroupService.GetTeamGroupByTeamGroupName(project.ProjectId, name);
-            Assert.Null(Base_TeamGroupService.GetTeamGroupByTeamGroupName(OrganisationData.NewId(), name));
+            Assert.Null(Base_TeamGroupService.GetTeamGroupByTeamGroupName(NewId(), name));
 
             Base_TeamGroupService.UpdateTeamGroup(new Base_TeamGroup { TeamGroupId = team.TeamGroupId, TeamGroupCode = "02", TeamGroupName = name, ProjectId = project.ProjectId, UnitId = "u2", Area = "a", Remark = "r" });
             Web.BeginRequest();
@@ -108,7 +103,7 @@ namespace BLL.Tests
         [Fact]
         public void ManagementPeopleAreKeptPerUnitAndDeletedByUnitAcrossProjects()
         {
-            string projectId = OrganisationData.NewId(), otherProjectId = OrganisationData.NewId(), unitId = OrganisationData.NewId();
+            string projectId = NewId(), otherProjectId = NewId(), unitId = NewId();
             Base_OrganizationService.AddOrganization(new Base_Organization { OrganizationId = "ignored", ProjectId = projectId, UnitId = unitId, PersonName = "张三", Post = "经理" });
             Base_OrganizationService.AddOrganization(new Base_Organization { ProjectId = projectId, UnitId = unitId, PersonName = "李四" });
             Base_OrganizationService.AddOrganization(new Base_Organization { ProjectId = otherProjectId, UnitId = unitId, PersonName = "王五" });
@@ -140,14 +135,14 @@ namespace BLL.Tests
         [Fact]
         public void PrintFileCodeIsAddedFoundUpdatedInPartAndDeleted()
         {
-            string fileId = OrganisationData.NewId();
+            string fileId = NewId();
             Base_PrintFileCodeService.AddPrintFileCode(new Base_PrintFileCode { Id = "ignored", ProjectId = "p", FileType = "委托单", FileCode = "C-1", FileId = fileId, FileCode2 = "D-1" });
             var code = Base_PrintFileCodeService.GetPrintFileCodeByFileId(fileId);
             Assert.Equal("C-1", code.FileCode);
             Assert.NotEqual("ignored", code.Id);
 
             Base_PrintFileCodeService.UpdatePrintFileCode(new Base_PrintFileCode { Id = code.Id, ProjectId = "q", FileType = "报告", FileCode = "C-2", FileId = "other", FileCode2 = "D-2" });
-            Base_PrintFileCodeService.UpdatePrintFileCode(new Base_PrintFileCode { Id = OrganisationData.NewId(), FileCode = "C-3" });
+            Base_PrintFileCodeService.UpdatePrintFileCode(new Base_PrintFileCode { Id = NewId(), FileCode = "C-3" });
             Web.BeginRequest();
             code = Base_PrintFileCodeService.GetPrintFileCodeByFileId(fileId);
             Assert.Equal(new[] { "报告", "C-2", "p", "D-1" }, new[] { code.FileType, code.FileCode, code.ProjectId, code.FileCode2 });
@@ -161,14 +156,14 @@ namespace BLL.Tests
         [Fact]
         public void InstallationsAreCheckedListedUpdatedAndDeleted()
         {
-            string projectId = OrganisationData.NewId(), unitId = OrganisationData.NewId();
-            string id1 = OrganisationData.NewId(), id2 = OrganisationData.NewId(), name = "装置" + id1;
+            string projectId = NewId(), unitId = NewId();
+            string id1 = NewId(), id2 = NewId(), name = "装置" + id1;
             Project_InstallationService.AddInstallation(new Project_Installation { InstallationId = id1, ProjectId = projectId, InstallationCode = "I1", InstallationName = name, Weights = 1.5m, SortIndex = 9 });
             Project_InstallationService.AddInstallation(new Project_Installation { InstallationId = id2, ProjectId = projectId, InstallationCode = "I2" });
 
             Assert.True(Project_InstallationService.IsExistInstallation(null, name, "new", projectId));
             Assert.True(Project_InstallationService.IsExistInstallation(null, "new", "I2", projectId));
-            Assert.False(Project_InstallationService.IsExistInstallation(null, name, "I1", OrganisationData.NewId()));
+            Assert.False(Project_InstallationService.IsExistInstallation(null, name, "I1", NewId()));
             Assert.False(Project_InstallationService.IsExistInstallation(id1, name, "I1", projectId));
             Assert.True(Project_InstallationService.IsExistInstallation(id1, name, "I2", projectId));
             Assert.Equal(id1, Project_InstallationService.GetInstallationByName(name).InstallationId);
@@ -182,9 +177,9 @@ namespace BLL.Tests
             Assert.Contains(all, x => x.Value == id2);
             // Two work areas of the unit on the first installation give it once; the second has none.
             OrganisationData.Insert(
-                new Project_WorkArea { WorkAreaId = OrganisationData.NewId(), ProjectId = projectId, InstallationId = id1, UnitId = unitId },
-                new Project_WorkArea { WorkAreaId = OrganisationData.NewId(), ProjectId = projectId, InstallationId = id1, UnitId = unitId },
-                new Project_WorkArea { WorkAreaId = OrganisationData.NewId(), ProjectId = projectId, InstallationId = id2, UnitId = "other" });
+                new Project_WorkArea { WorkAreaId = NewId(), ProjectId = projectId, InstallationId = id1, UnitId = unitId },
+                new Project_WorkArea { WorkAreaId = NewId(), ProjectId = projectId, InstallationId = id1, UnitId = unitId },
+                new Project_WorkArea { WorkAreaId = NewId(), ProjectId = projectId, InstallationId = id2, UnitId = "other" });
             var forUnit = Assert.Single(Project_InstallationService.GetInstallationList(projectId, unitId));
             Assert.Equal(id1, forUnit.Value);
             Assert.Equal(name, forUnit.Text);
@@ -207,8 +202,8 @@ namespace BLL.Tests
         [Fact]
         public void WorkAreasAreCheckedLookedUpListedUpdatedAndDeleted()
         {
-            string projectId = OrganisationData.NewId(), unitId = OrganisationData.NewId();
-            string inst1 = OrganisationData.NewId(), inst2 = OrganisationData.NewId(), name = "区域" + unitId;
+            string projectId = NewId(), unitId = NewId();
+            string inst1 = NewId(), inst2 = NewId(), name = "区域" + unitId;
             foreach (string code in new[] { "2", "10", "3" })
             {
                 Project_WorkAreaService.AddWorkArea(new Project_WorkArea { WorkAreaId = "ignored", ProjectId = projectId, InstallationId = inst1, UnitId = unitId, WorkAreaCode = code, WorkAreaName = code == "3" ? name : null });
@@ -220,12 +215,12 @@ namespace BLL.Tests
             Assert.NotEqual("ignored", area.WorkAreaId);
             Assert.Equal(area.WorkAreaId, Project_WorkAreaService.getWorkAreaByWorkAreaId(area.WorkAreaId).WorkAreaId);
             Assert.Equal(area.WorkAreaId, Project_WorkAreaService.GetWorkAreaByWorkAreaCode("3", projectId).WorkAreaId);
-            Assert.Null(Project_WorkAreaService.GetWorkAreaByWorkAreaCode("3", OrganisationData.NewId()));
+            Assert.Null(Project_WorkAreaService.GetWorkAreaByWorkAreaCode("3", NewId()));
             Assert.Equal(inst2, Project_WorkAreaService.GetWorkAreaByInstallationId(inst2).InstallationId);
 
-            Assert.True(Project_WorkAreaService.IsExistWorkAreaCode(projectId, "3", OrganisationData.NewId(), inst1));
+            Assert.True(Project_WorkAreaService.IsExistWorkAreaCode(projectId, "3", NewId(), inst1));
             Assert.False(Project_WorkAreaService.IsExistWorkAreaCode(projectId, "3", area.WorkAreaId, inst1));
-            Assert.False(Project_WorkAreaService.IsExistWorkAreaCode(projectId, "3", OrganisationData.NewId(), inst2));
+            Assert.False(Project_WorkAreaService.IsExistWorkAreaCode(projectId, "3", NewId(), inst2));
 
             Assert.Equal(new[] { "10", "2", "3" }, Project_WorkAreaService.GetWorkAreaListByUnit(projectId, unitId).Select(x => x.WorkAreaCode));
             Assert.Equal(new[] { "10", "2", "2", "3" }, Project_WorkAreaService.GetWorkAreaList(projectId).Select(x => x.WorkAreaCode));
@@ -251,13 +246,13 @@ namespace BLL.Tests
         [Fact]
         public void ProjectWeldersAreAddedListedApprovedAndDeleted()
         {
-            string projectId = OrganisationData.NewId(), id = OrganisationData.NewId();
+            string projectId = NewId(), id = NewId();
             Project_WelderService.AddProjectWelder(new Project_Welder { ProjectWelderId = id, WED_ID = "w1", ProjectId = projectId, IsSelected = true, SelectedMan = "甲" });
-            Project_WelderService.AddProjectWelder(new Project_Welder { ProjectWelderId = OrganisationData.NewId(), WED_ID = "w2", ProjectId = projectId });
+            Project_WelderService.AddProjectWelder(new Project_Welder { ProjectWelderId = NewId(), WED_ID = "w2", ProjectId = projectId });
             Assert.Equal(new[] { "w1", "w2" }, Project_WelderService.GetProjectWelder(projectId).Select(x => x.WED_ID).OrderBy(x => x));
 
             Project_WelderService.UpdateProjectWelder(new Project_Welder { ProjectWelderId = id, WED_ID = "w9", ProjectId = "other", IsSelected = true, IsApprove = true, ApproveMan = "乙" });
-            Project_WelderService.UpdateProjectWelder(new Project_Welder { ProjectWelderId = OrganisationData.NewId(), IsApprove = true });
+            Project_WelderService.UpdateProjectWelder(new Project_Welder { ProjectWelderId = NewId(), IsApprove = true });
             using (var db = new SGGLDB(Funs.ConnString))
             {
                 var stored = db.Project_Welder.Single(x => x.ProjectWelderId == id);

@@ -12,10 +12,6 @@ namespace BLL.Tests
 
         private const string RT = "20d2cbca-8b3d-434b-b1c1-181796986fa5";
 
-        private static string NewId()
-        {
-            return SQLHelper.GetNewID();
-        }
 
         public static Base_Project AddProject(string soft, string code, bool? closed)
         {

@@ -8,11 +8,6 @@ namespace BLL.Tests
 {
     public class SystemTests : WebTest
     {
-        private static string NewId()
-        {
-            return SQLHelper.GetNewID();
-        }
-
         /// <summary>A property of a row that a service projected into an anonymous type.</summary>
         public static object Prop(object row, string name)
         {

@@ -7,11 +7,6 @@ namespace BLL.Tests
 {
     public class UnitTests : WebTest
     {
-        private static string NewId()
-        {
-            return SQLHelper.GetNewID();
-        }
-
         private static Base_Unit AddUnit(string code, bool isSubUnit)
         {
             var unit = new Base_Unit { UnitId = NewId(), UnitCode = code, UnitName = "Unit " + code, IsSubUnit = isSubUnit, IsMain = false };

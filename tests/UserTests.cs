@@ -15,10 +15,6 @@ namespace BLL.Tests
     {
         private const string GlRole = "04CF8B48-5CA3-47C3-A907-15B4985C3700";
 
-        private static string NewId()
-        {
-            return SQLHelper.GetNewID();
-        }
 
         public static Sys_User AddUser(string unitId, string roleId, string departId, bool? isPost, string password)
         {

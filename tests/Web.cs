@@ -54,5 +54,23 @@ namespace BLL.Tests
         {
             Web.BeginRequest();
         }
+
+        /// <summary>
+        /// A fresh key, for rows of the test's own.
+        /// </summary>
+        protected static string NewId()
+        {
+            return SQLHelper.GetNewID();
+        }
+
+        /// <summary>
+        /// Stores a row directly, for data that no service of the test's subject writes.
+        /// </summary>
+        protected static T Insert<T>(T row) where T : class
+        {
+            Funs.DB.GetTable<T>().InsertOnSubmit(row);
+            Funs.DB.SubmitChanges();
+            return row;
+        }
     }
 }

@@ -7,11 +7,6 @@ namespace BLL.Tests
 {
     public class WeldConsumablesTests : WebTest
     {
-        private static string NewId()
-        {
-            return SQLHelper.GetNewID();
-        }
-
         [Fact]
         public void ConsumableItemsAreKeptAndCheckedForDuplicates()
         {

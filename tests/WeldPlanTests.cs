@@ -7,11 +7,6 @@ namespace BLL.Tests
 {
     public class WeldPlanTests : WebTest
     {
-        private static string NewId()
-        {
-            return SQLHelper.GetNewID();
-        }
-
         private static Weld_UsingPlan AddPlan(string welderId, DateTime? orderDate, string orderTime, bool? isCancel)
         {
             var plan = new Weld_UsingPlan

@@ -8,18 +8,6 @@ namespace BLL.Tests
 {
     public class WeldReportTests : WebTest
     {
-        private static string NewId()
-        {
-            return SQLHelper.GetNewID();
-        }
-
-        private static T Insert<T>(T row) where T : class
-        {
-            Funs.DB.GetTable<T>().InsertOnSubmit(row);
-            Funs.DB.SubmitChanges();
-            return row;
-        }
-
         private static HJGL_BO_WeldReportMain AddReport(string projectId, DateTime day)
         {
             var report = new HJGL_BO_WeldReportMain { DReportID = NewId(), ProjectId = projectId, JOT_WeldDate = day, JOT_DailyReportNo = "DR-" + NewId() };

@@ -7,11 +7,6 @@ namespace BLL.Tests
 {
     public class WelderOKRateTests : WebTest
     {
-        private static string NewId()
-        {
-            return SQLHelper.GetNewID();
-        }
-
         [Fact]
         public void WeldRecordsAreAddedUpdatedAndDeleted()
         {

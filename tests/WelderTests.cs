@@ -8,11 +8,6 @@ namespace BLL.Tests
 {
     public class WelderTests : WebTest
     {
-        private static string NewId()
-        {
-            return SQLHelper.GetNewID();
-        }
-
         private static HJGL_BS_Welder AddWelder(string code, string unitId, string identityCard)
         {
             HJGL_PersonManageService.AddBSWelder(new HJGL_BS_Welder { WED_Code = code, WED_Name = "W" + code, WED_Unit = unitId, IdentityCard = identityCard, WED_IfOnGuard = true });

@@ -8,11 +8,6 @@ namespace BLL.Tests
 {
     public class WeldingProcedureTests : WebTest
     {
-        private static string NewId()
-        {
-            return SQLHelper.GetNewID();
-        }
-
         private static string NewFile()
         {
             string url = "FileUpload/" + NewId() + ".txt";
