@@ -23,7 +23,7 @@ namespace BLL.Tests
             string root = Path.Combine(Path.GetTempPath(), "bll-tests-" + Guid.NewGuid().ToString("N")) + Path.DirectorySeparatorChar;
             Directory.CreateDirectory(root);
             // Once the domain is a web application its settings come from web.config: the tests' own.
-            File.Copy(AppDomain.CurrentDomain.SetupInformation.ConfigurationFile, Path.Combine(root, "web.config"));
+            File.Copy(typeof(Web).Assembly.Location + ".config", Path.Combine(root, "web.config"));
             AppDomain domain = AppDomain.CurrentDomain;
             domain.SetData(".appDomain", "*");
             domain.SetData(".appPath", root);

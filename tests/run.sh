@@ -10,7 +10,8 @@ dotnet build tests/Tests.csproj -c Release -nologo -v q
 bash stubs/native/build.sh tests/bin/Release/net48
 runner="$(dotnet nuget locals global-packages -l | sed 's/^global-packages: //')/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe"
 log=$(mktemp)
-mono "$runner" tests/bin/Release/net48/BLL.Tests.dll -noshadow -nologo "$@" 2>&1 | tee "$log" || true
+# In the runner's own app domain: Mono can abort while it unloads a test domain that has been a web application.
+mono "$runner" tests/bin/Release/net48/BLL.Tests.dll -noshadow -nologo -appdomains denied "$@" 2>&1 | tee "$log" || true
 # xunit's summary line "Total: N, Errors: E, Failed: F, Skipped: S" becomes "N passed, N failed".
 python3 - "$log" <<'PY'
 import re, sys
