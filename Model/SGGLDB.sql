@@ -758,7 +758,7 @@ CREATE TABLE dbo.HJGL_BS_WelderQualifiedProject (
 );
 
 CREATE TABLE dbo.Sp_WelderOKRate (
-    RateId text PRIMARY KEY DEFAULT gen_random_uuid()::text,
+    RateId text PRIMARY KEY,
     UnitId text,
     Years text,
     Months text,
@@ -780,7 +780,7 @@ CREATE TABLE dbo.Sp_WelderOKRate (
 );
 
 CREATE TABLE dbo.Sp_WelderOKRateStatistics (
-    RateId text PRIMARY KEY DEFAULT gen_random_uuid()::text,
+    RateId text PRIMARY KEY,
     Years text,
     Months text,
     TotalFilmNum integer,
