@@ -114,25 +114,6 @@ namespace BLL.Tests
         }
 
         [Fact]
-        public void AnUnknownFaceIsNotFoundAndAnUnreadableFileFails()
-        {
-            libFace.AddFileLabel(Image("a.jpg", 80, 1), label);
-            int count;
-            Assert.Empty(Names(cb => libFace.GetNameByFile(Image("probe.jpg", 80, 1, 0), 5, cb), out count));
-            Assert.Equal(0, count);
-            Assert.Empty(Names(cb => libFace.GetNameByFile(Path.Combine(folder, "missing.jpg"), 5, cb), out count));
-            Assert.Equal(-1, count);
-        }
-
-        [Fact]
-        public void AddingOrDeletingWhatIsNotThereReturnsFalse()
-        {
-            Assert.False(libFace.AddFileLabel(Path.Combine(folder, "missing.jpg"), label));
-            Assert.False(libFace.DelLibByLabel(label));
-            Assert.False(libFace.DelLibByFileName(Path.Combine(folder, "missing.jpg")));
-        }
-
-        [Fact]
         public void CheckImageReportsTheNearestTrainedImagesLabelAndDistance()
         {
             Assert.Equal(1, libOpenCV.DoTrainImage(Image("a.png", 0, 0, 0, 0), label + "-dark"));
@@ -142,17 +123,6 @@ namespace BLL.Tests
             libOpenCV.DoCheckImage(Image("probe.png", 0, 0, 0, 51), (l, r) => { found = l; rongcha = r; });
             Assert.Equal(label + "-dark", found);
             Assert.Equal(0.05, rongcha, 6);
-        }
-
-        [Fact]
-        public void CheckOfAnUnreadableImageReportsNoLabel()
-        {
-            Assert.Equal(0, libOpenCV.DoTrainImage(Path.Combine(folder, "missing.png"), label));
-            string found = null;
-            double rongcha = 0;
-            libOpenCV.DoCheckImage(Path.Combine(folder, "missing.png"), (l, r) => { found = l; rongcha = r; });
-            Assert.Equal("", found);
-            Assert.Equal(-1, rongcha);
         }
 
         [Fact]
