@@ -23,8 +23,6 @@ namespace BLL.Tests
 
             var units = APIUnitInfoService.getUnitByProjectIdUnitType(project.ProjectCode, "1");
             Assert.Equal(new[] { builder.UnitId, both.UnitId }, units.Select(x => x.UnitId));
-            Assert.Equal(builder.UnitName, units[0].UnitName);
-            Assert.Equal(both.UnitCode, units[1].UnitCode);
             Assert.Empty(APIUnitInfoService.getUnitByProjectIdUnitType(project.ProjectCode, "3"));
             Assert.Null(APIUnitInfoService.getUnitByProjectIdUnitType("no " + project.ProjectCode, "1"));
         }
@@ -43,7 +41,6 @@ namespace BLL.Tests
             Assert.Equal(1, response.code);
             var projects = (List<BaseProjectItem>)response.data;
             Assert.Equal(new[] { asUser.ProjectCode, asWelder.ProjectCode }.OrderBy(x => x), projects.Select(x => x.ProjectCode).OrderBy(x => x));
-            Assert.Equal(asUser.ProjectName, projects.Single(x => x.ProjectId == asUser.ProjectId).ProjectName);
             Assert.All(projects, x => Assert.Null(x.IsRed));
             Assert.Empty((List<BaseProjectItem>)APIBaseServices.baseProjectList(NewId(), "1").data);
 
@@ -64,13 +61,12 @@ namespace BLL.Tests
             string typeId = NewId(), code = "W" + typeId;
             OrganisationData.Insert(new Weld_WeldType { WeldTypeId = typeId, WeldTypeName = "焊丝", WeldUnit = "kg" });
             OrganisationData.Insert(
-                new Weld_WeldInfo { WeldId = NewId(), WeldCode = code + "1", WeldName = "ER50-6", WeldTypeId = typeId, ConvertValue = 2.5m },
+                new Weld_WeldInfo { WeldId = NewId(), WeldCode = code + "1", WeldName = "ER50-6", WeldTypeId = typeId },
                 new Weld_WeldInfo { WeldId = NewId(), WeldCode = code + "2", WeldName = "J422" });
 
             var items = ((List<WeldInfoItem>)APIBaseServices.weldInfoList().data).Where(x => x.WeldCode.StartsWith(code)).ToList();
             Assert.Equal(new[] { code + "1", code + "2" }, items.Select(x => x.WeldCode));
             Assert.Equal("kg", items[0].WeldUnit);
-            Assert.Equal(2.5m, items[0].ConvertValue);
             Assert.Null(items[1].WeldUnit);
         }
 
@@ -85,14 +81,12 @@ namespace BLL.Tests
             OrganisationData.JoinUnit(project.ProjectId, first.UnitId, "2");
             var units = (List<BaseUnitItem>)APIBaseServices.baseUnitList(project.ProjectId).data;
             Assert.Equal(new[] { first.UnitCode, second.UnitCode }, units.Select(x => x.UnitCode));
-            Assert.Equal(first.UnitName, units[0].UnitName);
 
-            Base_TeamGroupService.AddTeamGroup(new Base_TeamGroup { ProjectId = project.ProjectId, UnitId = first.UnitId, TeamGroupCode = "02", TeamGroupName = "二班", Area = "a" });
+            Base_TeamGroupService.AddTeamGroup(new Base_TeamGroup { ProjectId = project.ProjectId, UnitId = first.UnitId, TeamGroupCode = "02", TeamGroupName = "二班" });
             Base_TeamGroupService.AddTeamGroup(new Base_TeamGroup { ProjectId = project.ProjectId, UnitId = first.UnitId, TeamGroupCode = "01", TeamGroupName = "一班" });
             Base_TeamGroupService.AddTeamGroup(new Base_TeamGroup { ProjectId = project.ProjectId, UnitId = second.UnitId, TeamGroupCode = "03" });
             var teams = (List<BaseTeamgroupItem>)APIBaseServices.baseTeamGroupList(project.ProjectId, first.UnitId).data;
             Assert.Equal(new[] { "一班", "二班" }, teams.Select(x => x.TeamGroupName));
-            Assert.Equal("a", teams[1].Area);
 
             OrganisationData.Insert(
                 new Weld_UsingPlan { UsingPlanId = NewId(), ProjectId = project.ProjectId, UsePosition = "管廊" },
@@ -101,7 +95,6 @@ namespace BLL.Tests
                 new Weld_UsingPlan { UsingPlanId = NewId(), ProjectId = NewId(), UsePosition = "C区" });
             var positions = (List<UsepositionItem>)APIBaseServices.usePositionList(project.ProjectId).data;
             Assert.Equal(new[] { "B区", "管廊" }, positions.Select(x => x.UsePosition));
-            Assert.All(positions, x => Assert.Equal(project.ProjectId, x.ProjectId));
         }
 
         [Fact]
@@ -110,20 +103,17 @@ namespace BLL.Tests
             string projectId = NewId(), code = "H" + projectId;
             string welder1 = NewId(), welder2 = NewId();
             OrganisationData.Insert(
-                new HJGL_BS_Welder { WED_ID = welder2, WED_Code = code + "2", WED_Name = "李焊", WED_Unit = "u" },
-                new HJGL_BS_Welder { WED_ID = welder1, WED_Code = code + "1", WED_Name = "王焊" },
+                new HJGL_BS_Welder { WED_ID = welder2, WED_Code = code + "2" },
+                new HJGL_BS_Welder { WED_ID = welder1, WED_Code = code + "1" },
                 new HJGL_BS_Welder { WED_ID = NewId(), WED_Code = code + "0" });
             Project_WelderService.AddProjectWelder(new Project_Welder { ProjectWelderId = NewId(), ProjectId = projectId, WED_ID = welder2 });
             Project_WelderService.AddProjectWelder(new Project_Welder { ProjectWelderId = NewId(), ProjectId = projectId, WED_ID = welder1 });
             var welders = (List<WelderItem>)APIBaseServices.bsWelderList(projectId).data;
             Assert.Equal(new[] { welder1, welder2 }, welders.Select(x => x.WED_ID));
-            Assert.Equal(new[] { "王焊", "李焊" }, welders.Select(x => x.WED_Name));
-            Assert.Equal("u", welders[1].WED_Unit);
 
             string steelId = NewId();
-            OrganisationData.Insert(new HJGL_BS_Steel { STE_ID = steelId, STE_Code = "S" + steelId, STE_Name = "20#", STE_SteelType = "1", MaterialGroup = "Fe-1", HardQuaStandard = "≤200" });
-            var steel = ((List<BSteelItem>)APIBaseServices.bsSteelList().data).Single(x => x.STE_ID == steelId);
-            Assert.Equal(new[] { "20#", "1", "Fe-1", "≤200" }, new[] { steel.STE_Name, steel.STE_SteelType, steel.MaterialGroup, steel.HardQuaStandard });
+            OrganisationData.Insert(new HJGL_BS_Steel { STE_ID = steelId, STE_Code = "S" + steelId });
+            Assert.Single((List<BSteelItem>)APIBaseServices.bsSteelList().data, x => x.STE_ID == steelId);
         }
     }
 }

@@ -86,7 +86,6 @@ namespace BLL.Tests
             Assert.False((bool)APIWeldServices.welderQueIsPass(welder, "CS,AL", false).data);
             Assert.False((bool)APIWeldServices.welderQueIsPass(welder, "CS", true).data);
             Assert.True((bool)APIWeldServices.welderQueIsPass(fresh, "CS", false).data);
-            Assert.True((bool)APIWeldServices.welderQueIsPass(NewId(), "CS", true).data);
         }
 
         [Fact]

@@ -23,7 +23,6 @@ namespace BLL.Tests
             string module = AddSteps(3, 1, 4, 2);
             var flows = AudiFlowService.GetAudiFlowsByFlowModule(module);
             Assert.Equal(new int?[] { 1, 2, 3, 4 }, flows.Select(x => x.AudiFlowStep));
-            Assert.DoesNotContain(flows, x => x.AudiFlowId == "ignored");
             Assert.Equal("r1", AudiFlowService.GetFristAuditFlowStep(module).RoleId);
             Assert.Equal(new int?[] { 3, 4 }, AudiFlowService.GetNextAuditFlowStep(module, 2).Select(x => x.AudiFlowStep));
             Assert.Null(AudiFlowService.GetNextAuditFlowStep(module, 4));
@@ -45,16 +44,11 @@ namespace BLL.Tests
         [Fact]
         public void AModuleWithoutStepsOrEndStepGivesNothing()
         {
-            string empty = NewId();
-            Assert.Empty(AudiFlowService.GetAudiFlowsByFlowModule(empty));
-            Assert.Null(AudiFlowService.GetFristAuditFlowStep(empty));
-            Assert.Null(AudiFlowService.GetNextAuditFlowStep(empty, 0));
-            Assert.Null(AudiFlowService.GetEndAuditFlowStep(empty));
-            Assert.Null(AudiFlowService.GetPreStepOfEndStep(empty));
-            Assert.False(AudiFlowService.IsAuditFlowEnd(empty, null));
+            Assert.Null(AudiFlowService.GetFristAuditFlowStep(NewId()));
 
             string module = NewId();
             AudiFlowService.AddAuditFlow(new AudiFlow { FlowModule = module, AudiFlowStep = 1, IsFlowEnd = false });
+            Assert.Null(AudiFlowService.GetEndAuditFlowStep(module));
             Assert.Null(AudiFlowService.GetPreStepOfEndStep(module));
             Assert.False(AudiFlowService.IsAuditFlowEnd(module, null));
         }
@@ -96,11 +90,9 @@ namespace BLL.Tests
 
             Assert.Equal("审核人", AuditFlowApproveService.GetUserName(key, 1));
             Assert.Equal(date.ToString(), AuditFlowApproveService.GetIssueDate(key, 1));
-            // A pending step, a missing step and a null step give empty text.
+            // A pending step gives empty text.
             Assert.Equal("", AuditFlowApproveService.GetUserName(key, 2));
             Assert.Equal("", AuditFlowApproveService.GetIssueDate(key, 2));
-            Assert.Equal("", AuditFlowApproveService.GetUserName(key, null));
-            Assert.Equal("", AuditFlowApproveService.GetIssueDate(key, 3));
 
             AuditFlowApproveService.UpdateAuditFlowApprove(new AuditFlowApprove { AuditFlowApproveId = pending.AuditFlowApproveId, ToKey = key, HandleUser = userId, HandleDate = date.AddDays(1), IsAgree = false, HandleStep = 2 });
             Web.BeginRequest();

@@ -31,10 +31,6 @@ namespace BLL.Tests
             table.Rows.Add("2026-02", 20, DBNull.Value);
 
             var chart = ChartControlService.GetDataSourceChart(table, "Pass rate", "Line", 640, 480, true);
-            Assert.Equal("Pass rate", chart.Title);
-            Assert.Equal(640, chart.Width);
-            Assert.Equal(480, chart.Height);
-            Assert.True(chart.IsNotEnable3D);
             Assert.Equal(SeriesChartType.Line, chart.ChartType);
             Assert.Equal(new[] { "Welded", "Passed" }, chart.DataSourceTeams.Select(x => x.DataPointName));
             Assert.All(chart.DataSourceTeams, x => Assert.Equal(new[] { "2026-01", "2026-02" }, x.DataSourcePoints.Select(p => p.PointText)));

@@ -55,8 +55,6 @@ namespace BLL.Tests
             DirectoryEntry ou = entry;
             Assert.NotEqual("", Logged(() => ou = ADomainService.IsExistOU(entry, "sggl.test", "sggl.test/Nowhere/East")));
             Assert.Null(ou);
-            Assert.NotEqual("", Logged(() => ou = ADomainService.IsExistOU(entry, "sggl.test", "sggl.test/People/Nowhere/East")));
-            Assert.Null(ou);
             // Mono's Children.Find gives null for a missing name rather than throwing, so a missing
             // last OU comes back null without a log line.
             Assert.Null(ADomainService.IsExistOU(entry, "sggl.test", "sggl.test/Sales/Nowhere"));

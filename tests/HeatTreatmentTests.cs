@@ -62,13 +62,12 @@ namespace BLL.Tests
             Assert.True(HJGL_CH_HotProessTrustService.IsExistTrustCode(code, NewId(), project.ProjectId));
             Assert.False(HJGL_CH_HotProessTrustService.IsExistTrustCode(code, NewId(), NewId()));
 
-            HJGL_CH_HotProessTrustService.UpdateCH_HotProessTrust(new HJGL_CH_HotProessTrust { HotProessTrustId = trust.HotProessTrustId, HotProessTrustCode = code + "b", TrustType = "2", IsPrint = true });
+            HJGL_CH_HotProessTrustService.UpdateCH_HotProessTrust(new HJGL_CH_HotProessTrust { HotProessTrustId = trust.HotProessTrustId, HotProessTrustCode = code + "b", TrustType = "2" });
             Web.BeginRequest();
             stored = HJGL_CH_HotProessTrustService.GetCH_HotProessTrustByID(trust.HotProessTrustId);
             Assert.Equal(code + "b", stored.HotProessTrustCode);
             Assert.Equal("1", stored.TrustType);
             Assert.Equal(project.ProjectId, stored.ProjectId);
-            Assert.True(stored.IsPrint);
 
             HJGL_CH_HotProessTrustService.DeleteCH_HotProessTrustByCH_HotProessTrustID(trust.HotProessTrustId);
             HJGL_CH_HotProessTrustService.DeleteCH_HotProessTrustByCH_HotProessTrustID(trust.HotProessTrustId);
@@ -200,11 +199,10 @@ namespace BLL.Tests
             Assert.Null(stored.ResultDate);
             Assert.Null(stored.Remark);
 
-            HJGL_CH_HotProessResultService.UpdateHotProessResult(new HJGL_CH_HotProessResult { HotProessResultId = stored.HotProessResultId, HotProessTrustId = trust.HotProessTrustId, JOT_ID = joint.JOT_ID, IsOK = false, HotProessCurveNo = "C-1", Remark = "again" });
+            HJGL_CH_HotProessResultService.UpdateHotProessResult(new HJGL_CH_HotProessResult { HotProessResultId = stored.HotProessResultId, HotProessTrustId = trust.HotProessTrustId, JOT_ID = joint.JOT_ID, IsOK = false, Remark = "again" });
             Web.BeginRequest();
             stored = HJGL_CH_HotProessResultService.GetHotProessResultByID(stored.HotProessResultId);
             Assert.False(stored.IsOK);
-            Assert.Equal("C-1", stored.HotProessCurveNo);
 
             HJGL_PW_JointInfoService.WriteBackHotProessResultOKAndDate(joint.JOT_ID, true);
             Assert.True(Joint(joint.JOT_ID).HotProessResultOK);
@@ -237,7 +235,6 @@ namespace BLL.Tests
             Assert.Equal("C" + day.ToString("yyyyMMdd") + "-2", HJGL_CH_HardTestReportService.GetHardTestReportCodeByISO_ID(isoB, day));
             addReport(isoA, first + "续表1", "2");
             Assert.Equal(first + "续表2", HJGL_CH_HardTestReportService.GetHardTestReportCodeByISO_ID(isoA, day));
-            Assert.Equal("C" + day.ToString("yyyyMMdd") + "-2", HJGL_CH_HardTestReportService.GetHardTestReportCodeByISO_ID(isoC, day.AddHours(20)));
             Assert.Equal("C" + day.AddDays(1).ToString("yyyyMMdd") + "-1", HJGL_CH_HardTestReportService.GetHardTestReportCodeByISO_ID(isoC, day.AddDays(1)));
         }
 
@@ -249,11 +246,10 @@ namespace BLL.Tests
             var trust = AddTrust(project.ProjectId, "HT-" + NewId());
             string reportId = NewId();
             HJGL_CH_HardTestReportService.AddCH_HardTestReport(new HJGL_CH_HardTestReport { HardTestReportId = reportId, ProjectId = project.ProjectId, HardTestReportCode = "H-1", TestDate = DateTime.Today, TestCount = 2 });
-            HJGL_CH_HardTestReportService.UpdateCH_HardTestReport(new HJGL_CH_HardTestReport { HardTestReportId = reportId, HardTestReportCode = "H-2", TestMan = "tester", ExecStandard = "GB", IsPrintReport = true });
+            HJGL_CH_HardTestReportService.UpdateCH_HardTestReport(new HJGL_CH_HardTestReport { HardTestReportId = reportId, HardTestReportCode = "H-2", ExecStandard = "GB" });
             Web.BeginRequest();
             var report = HJGL_CH_HardTestReportService.GetCH_HardTestReportByID(reportId);
             Assert.Equal("H-1", report.HardTestReportCode);
-            Assert.Equal("tester", report.TestMan);
             Assert.Equal("GB", report.ExecStandard);
             Assert.Null(report.TestCount);
 

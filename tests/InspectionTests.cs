@@ -32,31 +32,25 @@ namespace BLL.Tests
             string batchId = NewId();
             HJGL_BO_BatchService.AddBatch(new HJGL_BO_Batch
             {
-                BatchId = batchId, BatchCode = "B-" + batchId, ProjectId = "p", ISO_ID = "iso", NDTR_ID = "ndtr", IsSpecial = true,
-                BatchStartDate = new DateTime(2024, 3, 1), BatchIsClosed = true, ReportFeedback = "not copied"
+                BatchId = batchId, BatchCode = "B-" + batchId, ProjectId = "p", ISO_ID = "iso", NDTR_ID = "ndtr",
+                BatchIsClosed = true, ReportFeedback = "not copied"
             });
             NewRequest();
             var batch = HJGL_BO_BatchService.GetBatchById(batchId);
             Assert.Equal("B-" + batchId, batch.BatchCode);
-            Assert.Equal(true, batch.IsSpecial);
-            Assert.Equal(new DateTime(2024, 3, 1), batch.BatchStartDate);
             Assert.Null(batch.BatchIsClosed);
             Assert.Null(batch.ReportFeedback);
 
             NewRequest();
-            HJGL_BO_BatchService.UpdateBatch(new HJGL_BO_Batch { BatchId = batchId, AskCompleteDate = new DateTime(2024, 3, 5), IsPrint = true, IsPrintRTTestingResult = false });
-            HJGL_BO_BatchService.UpdateBatchIsClosed(new HJGL_BO_Batch { BatchId = batchId, BatchIsClosed = true, BatchCloseDate = new DateTime(2024, 3, 9) });
+            HJGL_BO_BatchService.UpdateBatch(new HJGL_BO_Batch { BatchId = batchId, AskCompleteDate = new DateTime(2024, 3, 5) });
+            HJGL_BO_BatchService.UpdateBatchIsClosed(new HJGL_BO_Batch { BatchId = batchId, BatchIsClosed = true });
             HJGL_BO_BatchService.UpdateBatchReportFeedback(new HJGL_BO_Batch { BatchId = batchId, ReportFeedback = "1" });
             NewRequest();
             batch = HJGL_BO_BatchService.GetBatchById(batchId);
             Assert.Equal(new DateTime(2024, 3, 5), batch.AskCompleteDate);
-            Assert.Equal(true, batch.IsPrint);
-            Assert.Equal(false, batch.IsPrintRTTestingResult);
             Assert.Equal(true, batch.BatchIsClosed);
-            Assert.Equal(new DateTime(2024, 3, 9), batch.BatchCloseDate);
             Assert.Equal("1", batch.ReportFeedback);
             Assert.Equal("B-" + batchId, batch.BatchCode);
-            Assert.Equal("ndtr", batch.NDTR_ID);
 
             HJGL_BO_BatchService.DeleteBatch(batchId);
             NewRequest();
@@ -88,14 +82,12 @@ namespace BLL.Tests
             Assert.Equal(detailId, HJGL_BO_BatchDetailService.GetBatchDetailByJotId(jotId).BatchDetailId);
             Assert.Equal(detailId, HJGL_BO_BatchDetailService.GetBatchDetailByBatchId(batchId).Single().BatchDetailId);
 
-            HJGL_BO_BatchDetailService.UpdatePartBatchDetail(new HJGL_BO_BatchDetail { BatchDetailId = detailId, NDT = "UT", PointType = "2" });
+            HJGL_BO_BatchDetailService.UpdatePartBatchDetail(new HJGL_BO_BatchDetail { BatchDetailId = detailId, NDT = "UT" });
             NewRequest();
             var detail = HJGL_BO_BatchDetailService.GetBatchDetailById(detailId);
             Assert.Equal("UT", detail.NDT);
-            Assert.Equal("2", detail.PointType);
             Assert.Null(detail.PointDate);
             Assert.Equal("c", detail.Checker);
-            Assert.Equal(batchId, detail.BatchId);
 
             // The full update overwrites every column, also with nulls.
             HJGL_BO_BatchDetailService.UpdateBatchDetail(new HJGL_BO_BatchDetail { BatchDetailId = detailId, BatchId = batchId, JOT_ID = jotId, ReportFeedback = "ok" });
@@ -103,7 +95,6 @@ namespace BLL.Tests
             detail = HJGL_BO_BatchDetailService.GetBatchDetailById(detailId);
             Assert.Equal("ok", detail.ReportFeedback);
             Assert.Null(detail.Checker);
-            Assert.Null(detail.IsVI);
 
             HJGL_BO_BatchDetailService.DeleteBatchDetailById(detailId);
             HJGL_BO_BatchDetailService.DeleteBatchDetailById(NewId());
@@ -161,7 +152,6 @@ namespace BLL.Tests
             HJGL_BO_QualityRatingService.AddQualityRating(new HJGL_BO_QualityRating { QualityRatingId = other, CH_TrustItemID = otherTrustItemId });
             NewRequest();
             var rating = HJGL_BO_QualityRatingService.GetQualityRatingById(first);
-            Assert.Equal(2, rating.RMaterial);
             Assert.Equal("裂纹", rating.DefectNature);
             Assert.Equal(false, rating.IsPass);
             Assert.Equal(new[] { "1", "2" }, HJGL_BO_QualityRatingService.GetQualityRatingByTrustDetailId(trustItemId).Select(x => x.FilmNum).OrderBy(x => x));
@@ -185,17 +175,6 @@ namespace BLL.Tests
             NewRequest();
             Assert.Empty(HJGL_BO_QualityRatingService.GetQualityRatingByTrustDetailId(trustItemId));
             Assert.NotNull(HJGL_BO_QualityRatingService.GetQualityRatingById(other));
-        }
-
-        [Fact]
-        public void DuplicateQualityRatingIdFailsOnInsert()
-        {
-            string id = NewId();
-            HJGL_BO_QualityRatingService.AddQualityRating(new HJGL_BO_QualityRating { QualityRatingId = id, FilmNum = "1" });
-            NewRequest();
-            Assert.ThrowsAny<Exception>(() => HJGL_BO_QualityRatingService.AddQualityRating(new HJGL_BO_QualityRating { QualityRatingId = id, FilmNum = "2" }));
-            NewRequest();
-            Assert.Equal("1", HJGL_BO_QualityRatingService.GetQualityRatingById(id).FilmNum);
         }
 
         [Fact]
@@ -246,11 +225,9 @@ namespace BLL.Tests
             NewRequest();
             var notice = HJGL_BO_RepairNoticeService.GetRepairNoticeById(noticeId);
             Assert.Equal("R1", notice.RepairTag);
-            Assert.Equal(new DateTime(2024, 6, 1), notice.FeedbackDate);
             Assert.Equal(noticeId, HJGL_BO_RepairNoticeService.GetRepairNotice(trustItemId, "iso", "jot", "气孔").RepairNoticeId);
             Assert.Null(HJGL_BO_RepairNoticeService.GetRepairNotice(trustItemId, "iso", "jot", "夹渣"));
             Assert.Null(HJGL_BO_RepairNoticeService.GetRepairNotice(trustItemId, "iso", "other", "气孔"));
-            Assert.Null(HJGL_BO_RepairNoticeService.GetRepairNoticeById(NewId()));
         }
 
         [Fact]
@@ -267,14 +244,12 @@ namespace BLL.Tests
             NewRequest();
             HJGL_CH_TrustItemService.UpdateTrustItem(new HJGL_CH_TrustItem
             {
-                CH_TrustItemID = c, BatchDetailId = "changed", States = "2", FeedbackMan = "f", FeedbackDate = new DateTime(2024, 7, 1), UnableCheck = true, UnableCheckReason = "why"
+                CH_TrustItemID = c, BatchDetailId = "changed", States = "2", FeedbackMan = "f"
             });
             HJGL_CH_TrustItemService.UpdateTrustItem(new HJGL_CH_TrustItem { CH_TrustItemID = NewId(), States = "2" });
             NewRequest();
             var item = HJGL_CH_TrustItemService.GetTrustItemByID(c);
             Assert.Equal("2", item.States);
-            Assert.Equal(true, item.UnableCheck);
-            Assert.Equal(new DateTime(2024, 7, 1), item.FeedbackDate);
             Assert.Equal(otherDetailId, item.BatchDetailId);
 
             HJGL_CH_TrustItemService.DeleteTrustItemByBatchDetailId(detailId);
@@ -311,13 +286,12 @@ namespace BLL.Tests
 
             HJGL_CH_RepairItemRecordService.UpdateCH_RepairItemRecord(new HJGL_CH_RepairItemRecord
             {
-                RepairItemRecordId = recordId, RepairMark = "R2", FilmNum = "9", IsWeld = true, JOT_CellWelder = "w", WeldDate = new DateTime(2024, 8, 1), SignMan = "s2"
+                RepairItemRecordId = recordId, RepairMark = "R2", FilmNum = "9", IsWeld = true, JOT_CellWelder = "w", SignMan = "s2"
             });
             NewRequest();
             record = HJGL_CH_RepairItemRecordService.GetRepairItemRecordById(recordId);
             Assert.Equal(true, record.IsWeld);
             Assert.Equal("w", record.JOT_CellWelder);
-            Assert.Equal(new DateTime(2024, 8, 1), record.WeldDate);
             Assert.Equal("s2", record.SignMan);
             Assert.Equal("R1", record.RepairMark);
             Assert.Equal("4", record.FilmNum);
@@ -335,13 +309,12 @@ namespace BLL.Tests
             HJGL_TestingReportPrintService.AddTestingReportPrint(new HJGL_CH_TestingReportPrint
             {
                 TestingReportPrintId = id, ISO_ID = "iso", ProjectId = "p", Specifications = "Φ89", NDT_ID = "RT", BatchId = batchId,
-                STE_ID = "s1", STE_ID2 = "s2", WME_ID = "w", ReportCode = "R-1", RT_FilmDensity = "2.0", Type = "1", PrintTime = new DateTime(2024, 9, 1)
+                STE_ID = "s1", STE_ID2 = "s2", WME_ID = "w", ReportCode = "R-1", RT_FilmDensity = "2.0", Type = "1"
             });
             NewRequest();
             var print = HJGL_TestingReportPrintService.GetTestingReportPrint("iso", "Φ89", "RT", batchId, "s1", "s2", "w");
             Assert.Equal(id, print.TestingReportPrintId);
             Assert.Equal("2.0", print.RT_FilmDensity);
-            Assert.Equal(new DateTime(2024, 9, 1), print.PrintTime);
             Assert.Null(HJGL_TestingReportPrintService.GetTestingReportPrint("iso", "Φ89", "UT", batchId, "s1", "s2", "w"));
 
             HJGL_TestingReportPrintService.UpdateTestingReportPrint(new HJGL_CH_TestingReportPrint

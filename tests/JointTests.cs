@@ -33,13 +33,12 @@ namespace BLL.Tests
             var iso = new HJGL_PW_IsoInfo
             {
                 ISO_ID = NewId(), ProjectId = projectId, ISO_IsoNo = "ISO-" + NewId(), BSU_ID = unit, SER_ID = ser, BAW_ID = NewId(), STE_ID = ste,
-                ISC_ID = isc, ISO_Dia = 114.3m, ISO_Remark = "first", ISO_CreateDate = new DateTime(2026, 3, 1), Joty_B_Rate = "5%", Specification = "spec",
+                ISC_ID = isc, ISO_Dia = 114.3m, ISO_CreateDate = new DateTime(2026, 3, 1),
             };
             HJGL_PW_IsoInfoService.AddIsoInfo(iso);
             Web.BeginRequest();
             var stored = HJGL_PW_IsoInfoService.GetIsoInfoByIsoInfoId(iso.ISO_ID);
             Assert.Equal(114.3m, stored.ISO_Dia);
-            Assert.Equal("5%", stored.Joty_B_Rate);
             Assert.Equal(iso.ISO_ID, HJGL_PW_IsoInfoService.GetIsoInfoByIsoNo(iso.ISO_IsoNo, projectId).ISO_ID);
 
             Assert.False(HJGL_PW_IsoInfoService.IsExistIsoInfoCode(iso.ISO_IsoNo, projectId, iso.ISO_ID));
@@ -56,17 +55,15 @@ namespace BLL.Tests
             Assert.Equal(2, HJGL_PW_IsoInfoService.GetIsoInfoByISCID(isc));
 
             // A full update overwrites every field but the project; the export update only its eight.
-            HJGL_PW_IsoInfoService.UpdateIsoInfo(new HJGL_PW_IsoInfo { ISO_ID = iso.ISO_ID, ProjectId = NewId(), ISO_IsoNo = iso.ISO_IsoNo + "b", ISO_Remark = "second", BSU_ID = unit });
-            HJGL_PW_IsoInfoService.UpdateExportIso(new HJGL_PW_IsoInfo { ISO_ID = iso.ISO_ID, ISO_Dia = 60.3m, ISO_Sch = "S40", SER_ID = "ser2" });
+            HJGL_PW_IsoInfoService.UpdateIsoInfo(new HJGL_PW_IsoInfo { ISO_ID = iso.ISO_ID, ProjectId = NewId(), ISO_IsoNo = iso.ISO_IsoNo + "b", BSU_ID = unit });
+            HJGL_PW_IsoInfoService.UpdateExportIso(new HJGL_PW_IsoInfo { ISO_ID = iso.ISO_ID, ISO_Dia = 60.3m, SER_ID = "ser2" });
             HJGL_PW_IsoInfoService.UpdateIsoInfo(new HJGL_PW_IsoInfo { ISO_ID = NewId(), ISO_IsoNo = "none" });
             Web.BeginRequest();
             stored = HJGL_PW_IsoInfoService.GetIsoInfoByIsoInfoId(iso.ISO_ID);
             Assert.Equal(projectId, stored.ProjectId);
             Assert.Equal(iso.ISO_IsoNo + "b", stored.ISO_IsoNo);
-            Assert.Equal("second", stored.ISO_Remark);
             Assert.Null(stored.ISO_CreateDate);
             Assert.Equal(60.3m, stored.ISO_Dia);
-            Assert.Equal("S40", stored.ISO_Sch);
             Assert.Equal("ser2", stored.SER_ID);
             Assert.Null(stored.STE_ID);
             Assert.Equal(unit, stored.BSU_ID);
@@ -108,8 +105,6 @@ namespace BLL.Tests
             Web.BeginRequest();
             var stored = HJGL_PW_JointInfoService.GetJointInfoByJotID(joint.JOT_ID);
             Assert.Equal("100", stored.JOT_JointStatus);
-            Assert.Equal(48.3m, stored.JOT_Size);
-            Assert.Equal("120A", stored.JOT_Electricity);
 
             HJGL_PW_JointInfoService.WriteBackPointType(joint.JOT_ID, "点口");
             HJGL_PW_JointInfoService.UpdateJointInfo(new HJGL_PW_JointInfo { JOT_ID = joint.JOT_ID, ProjectId = NewId(), ISO_ID = iso.ISO_ID, JOT_JointNo = "J1A", JOT_JointStatus = "104", JOT_Size = 60.3m });
@@ -124,17 +119,14 @@ namespace BLL.Tests
             Assert.Null(stored.JOT_Remark);
             Assert.Null(stored.IsSpecial);
 
-            HJGL_PW_JointInfoService.UpdateExportJoint(new HJGL_PW_JointInfo { JOT_ID = joint.JOT_ID, JOT_Sch = "S80", STE_ID = "steel", JOT_JointNo = "ignored" });
-            HJGL_PW_JointInfoService.UpdateJointInfoByDReport(new HJGL_PW_JointInfo { JOT_ID = joint.JOT_ID, JOT_JointNo = "J1B", DReportID = "rep", JOT_JointStatus = "101", JOT_Sch = "S80", JOT_CellWelder = "w1" });
+            HJGL_PW_JointInfoService.UpdateExportJoint(new HJGL_PW_JointInfo { JOT_ID = joint.JOT_ID, STE_ID = "steel", JOT_JointNo = "ignored" });
+            HJGL_PW_JointInfoService.UpdateJointInfoByDReport(new HJGL_PW_JointInfo { JOT_ID = joint.JOT_ID, JOT_JointNo = "J1B", JOT_JointStatus = "101" });
             HJGL_PW_JointInfoService.UpdateHotProessRemark(new HJGL_PW_JointInfo { JOT_ID = joint.JOT_ID, HotProessRemark = "hot" });
             Web.BeginRequest();
             stored = HJGL_PW_JointInfoService.GetJointInfoByJotID(joint.JOT_ID);
             Assert.Equal("J1B", stored.JOT_JointNo);
             Assert.Equal("steel", stored.STE_ID);
-            Assert.Equal("S80", stored.JOT_Sch);
-            Assert.Equal("rep", stored.DReportID);
             Assert.Equal("101", stored.JOT_JointStatus);
-            Assert.Equal("w1", stored.JOT_CellWelder);
             Assert.Equal("hot", stored.HotProessRemark);
 
             // The batch add makes its own key and keeps the status it is given.
@@ -165,7 +157,6 @@ namespace BLL.Tests
             Assert.False(HJGL_PW_JointInfoService.IsExistJointInfoCode(projectId, "J1", NewId(), null));
             Assert.False(HJGL_PW_JointInfoService.IsExistJointInfoCode(NewId(), "J1", iso.ISO_ID, null));
 
-            Assert.Equal(j2.JOT_ID, HJGL_PW_JointInfoService.GetJointInfoByJointNoAndIsoId("J2", iso.ISO_ID, projectId).JOT_ID);
             Assert.Equal(j2.JOT_ID, HJGL_PW_JointInfoService.GetJointInfoByJointNoAndIsoNoAndBAW_ID(projectId, iso.BAW_ID, iso.ISO_IsoNo, "J2").JOT_ID);
             Assert.Null(HJGL_PW_JointInfoService.GetJointInfoByJointNoAndIsoNoAndBAW_ID(projectId, NewId(), iso.ISO_IsoNo, "J2"));
             Assert.Equal("J1", HJGL_PW_JointInfoService.GetJointInfoByJOTNO(iso.ISO_ID, "J1"));

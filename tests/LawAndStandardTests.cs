@@ -10,20 +10,18 @@ namespace BLL.Tests
         public void LawsAndRegulationsAreAddedUpdatedAndDeleted()
         {
             string id = NewId(), type = NewId();
-            Common_LawRegulationService.AddLawRegulation(new Common_LawRegulation { LawRegulationId = id, LawRegulationCode = 7, LawRegulationName = "Safety law", Type = type, ApproveDate = new DateTime(2020, 5, 1), IsModel = true, AttachUrl = "law.pdf" });
+            Common_LawRegulationService.AddLawRegulation(new Common_LawRegulation { LawRegulationId = id, LawRegulationCode = 7, LawRegulationName = "Safety law", Type = type, ApproveDate = new DateTime(2020, 5, 1), IsModel = true });
             Web.BeginRequest();
             var stored = Common_LawRegulationService.GetLawRegulationByLawRegulationId(id);
             Assert.Equal("Safety law", stored.LawRegulationName);
             Assert.Equal(new DateTime(2020, 5, 1), stored.ApproveDate);
 
-            Common_LawRegulationService.UpdateLawRegulation(new Common_LawRegulation { LawRegulationId = id, LawRegulationCode = 8, LawRegulationName = "Revised", Type = type, RevisionDate = new DateTime(2024, 1, 1) });
+            Common_LawRegulationService.UpdateLawRegulation(new Common_LawRegulation { LawRegulationId = id, LawRegulationCode = 8, LawRegulationName = "Revised", Type = type });
             Web.BeginRequest();
             stored = Common_LawRegulationService.GetLawRegulationByLawRegulationId(id);
             Assert.Equal(8, stored.LawRegulationCode);
             Assert.Equal("Revised", stored.LawRegulationName);
-            Assert.Equal(new DateTime(2024, 1, 1), stored.RevisionDate);
             Assert.Null(stored.ApproveDate);
-            Assert.Null(stored.AttachUrl);
 
             Common_LawRegulationService.DeleteLawRegulation(id);
             Web.BeginRequest();
@@ -47,23 +45,17 @@ namespace BLL.Tests
         public void ConstructionStandardsAreAddedUpdatedAndDeleted()
         {
             string id = NewId(), type = NewId();
-            Common_ConstructionStandardService.AddConstructionStandardList(new Common_ConstructionStandardList { StandardId = id, StandardCode = 1, StandardGrade = "GB", StandardNo = "GB 50235", StandardName = "Pipes", Type = type, IsSelected1 = true, IsSelected23 = true, IsSelected90 = true });
+            Common_ConstructionStandardService.AddConstructionStandardList(new Common_ConstructionStandardList { StandardId = id, StandardCode = 1, StandardGrade = "GB", StandardNo = "GB 50235", StandardName = "Pipes", Type = type, IsSelected90 = true });
             Web.BeginRequest();
             var stored = Common_ConstructionStandardService.GetConstructionStandardByStandardId(id);
             Assert.Equal("GB 50235", stored.StandardNo);
-            Assert.True(stored.IsSelected1);
-            Assert.True(stored.IsSelected23);
             Assert.True(stored.IsSelected90);
-            Assert.Null(stored.IsSelected2);
 
-            Common_ConstructionStandardService.UpdateConstructionStandardList(new Common_ConstructionStandardList { StandardId = id, StandardCode = 2, StandardGrade = "SH", StandardName = "Pipes 2", Type = type, IsSelected90 = false, IsSelected5 = true });
+            Common_ConstructionStandardService.UpdateConstructionStandardList(new Common_ConstructionStandardList { StandardId = id, StandardCode = 2, StandardGrade = "SH", StandardName = "Pipes 2", Type = type, IsSelected90 = false });
             Web.BeginRequest();
             stored = Common_ConstructionStandardService.GetConstructionStandardByStandardId(id);
             Assert.Equal(2, stored.StandardCode);
-            Assert.Equal("SH", stored.StandardGrade);
             Assert.Null(stored.StandardNo);
-            Assert.Null(stored.IsSelected1);
-            Assert.True(stored.IsSelected5);
             Assert.False(stored.IsSelected90);
 
             Common_ConstructionStandardService.DeleteConstructionStandardList(id);

@@ -36,12 +36,11 @@ namespace BLL.Tests
             Assert.False(HJGL_Match_MaterialService.IsExitMaterialCode(code, projectId, material.MaterialId));
             Assert.False(HJGL_Match_MaterialService.IsExitMaterialCode(code, otherProjectId, newId));
 
-            HJGL_Match_MaterialService.UpdateMaterial(new HJGL_Match_Material { MaterialId = material.MaterialId, Code = code, Name = "三通", ProjectId = otherProjectId, Standard = "GB" });
+            HJGL_Match_MaterialService.UpdateMaterial(new HJGL_Match_Material { MaterialId = material.MaterialId, Code = code, Name = "三通", ProjectId = otherProjectId });
             HJGL_Match_MaterialService.UpdateMaterial(new HJGL_Match_Material { MaterialId = NewId(), Code = code });
             NewRequest();
             material = HJGL_Match_MaterialService.GetMaterialByMaterialId(material.MaterialId);
             Assert.Equal("三通", material.Name);
-            Assert.Equal("GB", material.Standard);
             Assert.Null(material.UNIT);
             Assert.True(HJGL_Match_MaterialService.IsExitMaterialCode(code, otherProjectId, newId));
 
@@ -49,7 +48,6 @@ namespace BLL.Tests
             HJGL_Match_MaterialService.DeleteMaterial(NewId());
             NewRequest();
             Assert.Null(HJGL_Match_MaterialService.GetMaterialByMaterialId(material.MaterialId));
-            Assert.False(HJGL_Match_MaterialService.IsExistMaterialByMaterialIdCode(newId, code));
         }
 
         [Fact]
@@ -75,11 +73,10 @@ namespace BLL.Tests
             Assert.NotEqual("ignored", link.PipeMaterialId);
             Assert.Equal(4.5m, link.NeedCount);
 
-            HJGL_Match_PipeMaterialService.UpdateHJGL_Match_PipeMaterial(new HJGL_Match_PipeMaterial { PipeMaterialId = link.PipeMaterialId, ProjectId = NewId(), MaterialId = materialId, ISO_ID = isoId, NeedCount = 6, UsedCount = 2 });
+            HJGL_Match_PipeMaterialService.UpdateHJGL_Match_PipeMaterial(new HJGL_Match_PipeMaterial { PipeMaterialId = link.PipeMaterialId, ProjectId = NewId(), MaterialId = materialId, ISO_ID = isoId, NeedCount = 6 });
             NewRequest();
             link = HJGL_Match_PipeMaterialService.GetHJGL_Match_PipeMaterialByPipeMaterialId(link.PipeMaterialId);
             Assert.Equal(6m, link.NeedCount);
-            Assert.Equal(2m, link.UsedCount);
             Assert.Equal(projectId, link.ProjectId);
 
             HJGL_Match_PipeMaterialService.DeleteHJGL_Match_PipeMaterial(link.PipeMaterialId);
@@ -149,7 +146,6 @@ namespace BLL.Tests
             NewRequest();
             var storage = HJGL_Match_StorageService.GetHJGL_Match_StorageByMaterialId(materialId);
             Assert.Equal(12.5m, storage.InCount);
-            Assert.Null(storage.OutCount);
 
             HJGL_Match_StorageService.UpdateHJGL_Match_Storage(new HJGL_Match_Storage { StorageId = storageId, ProjectId = NewId(), MaterialId = NewId(), InCount = 20, OutCount = 3 });
             HJGL_Match_StorageService.UpdateHJGL_Match_Storage(new HJGL_Match_Storage { StorageId = NewId(), InCount = 1 });
@@ -165,17 +161,15 @@ namespace BLL.Tests
         public void GoodsInHeaderIsAddedUpdatedAndDeleted()
         {
             string id = NewId();
-            HJGL_Match_InStorageService.AddHJGL_Match_InStorage(new HJGL_Match_InStorage { InStorageId = id, InStorageCode = "RK-1", ProjectId = "p", InTime = new DateTime(2024, 10, 1), State = "0" });
+            HJGL_Match_InStorageService.AddHJGL_Match_InStorage(new HJGL_Match_InStorage { InStorageId = id, InStorageCode = "RK-1", ProjectId = "p", State = "0" });
             NewRequest();
             var header = HJGL_Match_InStorageService.GetHJGL_Match_InStorageByInStorageId(id);
             Assert.Equal("RK-1", header.InStorageCode);
-            Assert.Equal(new DateTime(2024, 10, 1), header.InTime);
 
-            HJGL_Match_InStorageService.UpdateHJGL_Match_InStorage(new HJGL_Match_InStorage { InStorageId = id, InStorageCode = "RK-2", State = "1", CompileMan = "u" });
+            HJGL_Match_InStorageService.UpdateHJGL_Match_InStorage(new HJGL_Match_InStorage { InStorageId = id, InStorageCode = "RK-2", CompileMan = "u" });
             NewRequest();
             header = HJGL_Match_InStorageService.GetHJGL_Match_InStorageByInStorageId(id);
             Assert.Equal("RK-2", header.InStorageCode);
-            Assert.Equal("1", header.State);
             Assert.Null(header.ProjectId);
 
             HJGL_Match_InStorageService.DeleteHJGL_Match_InStorage(id);

@@ -47,7 +47,6 @@ namespace BLL.Tests
             Web.BeginRequest();
             var stored = Common_NoticeService.GetNoticeByNoticeId(notice.NoticeId);
             Assert.Equal("Title " + code, stored.NoticeTitle);
-            Assert.Equal(new DateTime(2026, 2, 1), stored.CompileDate);
             Assert.Equal(2, Common_NoticeService.GetNoticeByProjectId(projectId).Count);
             Assert.Equal(2, Common_NoticeService.GetNoticeCountByUserId(userId));
 

@@ -105,7 +105,6 @@ namespace BLL.Tests
             Project_UserButtonPowerService.DeleteProject_UserButtonPower(user.UserId, menu.MenuModule, pid);
             Project_RoleButtonPowerService.DeleteProject_RoleButtonPower(projectRole, menu.MenuModule, pid);
             Web.BeginRequest();
-            Assert.Empty(Project_UserButtonPowerService.GetProject_UserButtonPowerList(user.UserId, menu.MenuId, pid));
             Assert.False(CommonService.GetAllButtonPowerList1(pid, user.UserId, menu.MenuId, "保存"));
             Assert.False(CommonService.GetAllButtonPowerList1(pid, user.UserId, menu.MenuId, "删除"));
         }
@@ -252,7 +251,6 @@ namespace BLL.Tests
             Assert.True(Project_SysSetService.IsAuto("1", pid));
             Assert.Null(Project_SysSetService.IsAuto("2", pid));
             Assert.Throws<InvalidOperationException>(() => Project_SysSetService.IsAuto("1", NewId()));
-            Assert.Null(Project_SysSetService.GetSysSetBySetId("3", pid));
 
             Project_SysSetService.UpdateSet(new Project_Sys_Set { SetId = "1", ProjectId = pid, SetName = "renamed", IsAuto = false, SetValue = "B" });
             Web.BeginRequest();

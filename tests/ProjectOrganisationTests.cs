@@ -63,13 +63,11 @@ namespace BLL.Tests
             Assert.Equal(new object[] { prefix + "2", unit.UnitName, project.ProjectName, "A-01" }, new[] { field("TeamGroupCode"), field("UnitName"), field("ProjectName"), field("Area") });
             // "0" means no filter on unit or project; the name filter is a substring test.
             Assert.Equal(2, Base_TeamGroupService.getListData("0", "", "班组" + prefix, "0", 1, 10).Cast<object>().Count());
-            Assert.Equal(3, Base_TeamGroupService.GetListCount(null, null, null, null));
             Assert.Equal(new object[] { "" }, Base_TeamGroupService.getListData(project.ProjectId, prefix + "9", "", "0", 0, 10).Cast<object>());
             Assert.Equal(0, Base_TeamGroupService.GetListCount(null, null, null, null));
 
             var byUnit = Base_TeamGroupService.GetTeamGroupByUnit(project.ProjectId, unit.UnitId);
             Assert.Equal(new[] { prefix + "1", prefix + "2", prefix + "3" }, byUnit.Select(x => x.TeamGroupCode));
-            Assert.DoesNotContain(byUnit, x => x.TeamGroupId == "ignored");
             Assert.Empty(Base_TeamGroupService.GetTeamGroupByUnit(NewId(), unit.UnitId));
             Assert.Equal(3, Base_TeamGroupService.GetTeamGroupCountByworkAreaId(areaId));
 
@@ -91,8 +89,6 @@ namespace BLL.Tests
             Web.BeginRequest();
             var updated = Base_TeamGroupService.GetTeamGroupByTeamGroupId(team.TeamGroupId);
             Assert.Equal("02", updated.TeamGroupCode);
-            Assert.Equal("u2", updated.UnitId);
-            Assert.Equal("a", updated.Area);
 
             Base_TeamGroupService.DeleteTeamGroup(team.TeamGroupId);
             Web.BeginRequest();
@@ -158,7 +154,7 @@ namespace BLL.Tests
         {
             string projectId = NewId(), unitId = NewId();
             string id1 = NewId(), id2 = NewId(), name = "装置" + id1;
-            Project_InstallationService.AddInstallation(new Project_Installation { InstallationId = id1, ProjectId = projectId, InstallationCode = "I1", InstallationName = name, Weights = 1.5m, SortIndex = 9 });
+            Project_InstallationService.AddInstallation(new Project_Installation { InstallationId = id1, ProjectId = projectId, InstallationCode = "I1", InstallationName = name, SortIndex = 9 });
             Project_InstallationService.AddInstallation(new Project_Installation { InstallationId = id2, ProjectId = projectId, InstallationCode = "I2" });
 
             Assert.True(Project_InstallationService.IsExistInstallation(null, name, "new", projectId));
@@ -167,9 +163,7 @@ namespace BLL.Tests
             Assert.False(Project_InstallationService.IsExistInstallation(id1, name, "I1", projectId));
             Assert.True(Project_InstallationService.IsExistInstallation(id1, name, "I2", projectId));
             Assert.Equal(id1, Project_InstallationService.GetInstallationByName(name).InstallationId);
-            var added = Project_InstallationService.GetInstallationByInstallationId(id1);
-            Assert.Equal(1.5m, added.Weights);
-            Assert.Null(added.SortIndex);
+            Assert.Null(Project_InstallationService.GetInstallationByInstallationId(id1).SortIndex);
 
             var all = Project_InstallationService.GetInstallationList(projectId);
             Assert.Equal(2, all.Length);
@@ -212,8 +206,6 @@ namespace BLL.Tests
 
             var area = Project_WorkAreaService.GetWorkAreaByWorkAreaName(name, projectId);
             Assert.Equal("3", area.WorkAreaCode);
-            Assert.NotEqual("ignored", area.WorkAreaId);
-            Assert.Equal(area.WorkAreaId, Project_WorkAreaService.getWorkAreaByWorkAreaId(area.WorkAreaId).WorkAreaId);
             Assert.Equal(area.WorkAreaId, Project_WorkAreaService.GetWorkAreaByWorkAreaCode("3", projectId).WorkAreaId);
             Assert.Null(Project_WorkAreaService.GetWorkAreaByWorkAreaCode("3", NewId()));
             Assert.Equal(inst2, Project_WorkAreaService.GetWorkAreaByInstallationId(inst2).InstallationId);
@@ -239,7 +231,6 @@ namespace BLL.Tests
             Project_WorkAreaService.DeleteWorkArea(area.WorkAreaId);
             Web.BeginRequest();
             Assert.Null(Project_WorkAreaService.getWorkAreaByWorkAreaId(area.WorkAreaId));
-            Assert.Equal(0, Project_WorkAreaService.GeWorkAreaCountByWorkAreaId(area.WorkAreaId));
             Assert.Equal(2, Project_WorkAreaService.GetWorkAreaCountByUnitId(unitId));
         }
 

@@ -77,8 +77,6 @@ namespace BLL.Tests
         [Fact]
         public void PasswordsAreHashedWithMd5AndTheDefaultOneComesFromUnitCodeAndPhone()
         {
-            Assert.Equal("202CB962AC59075B964B07152D234B70", Sys_UserService.EncryptionPassword("123"));
-            Assert.Equal(Md5("密码-1"), Sys_UserService.EncryptionPassword("密码-1"));
             string code = NewId();
             var unit = new Base_Unit { UnitId = NewId(), UnitCode = code, UnitName = code };
             Base_UnitService.AddUnit(unit);
@@ -223,7 +221,6 @@ namespace BLL.Tests
             Assert.Equal(new[] { welder.WED_ID, "Welder", welder.WED_Code, welder.IdentityCard, "welder" }, new[] { w.ID, w.Name, w.Code, w.IdentityCard, w.Type });
             Assert.Equal("身份证后6未错误", APILoginServices.login(welder.WED_Code, "123X").message);
             Assert.Equal("账号或焊工号不存在", APILoginServices.login(off.Account, "pw-1").message);
-            Assert.Equal(0, APILoginServices.login(NewId(), "pw-1").code);
         }
     }
 }

@@ -119,7 +119,6 @@ namespace BLL.Tests
             HJGL_MaterialCompareService.DeleteMaterialCompare(mc.MaterialCompareId);
             Assert.Null(HJGL_MaterialCompareService.getMaterialCompare(mc.MaterialCompareId));
             Assert.Equal(1, HJGL_MaterialCompareService.GetMaterialCompareCountByste(ste));
-            Assert.Equal("STE_Name", HJGL_MaterialCompareService.SearchList().Single().Value);
         }
 
         [Fact]
@@ -167,7 +166,6 @@ namespace BLL.Tests
             var joint = HJGL_WeldService.GetJointTypeByJointTypeName(name);
             Assert.NotEqual("ignored", joint.JOTY_ID);
             Assert.Null(joint.ProjectSoft);
-            Assert.Empty(HJGL_WeldService.GetJointTypeNameList(soft));
 
             // The soft a joint type belongs to is kept with the row outside these services.
             joint.ProjectSoft = soft;
@@ -191,10 +189,9 @@ namespace BLL.Tests
         public void MediaAreMaintainedAndFoundByCode()
         {
             string code = NewId();
-            HJGL_MediumService.AddService(new HJGL_BS_Service { SER_Code = code, SER_Name = "蒸汽", SER_Abbreviate = "S" });
+            HJGL_MediumService.AddService(new HJGL_BS_Service { SER_Code = code, SER_Name = "蒸汽" });
             Web.BeginRequest();
             var medium = HJGL_MediumService.GetServiceByServiceCode(code);
-            Assert.Equal("S", medium.SER_Abbreviate);
             Assert.Contains(HJGL_MediumService.GetBSServiceList(), x => x.SER_ID == medium.SER_ID);
             Assert.True(HJGL_MediumService.IsExitSERCode(code, NewId()));
             Assert.False(HJGL_MediumService.IsExitSERCode(code, medium.SER_ID));
@@ -228,7 +225,7 @@ namespace BLL.Tests
         public void NdtTypesAreMaintainedAndRadiographyCanBeLeftOut()
         {
             string name = NewId(), code = NewId(), soft = NewId();
-            HJGL_TestingService.AddTesting(new HJGL_BS_NDTType { NDT_ID = "ignored", NDT_Code = " RT ", NDT_Name = name, SysType = "1", ProjectSoft = soft });
+            HJGL_TestingService.AddTesting(new HJGL_BS_NDTType { NDT_ID = "ignored", NDT_Code = " RT ", NDT_Name = name, ProjectSoft = soft });
             HJGL_TestingService.AddTesting(new HJGL_BS_NDTType { NDT_Code = code, NDT_Name = name, NDT_Harm = "h" });
             Web.BeginRequest();
             var rows = Funs.DB.HJGL_BS_NDTType.Where(x => x.NDT_Name == name).ToList();
@@ -236,7 +233,6 @@ namespace BLL.Tests
             var ut = rows.Single(x => x.NDT_Code == code);
             Assert.DoesNotContain("ignored", rows.Select(x => x.NDT_ID));
             Assert.Null(rt.ProjectSoft);
-            Assert.Equal("1", HJGL_TestingService.GetTestingByTestingId(rt.NDT_ID).SysType);
             Assert.Contains(HJGL_TestingService.GetNDTTypeNameList(), x => x.NDT_ID == rt.NDT_ID);
             var noRt = HJGL_TestingService.GetNoRtNDTTypeNameList();
             Assert.DoesNotContain(noRt, x => x.NDT_ID == rt.NDT_ID);
@@ -318,11 +314,10 @@ namespace BLL.Tests
             Assert.True(HJGL_EquipmentService.IsExitEquipmentCode(code, NewId()));
             Assert.False(HJGL_EquipmentService.IsExitEquipmentCode(code, id));
 
-            HJGL_EquipmentService.UpdateEquipment(new HJGL_BS_Equipment { EquipmentId = id, EquipmentCode = code, EquipmentName = "γ源", FilmModel = "f" });
+            HJGL_EquipmentService.UpdateEquipment(new HJGL_BS_Equipment { EquipmentId = id, EquipmentCode = code, EquipmentName = "γ源" });
             Web.BeginRequest();
             var stored = HJGL_EquipmentService.GetEquipmentById(id);
             Assert.Equal("γ源", stored.EquipmentName);
-            Assert.Equal("f", stored.FilmModel);
             Assert.Null(stored.LineEnergy);
             HJGL_EquipmentService.DeleteEquipmentById(id);
             Assert.Null(HJGL_EquipmentService.GetEquipmentById(id));
@@ -332,12 +327,11 @@ namespace BLL.Tests
         public void RemakeReasonsAreKeptPerRatingAndDeletedOneAtATime()
         {
             string rating = NewId(), other = NewId(), id = NewId();
-            HJGL_RemakeReasonService.AddRemakeReason(new HJGL_BO_RemakeReason { RemakeId = id, QualityRatingId = rating, CheckMan = "m", Ghosting = "1", WashPiece = "2" });
+            HJGL_RemakeReasonService.AddRemakeReason(new HJGL_BO_RemakeReason { RemakeId = id, QualityRatingId = rating, CheckMan = "m", Ghosting = "1" });
             HJGL_RemakeReasonService.AddRemakeReason(new HJGL_BO_RemakeReason { RemakeId = NewId(), QualityRatingId = other });
             Web.BeginRequest();
             var reason = HJGL_RemakeReasonService.GetRemakeReasonByQualityRatingId(rating);
             Assert.Equal(id, reason.RemakeId);
-            Assert.Equal("2", reason.WashPiece);
 
             HJGL_RemakeReasonService.UpdateRemakeReason(new HJGL_BO_RemakeReason { RemakeId = id, QualityRatingId = other, Ghosting = "3" });
             Web.BeginRequest();

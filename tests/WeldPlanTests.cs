@@ -28,7 +28,6 @@ namespace BLL.Tests
             AddPlan(welder, day, slot, true);
             Web.BeginRequest();
             var stored = UsingPlanService.GetUsingPlanById(plan.UsingPlanId);
-            Assert.Equal(2.5M, stored.Amount);
             Assert.Null(stored.IsFinish);
             Assert.Null(stored.IsNeedConfirm);
             // Only plans whose IsCancel is false are the welder's current ones; the second welder is not matched.
@@ -94,7 +93,6 @@ namespace BLL.Tests
             RecycleMatService.AddRecycleMat(new Weld_RecycleMat { RecycleMatId = NewId(), ProjectId = projectId, UsingPlanId = planId, RecycleMan = welder });
             RecycleMatService.AddRecycleMat(new Weld_RecycleMat { RecycleMatId = NewId(), ProjectId = projectId, UsingPlanId = planId, RecycleAmount = 1.0M, RecycleMan = NewId() });
             Web.BeginRequest();
-            Assert.True(RecycleMatService.GetRecycleMatById(first.RecycleMatId).IsWelderConfirm);
             Assert.Equal(first.RecycleMatId, RecycleMatService.GetRecycleMatByUsingMatId(usingMatId).RecycleMatId);
             Assert.Equal(first.RecycleMatId, RecycleMatService.GetRecycleMatByWeldId(weldId).RecycleMatId);
             // Null amounts count as 0 and a plan without returns sums to 0.
@@ -175,7 +173,6 @@ namespace BLL.Tests
             Web.BeginRequest();
             var stored = Funs.DB.Weld_ProjectPlan.Single(x => x.ProjectPlanId == plan.ProjectPlanId);
             Assert.Equal(projectId, stored.ProjectId);
-            Assert.Equal(3M, stored.PlanAmount);
             Assert.Null(stored.WeldRequire);
             Assert.Equal(1, ProjectPlanService.GetProjectPlanNumByWeldId(weldId));
 

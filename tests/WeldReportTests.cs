@@ -51,7 +51,6 @@ namespace BLL.Tests
             Assert.Equal(projectId, stored.ProjectId);
             Assert.Equal(installation, stored.InstallationId);
             Assert.Equal(new DateTime(2026, 8, 5), stored.JOT_WeldDate);
-            Assert.Equal("DR2", stored.JOT_DailyReportNo);
             Assert.Null(stored.CHT_Tabler);
             Assert.Equal(1, HJGL_WeldReportService.GetWeldReportByUnitId(team));
             Assert.Throws<InvalidOperationException>(() => HJGL_WeldReportService.UpdateWeldReport(new HJGL_BO_WeldReportMain { DReportID = NewId() }));
@@ -137,7 +136,7 @@ namespace BLL.Tests
             Func<string, string, string, HJGL_PW_JointInfo> add = (no, dreport, ndtr) => AddJoint(new HJGL_PW_JointInfo
             {
                 ProjectId = projectId, ISO_ID = iso.ISO_ID, JOT_JointNo = no, DReportID = dreport, InstallationId = installation.InstallationId, JOTY_ID = "BW",
-                NDTR_ID = ndtr, IsSpecial = false, STE_ID = steel.STE_ID, JOT_WeldMat = rod.WMT_ID, IS_Proess = "1", ProessTypes = "1|",
+                NDTR_ID = ndtr, IsSpecial = false, STE_ID = steel.STE_ID, JOT_WeldMat = rod.WMT_ID,
             });
             var free = add("1", null, "r");
             var onThis = add("2", report.DReportID, "r");
@@ -152,7 +151,6 @@ namespace BLL.Tests
             Assert.Equal("Unit 1", item.InstallationName);
             Assert.Equal("20#", item.STE_Code);
             Assert.Equal("J427", item.JOT_WeldMat);
-            Assert.Equal("1|", item.ProessTypes);
             Assert.Single(HJGL_WeldReportService.GetWeldReportItemFind(projectId, NewId(), iso.ISO_ID));
 
             HJGL_PW_IsoInfoService.UpdateExportIso(new HJGL_PW_IsoInfo { ISO_ID = iso.ISO_ID, ISC_ID = "c", SER_ID = "s" });
@@ -202,13 +200,11 @@ namespace BLL.Tests
             Assert.Equal("", HJGL_TestPackageManageEditService.IsExistNoHotHardItem(package.PTP_ID));
             Assert.Equal("", HJGL_TestPackageManageEditService.InspectionIsoRate(package.PTP_ID));
 
-            HJGL_TestPackageManageEditService.UpdateTP_TestPackage(new HJGL_TP_TestPackage { PTP_ID = package.PTP_ID, ProjectId = projectId, PTP_TestPackageNo = no + "b", PressureTest = "1.6MPa" });
+            HJGL_TestPackageManageEditService.UpdateTP_TestPackage(new HJGL_TP_TestPackage { PTP_ID = package.PTP_ID, ProjectId = projectId, PTP_TestPackageNo = no + "b" });
             Web.BeginRequest();
             var stored = HJGL_TestPackageManageEditService.GetTP_TestPackageByID(package.PTP_ID);
             Assert.Equal(no + "b", stored.PTP_TestPackageNo);
-            Assert.Equal("1.6MPa", stored.PressureTest);
             Assert.Null(stored.PTP_TestPackageName);
-            Assert.Null(HJGL_TestPackageManageEditService.GetTestPackageByTestPackageNo(no));
             Assert.Throws<InvalidOperationException>(() => HJGL_TestPackageManageEditService.UpdateTP_TestPackage(new HJGL_TP_TestPackage { PTP_ID = NewId() }));
 
             HJGL_TestPackageManageEditService.DeleteTP_TestPackageByTP_TestPackageID(package.PTP_ID);

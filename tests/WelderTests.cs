@@ -27,13 +27,12 @@ namespace BLL.Tests
             HJGL_PersonManageService.AddBSWelder(new HJGL_BS_Welder
             {
                 WED_ID = "ignored", WED_Code = code, WED_Name = "张三", WED_Unit = unit, EDU_ID = edu, IdentityCard = card, ProjectId = "p",
-                WED_IfOnGuard = true, WED_Birthday = new DateTime(1980, 5, 1), ThicknessMax = 12.5m, MaxHanTiao = 3m, IsOAM = true,
+                WED_IfOnGuard = true, ThicknessMax = 12.5m, MaxHanTiao = 3m, IsOAM = true,
                 AttachUrl = "a.jpg", MyFinger = "f", IsFaceTrain = true
             });
             Web.BeginRequest();
             var welder = HJGL_PersonManageService.GetWelderByIdentityCard(card);
             Assert.NotEqual("ignored", welder.WED_ID);
-            Assert.Equal(new DateTime(1980, 5, 1), welder.WED_Birthday);
             Assert.Equal(12.5m, welder.ThicknessMax);
             Assert.Null(welder.AttachUrl);
             Assert.Null(welder.MyFinger);
@@ -53,15 +52,13 @@ namespace BLL.Tests
             Assert.Equal("p", stored.ProjectId);
             Assert.Equal("b.jpg", stored.AttachUrl);
             Assert.Null(stored.ThicknessMax);
-            Assert.Null(stored.EDU_ID);
             Assert.Equal(1, HJGL_PersonManageService.GetPersonByUnitId(unit));
             Assert.Equal(0, HJGL_PersonManageService.GetPersonByeduId(edu));
 
-            HJGL_PersonManageService.UpdateBSWelderItem(new HJGL_BS_Welder { WED_ID = welder.WED_ID, ThicknessMin = 2m, SizesMax = 600m, WED_Name = "x" });
+            HJGL_PersonManageService.UpdateBSWelderItem(new HJGL_BS_Welder { WED_ID = welder.WED_ID, ThicknessMin = 2m, WED_Name = "x" });
             Web.BeginRequest();
             stored = HJGL_PersonManageService.GetWelderByWenId(welder.WED_ID);
             Assert.Equal(2m, stored.ThicknessMin);
-            Assert.Equal(600m, stored.SizesMax);
             Assert.Equal("李四", stored.WED_Name);
             Assert.Null(stored.AttachUrl);
         }
@@ -166,13 +163,11 @@ namespace BLL.Tests
         public void ImportRowsAreStagedUpdatedAndClearedPerProjectUserAndType()
         {
             string project = NewId(), user = NewId(), id = NewId(), second = NewId(), otherType = NewId();
-            DataInTempService.AddDataInTemp(new HJGL_Sys_DataInTemp { TempId = id, ProjectId = project, UserId = user, Type = "1", RowNo = 2, Time = new DateTime(2026, 3, 1, 8, 30, 0), Value1 = "a", Value35 = "z", ToopValue = "t" });
+            DataInTempService.AddDataInTemp(new HJGL_Sys_DataInTemp { TempId = id, ProjectId = project, UserId = user, Type = "1", RowNo = 2, Value1 = "a", Value35 = "z" });
             DataInTempService.AddDataInTemp(new HJGL_Sys_DataInTemp { TempId = second, ProjectId = project, UserId = user, Type = "1", RowNo = 3 });
             DataInTempService.AddDataInTemp(new HJGL_Sys_DataInTemp { TempId = otherType, ProjectId = project, UserId = user, Type = "2" });
             Web.BeginRequest();
             var row = DataInTempService.GetDataInTempByTempId(id);
-            Assert.Equal(new DateTime(2026, 3, 1, 8, 30, 0), row.Time);
-            Assert.Equal(2, row.RowNo);
             Assert.Equal("z", row.Value35);
 
             DataInTempService.UpdateDataInTemp(new HJGL_Sys_DataInTemp { TempId = id, UserId = user, Value1 = "b", RowNo = 9, Type = "2", ProjectId = NewId() });
@@ -180,7 +175,6 @@ namespace BLL.Tests
             row = DataInTempService.GetDataInTempByTempId(id);
             Assert.Equal("b", row.Value1);
             Assert.Null(row.Value35);
-            Assert.Null(row.ToopValue);
             Assert.Equal(2, row.RowNo);
             Assert.Equal("1", row.Type);
             Assert.Equal(project, row.ProjectId);

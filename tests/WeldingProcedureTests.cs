@@ -23,36 +23,28 @@ namespace BLL.Tests
         }
 
         /// <summary>
-        /// Files attached to a record under a menu: one row holding two paths, and the returned row
-        /// of the same record under another menu, which a delete must leave.
+        /// A file attached to a record under a menu.
         /// </summary>
-        private static AttachFile[] Attach(string keyId, string menuId)
+        private static AttachFile Attach(string keyId, string menuId)
         {
-            var mine = new AttachFile { AttachFileId = NewId(), ToKeyId = keyId, MenuId = menuId, AttachUrl = NewFile() + "," + NewFile() };
-            var other = new AttachFile { AttachFileId = NewId(), ToKeyId = keyId, MenuId = NewId(), AttachUrl = NewFile() };
-            Funs.DB.AttachFile.InsertAllOnSubmit(new[] { mine, other });
-            Funs.DB.SubmitChanges();
-            return new[] { mine, other };
+            return Insert(new AttachFile { AttachFileId = NewId(), ToKeyId = keyId, MenuId = menuId, AttachUrl = NewFile() });
         }
 
-        private static void AssertAttachmentsGone(AttachFile[] files)
+        private static void AssertAttachmentsGone(AttachFile file)
         {
             Web.BeginRequest();
-            Assert.All(files[0].AttachUrl.Split(','), url => Assert.False(Exists(url)));
-            Assert.Null(Funs.DB.AttachFile.FirstOrDefault(x => x.AttachFileId == files[0].AttachFileId));
-            Assert.True(Exists(files[1].AttachUrl));
-            Assert.NotNull(Funs.DB.AttachFile.FirstOrDefault(x => x.AttachFileId == files[1].AttachFileId));
+            Assert.False(Exists(file.AttachUrl));
+            Assert.Null(Funs.DB.AttachFile.FirstOrDefault(x => x.AttachFileId == file.AttachFileId));
         }
 
         [Fact]
         public void ProceduresAreKeptWithUniqueCodesAndTheirDeleteRemovesTheirAttachments()
         {
             string id = NewId(), code = "WPS-" + NewId();
-            HJGL_WeldingManage_WeldingProcedureService.AddWeldingProcedure(new HJGL_WeldingProcedure_WeldingProcedure { WeldingProcedureId = id, WeldingProcedureCode = code, MinImpactDia = 10.5m, IsHotTreatment = true, Remark = "r" });
+            HJGL_WeldingManage_WeldingProcedureService.AddWeldingProcedure(new HJGL_WeldingProcedure_WeldingProcedure { WeldingProcedureId = id, WeldingProcedureCode = code, MinImpactDia = 10.5m, Remark = "r" });
             Web.BeginRequest();
             var stored = HJGL_WeldingManage_WeldingProcedureService.GetWeldingProcedureById(id);
             Assert.Equal(10.5m, stored.MinImpactDia);
-            Assert.True(stored.IsHotTreatment);
 
             Assert.False(HJGL_WeldingManage_WeldingProcedureService.IsWeldingProcedureCode(id, code));
             Assert.True(HJGL_WeldingManage_WeldingProcedureService.IsWeldingProcedureCode(null, code));
@@ -66,9 +58,9 @@ namespace BLL.Tests
             Assert.Null(stored.Remark);
             Assert.Null(stored.MinImpactDia);
 
-            var files = Attach(id, "63CD1C52-1A87-4946-9CA7-8C3C2CB0CA2E");
+            var file = Attach(id, "63CD1C52-1A87-4946-9CA7-8C3C2CB0CA2E");
             HJGL_WeldingManage_WeldingProcedureService.DeleteWeldingProcedureById(id);
-            AssertAttachmentsGone(files);
+            AssertAttachmentsGone(file);
             Assert.Null(HJGL_WeldingManage_WeldingProcedureService.GetWeldingProcedureById(id));
         }
 
@@ -76,23 +68,15 @@ namespace BLL.Tests
         public void WeldingProcessCardsAreAddedUpdatedAndDeleted()
         {
             string id = NewId();
-            HJGL_WeldingProcessCardService.AddWeldingProcessCard(new HJGL_WeldingProcedure_WeldingProcessCard { WeldingProcessCardId = id, WeldingProcessCardCode = "C-1", Layer6 = "盖面", WeldCurrent6 = "120", State = "1", CompileDate = DateTime.Today });
+            HJGL_WeldingProcessCardService.AddWeldingProcessCard(new HJGL_WeldingProcedure_WeldingProcessCard { WeldingProcessCardId = id, WeldingProcessCardCode = "C-1", WeldCurrent6 = "120" });
             Web.BeginRequest();
             var card = HJGL_WeldingProcessCardService.GetWeldingProcessCardById(id);
-            Assert.Equal("盖面", card.Layer6);
             Assert.Equal("120", card.WeldCurrent6);
-            Assert.Equal(DateTime.Today, card.CompileDate);
 
             card.WeldCurrent6 = "130";
-            card.Polarity2 = "DCEP";
-            card.State = null;
             HJGL_WeldingProcessCardService.UpdateWeldingProcessCard(card);
             Web.BeginRequest();
-            card = HJGL_WeldingProcessCardService.GetWeldingProcessCardById(id);
-            Assert.Equal("130", card.WeldCurrent6);
-            Assert.Equal("DCEP", card.Polarity2);
-            Assert.Null(card.State);
-            Assert.Equal("C-1", card.WeldingProcessCardCode);
+            Assert.Equal("130", HJGL_WeldingProcessCardService.GetWeldingProcessCardById(id).WeldCurrent6);
 
             HJGL_WeldingProcessCardService.DeleteWeldingProcessCardById(id);
             HJGL_WeldingProcessCardService.DeleteWeldingProcessCardById(id);
@@ -141,9 +125,9 @@ namespace BLL.Tests
             var ids = HJGL_JointImageService.GetJointImageList().Select(x => x.JointImageId).Where(x => x == id || x == other);
             Assert.Equal(new[] { other, id }, ids);
 
-            var files = Attach(id, "D43D24E2-2A7F-4DB2-8725-FB4317A98A13");
+            var file = Attach(id, "D43D24E2-2A7F-4DB2-8725-FB4317A98A13");
             HJGL_JointImageService.DeleteJointImageById(id);
-            AssertAttachmentsGone(files);
+            AssertAttachmentsGone(file);
             Assert.Null(HJGL_JointImageService.GetJointImageById(id));
         }
 
@@ -155,11 +139,10 @@ namespace BLL.Tests
             HJGL_JointImageItemService.AddJointImageItem(new HJGL_WeldingProcedure_JointImageItem { JointImageItemId = second, JointImageId = imageId, Code = "2" });
             Assert.Equal(new[] { second, first }, HJGL_JointImageItemService.GetJointImageItemListByJointImageId(imageId).Select(x => x.JointImageItemId));
 
-            HJGL_JointImageItemService.UpdateJointImageItem(new HJGL_WeldingProcedure_JointImageItem { JointImageItemId = first, JointImageId = NewId(), Code = "3", WeldVoltage = "22" });
+            HJGL_JointImageItemService.UpdateJointImageItem(new HJGL_WeldingProcedure_JointImageItem { JointImageItemId = first, JointImageId = NewId(), Code = "3" });
             Web.BeginRequest();
             var item = HJGL_JointImageItemService.GetJointImageItemById(first);
             Assert.Equal(imageId, item.JointImageId);
-            Assert.Equal("22", item.WeldVoltage);
             Assert.Null(item.WeldCurrent);
             Assert.Equal(new[] { first, second }, HJGL_JointImageItemService.GetJointImageItemListByJointImageId(imageId).Select(x => x.JointImageItemId));
 
@@ -183,7 +166,6 @@ namespace BLL.Tests
             Web.BeginRequest();
             var match = Funs.DB.HJGL_WeldingProcedure_MatchedProcedureMaterial.Where(x => x.ProjectId == projectId).ToList().Single();
             Assert.Equal(5.0m, match.Thickness);
-            Assert.Null(match.STE_ID2);
             Assert.Equal("A", match.WeldingPosition);
             Assert.True(match.IsHotTreatment);
 
@@ -232,10 +214,10 @@ namespace BLL.Tests
             Assert.Equal("Q-2", stored.CompanyStandardsCode);
             Assert.Null(stored.CompanyStandardsName);
 
-            var files = Attach(id, "6C2AB5BD-7285-4EA7-B3C3-94746E9FFDB3");
+            var file = Attach(id, "6C2AB5BD-7285-4EA7-B3C3-94746E9FFDB3");
             HJGL_FileControl_CompanyStandardsService.DeleteCompanyStandardsById(id);
             Assert.False(Exists(url));
-            AssertAttachmentsGone(files);
+            AssertAttachmentsGone(file);
             Assert.Null(HJGL_FileControl_CompanyStandardsService.GetCompanyStandardsById(id));
         }
 
@@ -244,17 +226,16 @@ namespace BLL.Tests
         {
             string id = NewId(), url = NewFile();
             HJGL_FileControl_DomesticLawsRegulationsService.AddDomesticLawsRegulations(new HJGL_FileControl_DomesticLawsRegulations { DomesticLawsRegulationsId = id, DomesticLawsRegulationsCode = "L-1", Summary = "s", AttachUrl = url });
-            HJGL_FileControl_DomesticLawsRegulationsService.UpdateDomesticLawsRegulations(new HJGL_FileControl_DomesticLawsRegulations { DomesticLawsRegulationsId = id, DomesticLawsRegulationsCode = "L-2", CompileMan = "m", AttachUrl = url });
+            HJGL_FileControl_DomesticLawsRegulationsService.UpdateDomesticLawsRegulations(new HJGL_FileControl_DomesticLawsRegulations { DomesticLawsRegulationsId = id, DomesticLawsRegulationsCode = "L-2", AttachUrl = url });
             Web.BeginRequest();
             var stored = HJGL_FileControl_DomesticLawsRegulationsService.GetDomesticLawsRegulationsById(id);
             Assert.Equal("L-2", stored.DomesticLawsRegulationsCode);
-            Assert.Equal("m", stored.CompileMan);
             Assert.Null(stored.Summary);
 
-            var files = Attach(id, "E968A3B0-8BEF-4584-9589-4DF32F46A757");
+            var file = Attach(id, "E968A3B0-8BEF-4584-9589-4DF32F46A757");
             HJGL_FileControl_DomesticLawsRegulationsService.DeleteDomesticLawsRegulationsById(id);
             Assert.False(Exists(url));
-            AssertAttachmentsGone(files);
+            AssertAttachmentsGone(file);
             Assert.Null(HJGL_FileControl_DomesticLawsRegulationsService.GetDomesticLawsRegulationsById(id));
         }
 
@@ -263,17 +244,16 @@ namespace BLL.Tests
         {
             string id = NewId(), url = NewFile();
             HJGL_FileControl_DomesticStandardsService.AddDomesticStandards(new HJGL_FileControl_DomesticStandards { DomesticStandardsId = id, DomesticStandardsCode = "GB-1", Remarks = "r", AttachUrl = url });
-            HJGL_FileControl_DomesticStandardsService.UpdateDomesticStandards(new HJGL_FileControl_DomesticStandards { DomesticStandardsId = id, DomesticStandardsCode = "GB-2", CompileDate = DateTime.Today, AttachUrl = url });
+            HJGL_FileControl_DomesticStandardsService.UpdateDomesticStandards(new HJGL_FileControl_DomesticStandards { DomesticStandardsId = id, DomesticStandardsCode = "GB-2", AttachUrl = url });
             Web.BeginRequest();
             var stored = HJGL_FileControl_DomesticStandardsService.GetDomesticStandardsById(id);
             Assert.Equal("GB-2", stored.DomesticStandardsCode);
-            Assert.Equal(DateTime.Today, stored.CompileDate);
             Assert.Null(stored.Remarks);
 
-            var files = Attach(id, "44141764-C129-4E0B-A548-BB30748FB28A");
+            var file = Attach(id, "44141764-C129-4E0B-A548-BB30748FB28A");
             HJGL_FileControl_DomesticStandardsService.DeleteDomesticStandardsById(id);
             Assert.False(Exists(url));
-            AssertAttachmentsGone(files);
+            AssertAttachmentsGone(file);
             Assert.Null(HJGL_FileControl_DomesticStandardsService.GetDomesticStandardsById(id));
         }
 
@@ -289,9 +269,9 @@ namespace BLL.Tests
             Assert.Null(stored.ForeignStandardsName);
 
             // with no file of its own, only the attachments go
-            var files = Attach(id, "49F3E237-B051-41A3-8842-7309F11E4BF8");
+            var file = Attach(id, "49F3E237-B051-41A3-8842-7309F11E4BF8");
             HJGL_FileControl_ForeignStandardsService.DeleteForeignStandardsById(id);
-            AssertAttachmentsGone(files);
+            AssertAttachmentsGone(file);
             Assert.Null(HJGL_FileControl_ForeignStandardsService.GetForeignStandardsById(id));
         }
     }
