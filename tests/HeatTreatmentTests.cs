@@ -8,25 +8,17 @@ namespace BLL.Tests
 {
     public class HeatTreatmentTests : WebTest
     {
-        private static T Add<T>(T row) where T : class
-        {
-            SGGLDB db = Funs.DB;
-            db.GetTable<T>().InsertOnSubmit(row);
-            db.SubmitChanges();
-            return row;
-        }
-
         private static Base_Project AddProject()
         {
             string id = NewId();
-            return Add(new Base_Project { ProjectId = id, ProjectCode = "P" + id, ProjectName = "Project " + id });
+            return Insert(new Base_Project { ProjectId = id, ProjectCode = "P" + id, ProjectName = "Project " + id });
         }
 
         private static HJGL_PW_JointInfo AddJoint(string projectId, string jointNo)
         {
-            var steel = Add(new HJGL_BS_Steel { STE_ID = NewId(), STE_Code = "S" + NewId() });
-            var iso = Add(new HJGL_PW_IsoInfo { ISO_ID = NewId(), ProjectId = projectId, ISO_IsoNo = "ISO-" + NewId() });
-            return Add(new HJGL_PW_JointInfo { JOT_ID = NewId(), ProjectId = projectId, ISO_ID = iso.ISO_ID, JOT_JointNo = jointNo, STE_ID = steel.STE_ID, JOT_JointDesc = "Φ89×5" });
+            var steel = Insert(new HJGL_BS_Steel { STE_ID = NewId(), STE_Code = "S" + NewId() });
+            var iso = Insert(new HJGL_PW_IsoInfo { ISO_ID = NewId(), ProjectId = projectId, ISO_IsoNo = "ISO-" + NewId() });
+            return Insert(new HJGL_PW_JointInfo { JOT_ID = NewId(), ProjectId = projectId, ISO_ID = iso.ISO_ID, JOT_JointNo = jointNo, STE_ID = steel.STE_ID, JOT_JointDesc = "Φ89×5" });
         }
 
         private static HJGL_PW_JointInfo Joint(string jotId)
@@ -419,12 +411,12 @@ namespace BLL.Tests
         {
             var project = AddProject();
             string isoNo = "ISO-" + NewId();
-            var iso = Add(new HJGL_PW_IsoInfo { ISO_ID = NewId(), ProjectId = project.ProjectId, ISO_IsoNo = isoNo, IsHot = "1", IsHotType = "1|4", Joty_C_Rate = "R20", Joty_C_Level = "II" });
-            var steel = Add(new HJGL_BS_Steel { STE_ID = NewId(), STE_Code = "S" + NewId() });
-            var jointType = Add(new HJGL_BS_JointType { JOTY_ID = NewId(), JOTY_Name = "T" + NewId(), JOTY_Group = "2", ProjectSoft = "2" });
-            var installation = Add(new Project_Installation { InstallationId = NewId(), ProjectId = project.ProjectId, InstallationName = "I" + NewId() });
+            var iso = Insert(new HJGL_PW_IsoInfo { ISO_ID = NewId(), ProjectId = project.ProjectId, ISO_IsoNo = isoNo, IsHot = "1", IsHotType = "1|4", Joty_C_Rate = "R20", Joty_C_Level = "II" });
+            var steel = Insert(new HJGL_BS_Steel { STE_ID = NewId(), STE_Code = "S" + NewId() });
+            var jointType = Insert(new HJGL_BS_JointType { JOTY_ID = NewId(), JOTY_Name = "T" + NewId(), JOTY_Group = "2", ProjectSoft = "2" });
+            var installation = Insert(new Project_Installation { InstallationId = NewId(), ProjectId = project.ProjectId, InstallationName = "I" + NewId() });
             decimal dia = 500 + Math.Abs(Guid.NewGuid().GetHashCode()) % 100000 / 100m;
-            Add(new HJGL_BS_SchTab { BST_ID = NewId(), BST_Dia = dia, BST_Inch = 24 });
+            Insert(new HJGL_BS_SchTab { BST_ID = NewId(), BST_Dia = dia, BST_Inch = 24 });
             Func<string, decimal?, JointInfoItem> item = (no, d) => new JointInfoItem
             {
                 ProjectCode = project.ProjectCode, ISO_IsoNo = " " + isoNo + " ", JOT_JointNo = no, InstallationName = installation.InstallationName,
@@ -471,8 +463,8 @@ namespace BLL.Tests
             var project = AddProject();
             var joint = AddJoint(project.ProjectId, "1");
             string isoNo = Funs.DB.HJGL_PW_IsoInfo.Single(x => x.ISO_ID == joint.ISO_ID).ISO_IsoNo;
-            var batch = Add(new HJGL_BO_Batch { BatchId = NewId(), ProjectId = project.ProjectId, BatchIsClosed = true });
-            Add(new HJGL_BO_BatchDetail { BatchDetailId = NewId(), BatchId = batch.BatchId, JOT_ID = joint.JOT_ID });
+            var batch = Insert(new HJGL_BO_Batch { BatchId = NewId(), ProjectId = project.ProjectId, BatchIsClosed = true });
+            Insert(new HJGL_BO_BatchDetail { BatchDetailId = NewId(), BatchId = batch.BatchId, JOT_ID = joint.JOT_ID });
             var item = new JointInfoItem { ProjectCode = project.ProjectCode, ISO_IsoNo = isoNo, JOT_JointNo = "1", InstallationName = "", STE_Name1 = "", JOTY_Name = "", JST_Name = "", WME_Name = "", Dia = 50 };
             APIJointInfoService.SaveJointInfo(item);
             Assert.Null(Joint(joint.JOT_ID).JOT_Dia);

@@ -14,11 +14,6 @@ namespace BLL.Tests
         /// <summary>
         /// Reads in a new request, so what is seen comes from the database, not the context's cache.
         /// </summary>
-        private static void NewRequest()
-        {
-            Web.BeginRequest();
-        }
-
         private static string AddJoint(string isoId, string jointNo, string attribute)
         {
             string jotId = NewId();
@@ -35,17 +30,17 @@ namespace BLL.Tests
                 BatchId = batchId, BatchCode = "B-" + batchId, ProjectId = "p", ISO_ID = "iso", NDTR_ID = "ndtr",
                 BatchIsClosed = true, ReportFeedback = "not copied"
             });
-            NewRequest();
+            Web.BeginRequest();
             var batch = HJGL_BO_BatchService.GetBatchById(batchId);
             Assert.Equal("B-" + batchId, batch.BatchCode);
             Assert.Null(batch.BatchIsClosed);
             Assert.Null(batch.ReportFeedback);
 
-            NewRequest();
+            Web.BeginRequest();
             HJGL_BO_BatchService.UpdateBatch(new HJGL_BO_Batch { BatchId = batchId, AskCompleteDate = new DateTime(2024, 3, 5) });
             HJGL_BO_BatchService.UpdateBatchIsClosed(new HJGL_BO_Batch { BatchId = batchId, BatchIsClosed = true });
             HJGL_BO_BatchService.UpdateBatchReportFeedback(new HJGL_BO_Batch { BatchId = batchId, ReportFeedback = "1" });
-            NewRequest();
+            Web.BeginRequest();
             batch = HJGL_BO_BatchService.GetBatchById(batchId);
             Assert.Equal(new DateTime(2024, 3, 5), batch.AskCompleteDate);
             Assert.Equal(true, batch.BatchIsClosed);
@@ -53,7 +48,7 @@ namespace BLL.Tests
             Assert.Equal("B-" + batchId, batch.BatchCode);
 
             HJGL_BO_BatchService.DeleteBatch(batchId);
-            NewRequest();
+            Web.BeginRequest();
             Assert.Null(HJGL_BO_BatchService.GetBatchById(batchId));
         }
 
@@ -77,13 +72,13 @@ namespace BLL.Tests
                 BatchDetailId = detailId, BatchId = batchId, ISO_ID = "iso", JOT_ID = jotId, NDT = "RT", PointType = "1",
                 PointDate = new DateTime(2024, 4, 1), IsVI = true, Checker = "c", Remark = "r"
             });
-            NewRequest();
+            Web.BeginRequest();
             Assert.Equal("RT", HJGL_BO_BatchDetailService.GetBatchDetailById(detailId).NDT);
             Assert.Equal(detailId, HJGL_BO_BatchDetailService.GetBatchDetailByJotId(jotId).BatchDetailId);
             Assert.Equal(detailId, HJGL_BO_BatchDetailService.GetBatchDetailByBatchId(batchId).Single().BatchDetailId);
 
             HJGL_BO_BatchDetailService.UpdatePartBatchDetail(new HJGL_BO_BatchDetail { BatchDetailId = detailId, NDT = "UT" });
-            NewRequest();
+            Web.BeginRequest();
             var detail = HJGL_BO_BatchDetailService.GetBatchDetailById(detailId);
             Assert.Equal("UT", detail.NDT);
             Assert.Null(detail.PointDate);
@@ -91,14 +86,14 @@ namespace BLL.Tests
 
             // The full update overwrites every column, also with nulls.
             HJGL_BO_BatchDetailService.UpdateBatchDetail(new HJGL_BO_BatchDetail { BatchDetailId = detailId, BatchId = batchId, JOT_ID = jotId, ReportFeedback = "ok" });
-            NewRequest();
+            Web.BeginRequest();
             detail = HJGL_BO_BatchDetailService.GetBatchDetailById(detailId);
             Assert.Equal("ok", detail.ReportFeedback);
             Assert.Null(detail.Checker);
 
             HJGL_BO_BatchDetailService.DeleteBatchDetailById(detailId);
             HJGL_BO_BatchDetailService.DeleteBatchDetailById(NewId());
-            NewRequest();
+            Web.BeginRequest();
             Assert.Null(HJGL_BO_BatchDetailService.GetBatchDetailById(detailId));
         }
 
@@ -109,11 +104,11 @@ namespace BLL.Tests
             HJGL_BO_BatchDetailService.AddBatchDetail(new HJGL_BO_BatchDetail { BatchDetailId = NewId(), BatchId = batchId, JOT_ID = jotId });
             HJGL_BO_BatchDetailService.AddBatchDetail(new HJGL_BO_BatchDetail { BatchDetailId = NewId(), BatchId = batchId, JOT_ID = jotId });
             HJGL_BO_BatchDetailService.DeleteBatchDetail(jotId);
-            NewRequest();
+            Web.BeginRequest();
             Assert.Single(HJGL_BO_BatchDetailService.GetBatchDetailByBatchId(batchId));
             HJGL_BO_BatchDetailService.DeleteBatchDetail(jotId);
             HJGL_BO_BatchDetailService.DeleteBatchDetail(jotId);
-            NewRequest();
+            Web.BeginRequest();
             Assert.Empty(HJGL_BO_BatchDetailService.GetBatchDetailByBatchId(batchId));
         }
 
@@ -129,7 +124,7 @@ namespace BLL.Tests
             HJGL_BO_BatchDetailService.AddBatchDetail(new HJGL_BO_BatchDetail { BatchDetailId = attrDetail, BatchId = batchId, JOT_ID = fixedAttr });
             HJGL_BO_BatchDetailService.AddBatchDetail(new HJGL_BO_BatchDetail { BatchDetailId = plainDetail, BatchId = batchId, JOT_ID = plain });
             HJGL_BO_BatchDetailService.AddBatchDetail(new HJGL_BO_BatchDetail { BatchDetailId = NewId(), BatchId = NewId(), JOT_ID = fixedNo });
-            NewRequest();
+            Web.BeginRequest();
 
             Assert.Equal(new[] { gDetail }, HJGL_BO_BatchDetailService.GetGBatchDetailByBatchId(batchId).Select(x => x.BatchDetailId));
             var view = HJGL_BO_BatchDetailService.GetViewBatchDetailByBatchId(batchId);
@@ -150,7 +145,7 @@ namespace BLL.Tests
             });
             HJGL_BO_QualityRatingService.AddQualityRating(new HJGL_BO_QualityRating { QualityRatingId = second, CH_TrustItemID = trustItemId, FilmNum = "2", IsPass = true });
             HJGL_BO_QualityRatingService.AddQualityRating(new HJGL_BO_QualityRating { QualityRatingId = other, CH_TrustItemID = otherTrustItemId });
-            NewRequest();
+            Web.BeginRequest();
             var rating = HJGL_BO_QualityRatingService.GetQualityRatingById(first);
             Assert.Equal("裂纹", rating.DefectNature);
             Assert.Equal(false, rating.IsPass);
@@ -158,7 +153,7 @@ namespace BLL.Tests
 
             HJGL_BO_QualityRatingService.UpadteQualityRating(new HJGL_BO_QualityRating { QualityRatingId = first, CH_TrustItemID = trustItemId, FilmNum = "1A", IsPass = true });
             HJGL_BO_QualityRatingService.UpadteQualityRating(new HJGL_BO_QualityRating { QualityRatingId = NewId(), CH_TrustItemID = trustItemId });
-            NewRequest();
+            Web.BeginRequest();
             rating = HJGL_BO_QualityRatingService.GetQualityRatingById(first);
             Assert.Equal("1A", rating.FilmNum);
             Assert.Equal(true, rating.IsPass);
@@ -167,12 +162,12 @@ namespace BLL.Tests
 
             HJGL_BO_QualityRatingService.DeleteQualityRating(second);
             HJGL_BO_QualityRatingService.DeleteQualityRating(NewId());
-            NewRequest();
+            Web.BeginRequest();
             Assert.Equal(new[] { first }, HJGL_BO_QualityRatingService.GetQualityRatingByTrustDetailId(trustItemId).Select(x => x.QualityRatingId));
 
             HJGL_BO_QualityRatingService.AddQualityRating(new HJGL_BO_QualityRating { QualityRatingId = second, CH_TrustItemID = trustItemId });
             HJGL_BO_QualityRatingService.DeleteQualityRatingByTrustDetailId(trustItemId);
-            NewRequest();
+            Web.BeginRequest();
             Assert.Empty(HJGL_BO_QualityRatingService.GetQualityRatingByTrustDetailId(trustItemId));
             Assert.NotNull(HJGL_BO_QualityRatingService.GetQualityRatingById(other));
         }
@@ -188,26 +183,26 @@ namespace BLL.Tests
             });
             HJGL_BO_QualityRatingRepairService.AddQualityRatingRepair(new HJGL_BO_QualityRatingRepair { QualityRatingRepairId = second, CH_RepairItemId = repairItemId });
             HJGL_BO_QualityRatingRepairService.AddQualityRatingRepair(new HJGL_BO_QualityRatingRepair { QualityRatingRepairId = other, CH_RepairItemId = otherRepairItemId });
-            NewRequest();
+            Web.BeginRequest();
             Assert.Equal("Ⅲ", HJGL_BO_QualityRatingRepairService.GetQualityRatingRepairById(first).DefectResult);
             Assert.Equal(repairItemId, HJGL_BO_QualityRatingRepairService.GetQualityRatingRepairByRepairItemId(repairItemId).CH_RepairItemId);
             Assert.Equal(2, HJGL_BO_QualityRatingRepairService.GetQualityRatingRepairByTrustDetailId(repairItemId).Count);
 
             HJGL_BO_QualityRatingRepairService.UpadteQualityRatingRepair(new HJGL_BO_QualityRatingRepair { QualityRatingRepairId = first, CH_RepairItemId = repairItemId, FilmNum = "1R1", IsPass = true });
-            NewRequest();
+            Web.BeginRequest();
             var rating = HJGL_BO_QualityRatingRepairService.GetQualityRatingRepairById(first);
             Assert.Equal(true, rating.IsPass);
             Assert.Null(rating.DefectResult);
             Assert.Null(rating.JOT_ID);
 
             HJGL_BO_QualityRatingRepairService.DeleteQualityRatingRepairByQualityRatingRepairId(first);
-            NewRequest();
+            Web.BeginRequest();
             Assert.Null(HJGL_BO_QualityRatingRepairService.GetQualityRatingRepairById(first));
             Assert.NotNull(HJGL_BO_QualityRatingRepairService.GetQualityRatingRepairById(second));
 
             HJGL_BO_QualityRatingRepairService.AddQualityRatingRepair(new HJGL_BO_QualityRatingRepair { QualityRatingRepairId = first, CH_RepairItemId = repairItemId });
             HJGL_BO_QualityRatingRepairService.DeleteQualityRatingRepairByTrustDetailId(repairItemId);
-            NewRequest();
+            Web.BeginRequest();
             Assert.Empty(HJGL_BO_QualityRatingRepairService.GetQualityRatingRepairByTrustDetailId(repairItemId));
             Assert.Null(HJGL_BO_QualityRatingRepairService.GetQualityRatingRepairByRepairItemId(repairItemId));
             Assert.NotNull(HJGL_BO_QualityRatingRepairService.GetQualityRatingRepairById(other));
@@ -222,7 +217,7 @@ namespace BLL.Tests
                 RepairNoticeId = noticeId, CH_TrustItemID = trustItemId, ISO_ID = "iso", JOT_ID = "jot", FilmNum = "3", RepairTag = "R1",
                 States = "1", FeedbackMan = "m", FeedbackDate = new DateTime(2024, 6, 1), DefectNature = "气孔"
             });
-            NewRequest();
+            Web.BeginRequest();
             var notice = HJGL_BO_RepairNoticeService.GetRepairNoticeById(noticeId);
             Assert.Equal("R1", notice.RepairTag);
             Assert.Equal(noticeId, HJGL_BO_RepairNoticeService.GetRepairNotice(trustItemId, "iso", "jot", "气孔").RepairNoticeId);
@@ -241,19 +236,19 @@ namespace BLL.Tests
             db.HJGL_CH_TrustItem.InsertOnSubmit(new HJGL_CH_TrustItem { CH_TrustItemID = c, BatchDetailId = otherDetailId });
             db.SubmitChanges();
 
-            NewRequest();
+            Web.BeginRequest();
             HJGL_CH_TrustItemService.UpdateTrustItem(new HJGL_CH_TrustItem
             {
                 CH_TrustItemID = c, BatchDetailId = "changed", States = "2", FeedbackMan = "f"
             });
             HJGL_CH_TrustItemService.UpdateTrustItem(new HJGL_CH_TrustItem { CH_TrustItemID = NewId(), States = "2" });
-            NewRequest();
+            Web.BeginRequest();
             var item = HJGL_CH_TrustItemService.GetTrustItemByID(c);
             Assert.Equal("2", item.States);
             Assert.Equal(otherDetailId, item.BatchDetailId);
 
             HJGL_CH_TrustItemService.DeleteTrustItemByBatchDetailId(detailId);
-            NewRequest();
+            Web.BeginRequest();
             Assert.Null(HJGL_CH_TrustItemService.GetTrustItemByID(a));
             Assert.Null(HJGL_CH_TrustItemService.GetTrustItemByID(b));
             Assert.NotNull(HJGL_CH_TrustItemService.GetTrustItemByID(c));
@@ -261,7 +256,7 @@ namespace BLL.Tests
             HJGL_CH_TrustItemService.DeleteTrustItemById(c);
             HJGL_CH_TrustItemService.DeleteTrustItemById(NewId());
             HJGL_CH_TrustItemService.DeleteTrustItemByBatchDetailId(NewId());
-            NewRequest();
+            Web.BeginRequest();
             Assert.Null(HJGL_CH_TrustItemService.GetTrustItemByID(c));
         }
 
@@ -274,7 +269,7 @@ namespace BLL.Tests
                 RepairItemRecordId = recordId, ProjectId = "p", JOT_ID = "jot", FilmNum = "4", DefectNature = "未熔合", TrustItemID = trustItemId,
                 RepairMark = "R1", SignMan = "s", IsWeld = true, JOT_CellWelder = "w", TrustRemark = "not copied"
             });
-            NewRequest();
+            Web.BeginRequest();
             var record = HJGL_CH_RepairItemRecordService.GetRepairItemRecordById(recordId);
             Assert.Equal("R1", record.RepairMark);
             Assert.Equal("s", record.SignMan);
@@ -288,7 +283,7 @@ namespace BLL.Tests
             {
                 RepairItemRecordId = recordId, RepairMark = "R2", FilmNum = "9", IsWeld = true, JOT_CellWelder = "w", SignMan = "s2"
             });
-            NewRequest();
+            Web.BeginRequest();
             record = HJGL_CH_RepairItemRecordService.GetRepairItemRecordById(recordId);
             Assert.Equal(true, record.IsWeld);
             Assert.Equal("w", record.JOT_CellWelder);
@@ -298,7 +293,7 @@ namespace BLL.Tests
 
             HJGL_CH_RepairItemRecordService.DeleteRepairItemRecordById(recordId);
             HJGL_CH_RepairItemRecordService.DeleteRepairItemRecordById(NewId());
-            NewRequest();
+            Web.BeginRequest();
             Assert.Null(HJGL_CH_RepairItemRecordService.GetRepairItemRecordById(recordId));
         }
 
@@ -311,7 +306,7 @@ namespace BLL.Tests
                 TestingReportPrintId = id, ISO_ID = "iso", ProjectId = "p", Specifications = "Φ89", NDT_ID = "RT", BatchId = batchId,
                 STE_ID = "s1", STE_ID2 = "s2", WME_ID = "w", ReportCode = "R-1", RT_FilmDensity = "2.0", Type = "1"
             });
-            NewRequest();
+            Web.BeginRequest();
             var print = HJGL_TestingReportPrintService.GetTestingReportPrint("iso", "Φ89", "RT", batchId, "s1", "s2", "w");
             Assert.Equal(id, print.TestingReportPrintId);
             Assert.Equal("2.0", print.RT_FilmDensity);
@@ -322,7 +317,7 @@ namespace BLL.Tests
                 TestingReportPrintId = id, ISO_ID = "other", NDT_ID = "UT", STE_ID = "s3", STE_ID2 = "s2", WME_ID = "w", ReportCode = "R-2", Type = "2"
             });
             HJGL_TestingReportPrintService.UpdateTestingReportPrint(new HJGL_CH_TestingReportPrint { TestingReportPrintId = NewId(), ReportCode = "x" });
-            NewRequest();
+            Web.BeginRequest();
             Assert.Null(HJGL_TestingReportPrintService.GetTestingReportPrint("iso", "Φ89", "RT", batchId, "s1", "s2", "w"));
             print = HJGL_TestingReportPrintService.GetTestingReportPrint("iso", "Φ89", "RT", batchId, "s3", "s2", "w");
             Assert.Equal("R-2", print.ReportCode);

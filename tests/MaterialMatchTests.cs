@@ -11,17 +11,12 @@ namespace BLL.Tests
     /// </summary>
     public class MaterialMatchTests : WebTest
     {
-        private static void NewRequest()
-        {
-            Web.BeginRequest();
-        }
-
         [Fact]
         public void MaterialsGetNewKeysAndCodesAreCheckedAcrossOrWithinProjects()
         {
             string projectId = NewId(), otherProjectId = NewId(), code = "M-" + NewId();
             HJGL_Match_MaterialService.AddMaterial(new HJGL_Match_Material { MaterialId = "ignored", Code = code, Name = "弯头" + code, ProjectId = projectId, UNIT = "个", SteelName = "20#" });
-            NewRequest();
+            Web.BeginRequest();
             var material = HJGL_Match_MaterialService.GetMaterialByMaterialCode(code);
             Assert.NotEqual("ignored", material.MaterialId);
             Assert.Equal("个", material.UNIT);
@@ -38,7 +33,7 @@ namespace BLL.Tests
 
             HJGL_Match_MaterialService.UpdateMaterial(new HJGL_Match_Material { MaterialId = material.MaterialId, Code = code, Name = "三通", ProjectId = otherProjectId });
             HJGL_Match_MaterialService.UpdateMaterial(new HJGL_Match_Material { MaterialId = NewId(), Code = code });
-            NewRequest();
+            Web.BeginRequest();
             material = HJGL_Match_MaterialService.GetMaterialByMaterialId(material.MaterialId);
             Assert.Equal("三通", material.Name);
             Assert.Null(material.UNIT);
@@ -46,7 +41,7 @@ namespace BLL.Tests
 
             HJGL_Match_MaterialService.DeleteMaterial(material.MaterialId);
             HJGL_Match_MaterialService.DeleteMaterial(NewId());
-            NewRequest();
+            Web.BeginRequest();
             Assert.Null(HJGL_Match_MaterialService.GetMaterialByMaterialId(material.MaterialId));
         }
 
@@ -57,7 +52,7 @@ namespace BLL.Tests
             HJGL_Match_MaterialService.AddMaterial(new HJGL_Match_Material { Code = "B", Name = "a", ProjectId = projectId });
             HJGL_Match_MaterialService.AddMaterial(new HJGL_Match_Material { Code = "A", Name = "b", ProjectId = projectId });
             HJGL_Match_MaterialService.AddMaterial(new HJGL_Match_Material { Code = "C", Name = "c", ProjectId = NewId() });
-            NewRequest();
+            Web.BeginRequest();
             Assert.Equal(new[] { "A", "B" }, HJGL_Match_MaterialService.GetMaterialNameList(projectId).Select(x => x.Code));
         }
 
@@ -66,7 +61,7 @@ namespace BLL.Tests
         {
             string projectId = NewId(), materialId = NewId(), isoId = NewId();
             HJGL_Match_PipeMaterialService.AddHJGL_Match_PipeMaterial(new HJGL_Match_PipeMaterial { PipeMaterialId = "ignored", ProjectId = projectId, MaterialId = materialId, ISO_ID = isoId, NeedCount = 4.5m, UsedCount = 1 });
-            NewRequest();
+            Web.BeginRequest();
             Assert.True(HJGL_Match_PipeMaterialService.IsExitHJGL_Match_PipeMaterialCode(materialId, isoId));
             Assert.False(HJGL_Match_PipeMaterialService.IsExitHJGL_Match_PipeMaterialCode(materialId, NewId()));
             var link = HJGL_Match_PipeMaterialService.GetHJGL_Match_PipeMaterialByMaterialIdpipelineId(materialId, isoId);
@@ -74,14 +69,14 @@ namespace BLL.Tests
             Assert.Equal(4.5m, link.NeedCount);
 
             HJGL_Match_PipeMaterialService.UpdateHJGL_Match_PipeMaterial(new HJGL_Match_PipeMaterial { PipeMaterialId = link.PipeMaterialId, ProjectId = NewId(), MaterialId = materialId, ISO_ID = isoId, NeedCount = 6 });
-            NewRequest();
+            Web.BeginRequest();
             link = HJGL_Match_PipeMaterialService.GetHJGL_Match_PipeMaterialByPipeMaterialId(link.PipeMaterialId);
             Assert.Equal(6m, link.NeedCount);
             Assert.Equal(projectId, link.ProjectId);
 
             HJGL_Match_PipeMaterialService.DeleteHJGL_Match_PipeMaterial(link.PipeMaterialId);
             HJGL_Match_PipeMaterialService.DeleteHJGL_Match_PipeMaterial(NewId());
-            NewRequest();
+            Web.BeginRequest();
             Assert.Null(HJGL_Match_PipeMaterialService.GetHJGL_Match_PipeMaterialByPipeMaterialId(link.PipeMaterialId));
             Assert.False(HJGL_Match_PipeMaterialService.IsExitHJGL_Match_PipeMaterialCode(materialId, isoId));
         }
@@ -104,7 +99,7 @@ namespace BLL.Tests
                 HJGL_PW_IsoInfoService.AddIsoInfo(new HJGL_PW_IsoInfo { ISO_ID = isoId, ProjectId = projectId, ISO_IsoNo = pipe.Item1 });
                 HJGL_Match_PipeMaterialService.AddHJGL_Match_PipeMaterial(new HJGL_Match_PipeMaterial { ProjectId = projectId, MaterialId = pipe.Item2, ISO_ID = isoId, NeedCount = pipe.Item3, UsedCount = pipe.Item4 });
             }
-            NewRequest();
+            Web.BeginRequest();
             return projectId;
         }
 
@@ -120,7 +115,7 @@ namespace BLL.Tests
             Assert.Same(list, HJGL_Match_PipeMaterialService.GetViewMatchPipeMaterialList());
 
             // The stock taken is only counted in memory, never written.
-            NewRequest();
+            Web.BeginRequest();
             Assert.Null(HJGL_Match_StorageService.GetHJGL_Match_StorageByMaterialId(materialA).OutCount);
         }
 
@@ -143,13 +138,13 @@ namespace BLL.Tests
         {
             string storageId = NewId(), projectId = NewId(), materialId = NewId();
             HJGL_Match_StorageService.AddHJGL_Match_Storage(new HJGL_Match_Storage { StorageId = storageId, ProjectId = projectId, MaterialId = materialId, InCount = 12.5m });
-            NewRequest();
+            Web.BeginRequest();
             var storage = HJGL_Match_StorageService.GetHJGL_Match_StorageByMaterialId(materialId);
             Assert.Equal(12.5m, storage.InCount);
 
             HJGL_Match_StorageService.UpdateHJGL_Match_Storage(new HJGL_Match_Storage { StorageId = storageId, ProjectId = NewId(), MaterialId = NewId(), InCount = 20, OutCount = 3 });
             HJGL_Match_StorageService.UpdateHJGL_Match_Storage(new HJGL_Match_Storage { StorageId = NewId(), InCount = 1 });
-            NewRequest();
+            Web.BeginRequest();
             storage = HJGL_Match_StorageService.GetHJGL_Match_StorageByMaterialId(materialId);
             Assert.Equal(storageId, storage.StorageId);
             Assert.Equal(projectId, storage.ProjectId);
@@ -162,19 +157,19 @@ namespace BLL.Tests
         {
             string id = NewId();
             HJGL_Match_InStorageService.AddHJGL_Match_InStorage(new HJGL_Match_InStorage { InStorageId = id, InStorageCode = "RK-1", ProjectId = "p", State = "0" });
-            NewRequest();
+            Web.BeginRequest();
             var header = HJGL_Match_InStorageService.GetHJGL_Match_InStorageByInStorageId(id);
             Assert.Equal("RK-1", header.InStorageCode);
 
             HJGL_Match_InStorageService.UpdateHJGL_Match_InStorage(new HJGL_Match_InStorage { InStorageId = id, InStorageCode = "RK-2", CompileMan = "u" });
-            NewRequest();
+            Web.BeginRequest();
             header = HJGL_Match_InStorageService.GetHJGL_Match_InStorageByInStorageId(id);
             Assert.Equal("RK-2", header.InStorageCode);
             Assert.Null(header.ProjectId);
 
             HJGL_Match_InStorageService.DeleteHJGL_Match_InStorage(id);
             HJGL_Match_InStorageService.DeleteHJGL_Match_InStorage(id);
-            NewRequest();
+            Web.BeginRequest();
             Assert.Null(HJGL_Match_InStorageService.GetHJGL_Match_InStorageByInStorageId(id));
         }
 
@@ -185,17 +180,17 @@ namespace BLL.Tests
             HJGL_Match_StorageService.AddHJGL_Match_Storage(new HJGL_Match_Storage { StorageId = NewId(), MaterialId = materialId, InCount = 50 });
             HJGL_Match_InStorageItemService.AddInStorageItem(new HJGL_Match_InStorageItem { InStorageItemId = itemId, InStorageId = inStorageId, MaterialId = materialId, InCount = 20 });
             HJGL_Match_InStorageItemService.AddInStorageItem(new HJGL_Match_InStorageItem { InStorageItemId = NewId(), InStorageId = inStorageId, MaterialId = firstMaterialId, InCount = 1 });
-            NewRequest();
+            Web.BeginRequest();
             Assert.Equal(new[] { firstMaterialId, materialId }, HJGL_Match_InStorageItemService.getInStorageItemByInStorageId(inStorageId).Select(x => x.MaterialId));
             Assert.Equal(itemId, HJGL_Match_InStorageItemService.GetInHJGL_Match_InStorageItemByInStorageIdMaterialId(inStorageId, materialId).InStorageItemId);
 
             HJGL_Match_InStorageItemService.UpdateInStorageItem(new HJGL_Match_InStorageItem { InStorageItemId = itemId, MaterialId = NewId(), InCount = 25 });
-            NewRequest();
+            Web.BeginRequest();
             var item = HJGL_Match_InStorageItemService.GetInHJGL_Match_InStorageItemByInStorageIdMaterialId(inStorageId, materialId);
             Assert.Equal(25m, item.InCount);
 
             HJGL_Match_InStorageItemService.DelInStorageItemByinStorageItemId(itemId);
-            NewRequest();
+            Web.BeginRequest();
             Assert.Null(HJGL_Match_InStorageItemService.GetInHJGL_Match_InStorageItemByInStorageIdMaterialId(inStorageId, materialId));
             Assert.Single(HJGL_Match_InStorageItemService.getInStorageItemByInStorageId(inStorageId));
             Assert.Equal(50m, HJGL_Match_StorageService.GetHJGL_Match_StorageByMaterialId(materialId).InCount);
@@ -212,14 +207,14 @@ namespace BLL.Tests
             HJGL_Match_InStorageItemService.AddInStorageItem(new HJGL_Match_InStorageItem { InStorageItemId = NewId(), InStorageId = confirmed, MaterialId = noStockMaterialId, InCount = 7 });
             HJGL_Match_InStorageItemService.AddInStorageItem(new HJGL_Match_InStorageItem { InStorageItemId = NewId(), InStorageId = draft, MaterialId = materialId, InCount = 8 });
 
-            NewRequest();
+            Web.BeginRequest();
             HJGL_Match_InStorageItemService.DelInStorageItemByInStorageId(draft);
-            NewRequest();
+            Web.BeginRequest();
             Assert.Empty(HJGL_Match_InStorageItemService.getInStorageItemByInStorageId(draft));
             Assert.Equal(50m, HJGL_Match_StorageService.GetHJGL_Match_StorageByMaterialId(materialId).InCount);
 
             HJGL_Match_InStorageItemService.DelInStorageItemByInStorageId(confirmed);
-            NewRequest();
+            Web.BeginRequest();
             Assert.Empty(HJGL_Match_InStorageItemService.getInStorageItemByInStorageId(confirmed));
             var storage = HJGL_Match_StorageService.GetHJGL_Match_StorageByMaterialId(materialId);
             Assert.Equal(30m, storage.InCount);

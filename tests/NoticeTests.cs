@@ -20,10 +20,7 @@ namespace BLL.Tests
 
         private static string AddUser(string name)
         {
-            var user = new Sys_User { UserId = NewId(), Account = NewId(), UserName = name };
-            Funs.DB.Sys_User.InsertOnSubmit(user);
-            Funs.DB.SubmitChanges();
-            return user.UserId;
+            return Insert(new Sys_User { UserId = NewId(), Account = NewId(), UserName = name }).UserId;
         }
 
         private static Common_Notice AddNotice(string code, string systemId, string projectId, bool isRelease, DateTime compileDate, string clearUpMan = null,
