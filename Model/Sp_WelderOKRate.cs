@@ -1,4 +1,3 @@
-using System;
 using System.Data.Linq.Mapping;
 
 namespace Model
@@ -6,10 +5,8 @@ namespace Model
     [Table(Name = "dbo.Sp_WelderOKRate")]
     public class Sp_WelderOKRate
     {
-        // The services insert rows without a key. LINQ to SQL has the server generate only numeric identities and
-        // Guid keys (a text key marked IsDbGenerated throws before any SQL is sent), so a new row makes its own.
         [Column(IsPrimaryKey = true)]
-        public string RateId { get; set; } = Guid.NewGuid().ToString();
+        public string RateId { get; set; }
 
         [Column]
         public string UnitId { get; set; }

@@ -39,8 +39,7 @@ namespace BLL
             newTesting.NDT_SecuritySpace = testing.NDT_SecuritySpace;
             newTesting.NDT_Harm = testing.NDT_Harm;
             newTesting.NDT_Remark = testing.NDT_Remark;
-            // ProjectSoft is not copied here, so a new row keeps the type's default for it, while
-            // the duplicate check filters on it.
+            newTesting.ProjectSoft = testing.ProjectSoft;
             db.HJGL_BS_NDTType.InsertOnSubmit(newTesting);
             db.SubmitChanges();
         }

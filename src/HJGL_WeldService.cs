@@ -37,8 +37,8 @@ namespace BLL
                 JOTY_Code = jointType.JOTY_Code,
                 JOTY_Name = jointType.JOTY_Name,
                 JOTY_Remark = jointType.JOTY_Remark,
-                JOTY_Group = jointType.JOTY_Group
-               
+                JOTY_Group = jointType.JOTY_Group,
+                ProjectSoft = jointType.ProjectSoft
             };
             // Nothing reaches the database until SubmitChanges runs.
             db.HJGL_BS_JointType.InsertOnSubmit(newtable);

@@ -302,6 +302,7 @@ namespace BLL
             newUser.RoleId = user.RoleId;
             newUser.IsPost = user.IsPost;
             newUser.DepartId = user.DepartId;
+            newUser.IsHeadMan = user.IsHeadMan;
             newUser.Email = user.Email;
             newUser.EmailPassword = user.EmailPassword;
             newUser.AllowLoginSystem = user.AllowLoginSystem;
@@ -328,6 +329,7 @@ namespace BLL
                 newUser.RoleId = user.RoleId;
                 newUser.IsPost = user.IsPost;
                 newUser.DepartId = user.DepartId;
+                newUser.IsHeadMan = user.IsHeadMan;
                 newUser.Email = user.Email;
                 if(!string.IsNullOrEmpty(user.EmailPassword))
                 {

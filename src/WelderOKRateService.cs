@@ -36,8 +36,25 @@ namespace BLL
             Model.SGGLDB db = Funs.DB;
             Model.Sp_WelderOKRate newWelderOKRate = new Model.Sp_WelderOKRate
             {
-                UnitId = welderOKRate.UnitId
-
+                RateId = welderOKRate.RateId,
+                UnitId = welderOKRate.UnitId,
+                Years = welderOKRate.Years,
+                Months = welderOKRate.Months,
+                TotalFilmNum = welderOKRate.TotalFilmNum,
+                OneToatalFilmNum = welderOKRate.OneToatalFilmNum,
+                OneToatalJointNum = welderOKRate.OneToatalJointNum,
+                OnePassJointNum = welderOKRate.OnePassJointNum,
+                OnePassFilmNum = welderOKRate.OnePassFilmNum,
+                OneRepairFilmNum = welderOKRate.OneRepairFilmNum,
+                TwoRepairFilmNum = welderOKRate.TwoRepairFilmNum,
+                ThreeRepairFilmNum = welderOKRate.ThreeRepairFilmNum,
+                CRepairFilmNum = welderOKRate.CRepairFilmNum,
+                NoRepairFilmNum = welderOKRate.NoRepairFilmNum,
+                KPassFilmNum = welderOKRate.KPassFilmNum,
+                RMaterialFilmNum = welderOKRate.RMaterialFilmNum,
+                OKRate = welderOKRate.OKRate,
+                OKJointRate = welderOKRate.OKJointRate,
+                Remark = welderOKRate.Remark
             };
 
             // InsertOnSubmit only queues the row; nothing reaches the database until SubmitChanges

@@ -50,6 +50,21 @@ namespace BLL
             Model.SGGLDB db = Funs.DB;
             Model.Sp_WelderOKRateStatistics newWelderOKRate = new Model.Sp_WelderOKRateStatistics
             {
+                RateId = welderOKRateStatistics.RateId,
+                Years = welderOKRateStatistics.Years,
+                Months = welderOKRateStatistics.Months,
+                TotalFilmNum = welderOKRateStatistics.TotalFilmNum,
+                OneToatalFilmNum = welderOKRateStatistics.OneToatalFilmNum,
+                OnePassFilmNum = welderOKRateStatistics.OnePassFilmNum,
+                OneRepairFilmNum = welderOKRateStatistics.OneRepairFilmNum,
+                TwoRepairFilmNum = welderOKRateStatistics.TwoRepairFilmNum,
+                ThreeRepairFilmNum = welderOKRateStatistics.ThreeRepairFilmNum,
+                CRepairFilmNum = welderOKRateStatistics.CRepairFilmNum,
+                NoRepairFilmNum = welderOKRateStatistics.NoRepairFilmNum,
+                KPassFilmNum = welderOKRateStatistics.KPassFilmNum,
+                RMaterialFilmNum = welderOKRateStatistics.RMaterialFilmNum,
+                OKRate = welderOKRateStatistics.OKRate,
+                Remark = welderOKRateStatistics.Remark
             };
 
             // The row is only queued by InsertOnSubmit and is written when SubmitChanges runs on

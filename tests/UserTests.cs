@@ -16,10 +16,10 @@ namespace BLL.Tests
         private const string GlRole = "04CF8B48-5CA3-47C3-A907-15B4985C3700";
 
 
-        public static Sys_User AddUser(string unitId, string roleId, string departId, bool? isPost, string password)
+        public static Sys_User AddUser(string unitId, string roleId, string departId, bool? isPost, string password, bool? isHeadMan = null)
         {
             string id = NewId();
-            var user = new Sys_User { UserId = id, Account = "acc-" + id, UserCode = "U" + id, UserName = "name-" + id, Password = Sys_UserService.EncryptionPassword(password), UnitId = unitId, RoleId = roleId, DepartId = departId, IsPost = isPost, Email = "a@sggl.test", EmailPassword = "mail-1", Phone = "13800001234" };
+            var user = new Sys_User { UserId = id, Account = "acc-" + id, UserCode = "U" + id, UserName = "name-" + id, Password = Sys_UserService.EncryptionPassword(password), UnitId = unitId, RoleId = roleId, DepartId = departId, IsPost = isPost, IsHeadMan = isHeadMan, Email = "a@sggl.test", EmailPassword = "mail-1", Phone = "13800001234" };
             Sys_UserService.AddUser(user);
             return user;
         }
@@ -49,13 +49,14 @@ namespace BLL.Tests
             Assert.Equal(1, Sys_UserService.GetUserCount(user.UserId));
 
             string unitId = NewId();
-            Sys_UserService.UpdateUser(new Sys_User { UserId = user.UserId, Account = user.Account, UserName = "Renamed", UnitId = unitId, IsPost = false, Email = "b@sggl.test", EmailPassword = "" });
+            Sys_UserService.UpdateUser(new Sys_User { UserId = user.UserId, Account = user.Account, UserName = "Renamed", UnitId = unitId, IsPost = false, IsHeadMan = true, Email = "b@sggl.test", EmailPassword = "" });
             Sys_UserService.UpdatePassword(user.UserId, Sys_UserService.EncryptionPassword("pw-2"));
             Web.BeginRequest();
             var stored = Sys_UserService.GetUsersByUserId(user.UserId);
             Assert.Equal("Renamed", stored.UserName);
             Assert.Equal(unitId, stored.UnitId);
             Assert.False(stored.IsPost);
+            Assert.Equal(user.UserId, Sys_UserService.GetUserByAccount(user.Account).UserId);
             Assert.Null(stored.Phone);
             Assert.Equal("b@sggl.test", stored.Email);
             Assert.Equal("mail-1", stored.EmailPassword);
@@ -107,7 +108,7 @@ namespace BLL.Tests
             string roleId = Funs.DB.Sys_Role.Single(x => x.RoleName == roleName).RoleId;
             var a = AddUser(unitId, roleId, departId, true, "pw");
             var b = AddUser(unitId, roleId, departId, false, "pw");
-            var c = AddUser(NewId(), NewId(), NewId(), true, "pw");
+            var c = AddUser(NewId(), NewId(), NewId(), true, "pw", false);
             Project_UserService.AddProject_User(new Project_User { ProjectId = projectId, UserId = a.UserId, RoleId = NewId() });
             Project_UserService.AddProject_User(new Project_User { ProjectId = projectId, UserId = b.UserId });
             Project_UserService.AddProject_User(new Project_User { ProjectId = projectId, UserId = c.UserId, RoleId = roleId });
@@ -128,13 +129,10 @@ namespace BLL.Tests
             Assert.Equal(a.UserId, Sys_UserService.GetMaxUserByRoleId(roleId).UserId);
             Assert.Equal(2, Project_UserService.GetUserByProjectIdUnitId(projectId, unitId).Count);
 
-            var gl = AddUser(unitId, GlRole, departId, true, "pw");
+            var gl = AddUser(unitId, GlRole, departId, true, "pw", true);
             Assert.True(Sys_UserService.GetIsGLByUserId(gl.UserId));
             Assert.False(Sys_UserService.GetIsGLByUserId(a.UserId));
             Assert.Contains(Sys_UserService.GetGlUserList(), x => x.Value == gl.UserId);
-            Funs.DB.Sys_User.Single(x => x.UserId == gl.UserId).IsHeadMan = true;
-            Funs.DB.Sys_User.Single(x => x.UserId == c.UserId).IsHeadMan = false;
-            Funs.DB.SubmitChanges();
             Assert.Equal(gl.UserId, Sys_UserService.GetUserByAccount(gl.Account).UserId);
             Assert.Null(Sys_UserService.GetUserByAccount(c.Account));
             Assert.Equal(new[] { c.UserId }, Sys_UserService.GetUsersByUserNameAndProjectId(c.UserName, projectId).Select(x => x.UserId));

@@ -165,12 +165,6 @@ namespace BLL.Tests
             Web.BeginRequest();
             var joint = HJGL_WeldService.GetJointTypeByJointTypeName(name);
             Assert.NotEqual("ignored", joint.JOTY_ID);
-            Assert.Null(joint.ProjectSoft);
-
-            // The soft a joint type belongs to is kept with the row outside these services.
-            joint.ProjectSoft = soft;
-            Funs.DB.SubmitChanges();
-            Web.BeginRequest();
             Assert.Equal(new[] { joint.JOTY_ID }, HJGL_WeldService.GetJointTypeNameList(soft).Select(x => x.JOTY_ID));
             Assert.True(HJGL_WeldService.IsExitJotyCode(code, NewId(), soft));
             Assert.False(HJGL_WeldService.IsExitJotyCode(code, joint.JOTY_ID, soft));
@@ -226,20 +220,17 @@ namespace BLL.Tests
         {
             string name = NewId(), code = NewId(), soft = NewId();
             HJGL_TestingService.AddTesting(new HJGL_BS_NDTType { NDT_ID = "ignored", NDT_Code = " RT ", NDT_Name = name, ProjectSoft = soft });
-            HJGL_TestingService.AddTesting(new HJGL_BS_NDTType { NDT_Code = code, NDT_Name = name, NDT_Harm = "h" });
+            HJGL_TestingService.AddTesting(new HJGL_BS_NDTType { NDT_Code = code, NDT_Name = name, NDT_Harm = "h", ProjectSoft = soft });
             Web.BeginRequest();
             var rows = Funs.DB.HJGL_BS_NDTType.Where(x => x.NDT_Name == name).ToList();
             var rt = rows.Single(x => x.NDT_Code == " RT ");
             var ut = rows.Single(x => x.NDT_Code == code);
             Assert.DoesNotContain("ignored", rows.Select(x => x.NDT_ID));
-            Assert.Null(rt.ProjectSoft);
             Assert.Contains(HJGL_TestingService.GetNDTTypeNameList(), x => x.NDT_ID == rt.NDT_ID);
             var noRt = HJGL_TestingService.GetNoRtNDTTypeNameList();
             Assert.DoesNotContain(noRt, x => x.NDT_ID == rt.NDT_ID);
             Assert.Contains(noRt, x => x.NDT_ID == ut.NDT_ID);
 
-            ut.ProjectSoft = soft;
-            Funs.DB.SubmitChanges();
             Assert.True(HJGL_TestingService.IsExitTestingCode(code, NewId(), soft));
             Assert.False(HJGL_TestingService.IsExitTestingCode(code, ut.NDT_ID, soft));
             Assert.False(HJGL_TestingService.IsExitTestingCode(code, NewId(), NewId()));

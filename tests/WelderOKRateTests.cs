@@ -29,37 +29,33 @@ namespace BLL.Tests
         }
 
         [Fact]
-        public void PassRatesAreAddedWithANewKeyUpdatedAndDeleted()
+        public void PassRatesAreAddedUnderTheCallersKeyUpdatedAndDeleted()
         {
-            string unitId = NewId();
-            // Adding keeps only the unit; the row gets a key of its own, also for two rows in one unit of work.
-            WelderOKRateService.AddWelderOKRate(new Sp_WelderOKRate { RateId = "ignored", UnitId = unitId, Years = "2026", Remark = "r" });
-            WelderOKRateService.AddWelderOKRate(new Sp_WelderOKRate { UnitId = unitId });
+            string unitId = NewId(), rateId = NewId(), year = "Y" + NewId();
+            WelderOKRateService.AddWelderOKRate(new Sp_WelderOKRate { RateId = rateId, UnitId = unitId, Years = year, Months = "05", TotalFilmNum = 30, OneToatalJointNum = 8, OKRate = 90M, OKJointRate = 87.5M, Remark = "r" });
             Web.BeginRequest();
-            var rows = Funs.DB.Sp_WelderOKRate.Where(x => x.UnitId == unitId).ToList();
-            Assert.Equal(2, rows.Count);
-            Assert.DoesNotContain(rows, x => string.IsNullOrEmpty(x.RateId) || x.RateId == "ignored" || x.Years != null || x.Remark != null);
-            string rateId = rows[0].RateId;
+            var added = WelderOKRateService.GetWelderOKRate(rateId);
+            Assert.Equal(new object[] { unitId, year, "05", 30, 8, 90M, 87.5M, "r" }, new object[] { added.UnitId, added.Years, added.Months, added.TotalFilmNum, added.OneToatalJointNum, added.OKRate, added.OKJointRate, added.Remark });
+            Assert.True(WelderOKRateService.IsExistYearMonth(year, "05"));
 
             WelderOKRateService.UpdateWelderOKRate(new Sp_WelderOKRate { RateId = rateId, UnitId = NewId(), Years = "2025", TotalFilmNum = 40, OnePassFilmNum = 38, OnePassJointNum = 9, OKRate = 95.00M, OKJointRate = 90.5M, Remark = "May" });
             Web.BeginRequest();
             var stored = WelderOKRateService.GetWelderOKRate(rateId);
             Assert.Equal(40, stored.TotalFilmNum);
             Assert.Equal(unitId, stored.UnitId);
-            Assert.Null(stored.Years);
+            Assert.Equal(year, stored.Years);
 
             WelderOKRateService.DeleteWelderOKRate(rateId);
             Web.BeginRequest();
             Assert.Null(WelderOKRateService.GetWelderOKRate(rateId));
-            Assert.Single(Funs.DB.Sp_WelderOKRate.Where(x => x.UnitId == unitId));
         }
 
         [Fact]
         public void AMonthHasPassRatesWhenARowHoldsItsYearAndMonth()
         {
             string year = "Y" + NewId();
-            Funs.DB.Sp_WelderOKRate.InsertOnSubmit(new Sp_WelderOKRate { Years = year, Months = "05" });
-            Funs.DB.Sp_WelderOKRateStatistics.InsertOnSubmit(new Sp_WelderOKRateStatistics { Years = year, Months = "06" });
+            Funs.DB.Sp_WelderOKRate.InsertOnSubmit(new Sp_WelderOKRate { RateId = NewId(), Years = year, Months = "05" });
+            Funs.DB.Sp_WelderOKRateStatistics.InsertOnSubmit(new Sp_WelderOKRateStatistics { RateId = NewId(), Years = year, Months = "06" });
             Funs.DB.SubmitChanges();
             Web.BeginRequest();
             Assert.True(WelderOKRateService.IsExistYearMonth(year, "05"));
@@ -70,24 +66,24 @@ namespace BLL.Tests
         }
 
         [Fact]
-        public void PassRateStatisticsAreAddedUpdatedAndDeleted()
+        public void PassRateStatisticsAreAddedUnderTheCallersKeyUpdatedAndDeleted()
         {
-            var before = Funs.DB.Sp_WelderOKRateStatistics.Select(x => x.RateId).ToList();
-            WelderOKRateStatisticsService.AddWelderOKRateStatistics(new Sp_WelderOKRateStatistics { Years = "2026", Remark = "r" });
+            string rateId = NewId(), year = "Y" + NewId();
+            WelderOKRateStatisticsService.AddWelderOKRateStatistics(new Sp_WelderOKRateStatistics { RateId = rateId, Years = year, Months = "05", TotalFilmNum = 30, OKRate = 90M, Remark = "r" });
             Web.BeginRequest();
-            var row = Funs.DB.Sp_WelderOKRateStatistics.ToList().Single(x => !before.Contains(x.RateId));
-            Assert.Null(row.Years);
+            var added = WelderOKRateStatisticsService.GetWelderOKRateStatistics(rateId);
+            Assert.Equal(new object[] { year, "05", 30, 90M, "r" }, new object[] { added.Years, added.Months, added.TotalFilmNum, added.OKRate, added.Remark });
+            Assert.True(WelderOKRateStatisticsService.IsExistYearMonth(year, "05"));
 
-            string year = "Y" + NewId();
-            WelderOKRateStatisticsService.UpdateWelderOKRateStatistics(new Sp_WelderOKRateStatistics { RateId = row.RateId, Years = year, TotalFilmNum = 20, KPassFilmNum = 1, OKRate = 97.5M, Remark = "June" });
+            WelderOKRateStatisticsService.UpdateWelderOKRateStatistics(new Sp_WelderOKRateStatistics { RateId = rateId, Years = "2025", TotalFilmNum = 20, KPassFilmNum = 1, OKRate = 97.5M, Remark = "June" });
             Web.BeginRequest();
-            var stored = WelderOKRateStatisticsService.GetWelderOKRateStatistics(row.RateId);
+            var stored = WelderOKRateStatisticsService.GetWelderOKRateStatistics(rateId);
             Assert.Equal(20, stored.TotalFilmNum);
-            Assert.Null(stored.Years);
+            Assert.Equal(year, stored.Years);
 
-            WelderOKRateStatisticsService.DeleteWelderOKRateStatistics(row.RateId);
+            WelderOKRateStatisticsService.DeleteWelderOKRateStatistics(rateId);
             Web.BeginRequest();
-            Assert.Null(WelderOKRateStatisticsService.GetWelderOKRateStatistics(row.RateId));
+            Assert.Null(WelderOKRateStatisticsService.GetWelderOKRateStatistics(rateId));
         }
     }
 }
