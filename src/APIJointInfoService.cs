@@ -52,7 +52,7 @@ namespace BLL
                         var weldMethod = db.HJGL_BS_WeldMethod.FirstOrDefault(z => z.WME_Code == addItem.WME_Name.Trim());
                         HJGL_PW_JointInfo newJot = new HJGL_PW_JointInfo();
                         newJot.ProjectId = project.ProjectId;
-                        newJot.JOT_JointNo = addItem.JOT_JointNo;
+                        newJot.JOT_JointNo = addItem.JOT_JointNo.Trim();
                         newJot.ISO_ID = iso.ISO_ID;                        
                         newJot.IS_Proess = iso.IsHot;
                         newJot.ProessTypes = iso.IsHotType;

@@ -173,13 +173,12 @@ namespace BLL
                 {
                     foreach (var viewItem in rmList)
                     {
-                        // This takes any remaining stock row of the component. A row drained to
-                        // zero by earlier full matches is still in the list.
-                        var checkStorage = storageList.FirstOrDefault(x => x.MaterialId == viewItem.MaterialId);       //检测库存是否大于0
+                        // This takes the first stock row of the component that still has a balance
+                        // above 0; rows drained by earlier components are passed over.
+                        var checkStorage = storageList.FirstOrDefault(x => x.MaterialId == viewItem.MaterialId && ((x.InCount == null ? 0 : x.InCount) - (x.OutCount == null ? 0 : x.OutCount)) > 0);       //检测库存是否大于0
                         if (checkStorage != null )
                         {
-                           // Null counts count as 0. The balance can be 0 here, and then the
-                           // component is listed with a MatchCount of 0.
+                           // Null counts count as 0.
                            decimal count = checkStorage.InCount.GetValueOrDefault()- checkStorage.OutCount.GetValueOrDefault();
                            if (count >= viewItem.NowNeedCount)    //出库量大于等于待配数
                             {

@@ -44,14 +44,19 @@ namespace BLL.Tests
             Assert.All(projects, x => Assert.Null(x.IsRed));
             Assert.Empty((List<BaseProjectItem>)APIBaseServices.baseProjectList(NewId(), "1").data);
 
-            // Any heat treatment trust not printed, hardness report without a print date or NDT
-            // trust without a print date marks the projects for its trust type.
-            OrganisationData.Insert(new HJGL_CH_HotProessTrust { HotProessTrustId = NewId(), ProjectId = other.ProjectId, IsPrint = false });
-            OrganisationData.Insert(new HJGL_CH_HardTestReport { HardTestReportId = NewId(), ProjectId = other.ProjectId });
-            OrganisationData.Insert(new HJGL_CH_Trust { CH_TrustID = NewId(), ProjectId = other.ProjectId });
+            // A heat treatment trust not printed, hardness report without a print date or NDT
+            // trust without a print date marks its own project for its trust type.
+            foreach (var project in new[] { asUser, other })
+            {
+                OrganisationData.Insert(new HJGL_CH_HotProessTrust { HotProessTrustId = NewId(), ProjectId = project.ProjectId, IsPrint = false });
+                OrganisationData.Insert(new HJGL_CH_HardTestReport { HardTestReportId = NewId(), ProjectId = project.ProjectId });
+                OrganisationData.Insert(new HJGL_CH_Trust { CH_TrustID = NewId(), ProjectId = project.ProjectId });
+            }
             foreach (string trustType in new[] { "1", "2", "3" })
             {
-                Assert.All((List<BaseProjectItem>)APIBaseServices.baseProjectList(userId, trustType).data, x => Assert.True(x.IsRed));
+                var marked = ((List<BaseProjectItem>)APIBaseServices.baseProjectList(userId, trustType).data).ToDictionary(x => x.ProjectId, x => x.IsRed);
+                Assert.True(marked[asUser.ProjectId]);
+                Assert.Null(marked[asWelder.ProjectId]);
             }
         }
 

@@ -423,7 +423,7 @@ namespace BLL.Tests
                 STE_Name1 = "none", STE_Name2 = steel.STE_Code, JOTY_Name = jointType.JOTY_Name, JST_Name = "none", WME_Name = "none",
                 JOT_JointAttribute = "x", Dia = d, Sch = "10"
             };
-            APIJointInfoService.SaveJointInfo(item("1", dia));
+            APIJointInfoService.SaveJointInfo(item(" 1 ", dia));
             Web.BeginRequest();
             var joint = Funs.DB.HJGL_PW_JointInfo.Single(x => x.ISO_ID == iso.ISO_ID && x.JOT_JointNo == "1");
             Assert.Equal(steel.STE_ID, joint.STE_ID);

@@ -128,6 +128,19 @@ namespace BLL.Tests
             Assert.Equal(new[] { "P-01", "P-02" }, list.Select(x => x.ISO_IsoNo));
             Assert.Equal(new decimal?[] { 3m, 3m }, list.Select(x => x.MatchCount));
 
+            // Stock drained to 0 by an earlier pipeline is not offered again.
+            string drained = NewId(), materialC = NewId();
+            HJGL_Match_StorageService.AddHJGL_Match_Storage(new HJGL_Match_Storage { StorageId = NewId(), ProjectId = drained, MaterialId = materialC, InCount = 3 });
+            foreach (var pipe in new[] { Tuple.Create("Z-1", 3m), Tuple.Create("Z-2", 5m) })
+            {
+                string isoId = NewId();
+                HJGL_PW_IsoInfoService.AddIsoInfo(new HJGL_PW_IsoInfo { ISO_ID = isoId, ProjectId = drained, ISO_IsoNo = pipe.Item1 });
+                HJGL_Match_PipeMaterialService.AddHJGL_Match_PipeMaterial(new HJGL_Match_PipeMaterial { ProjectId = drained, MaterialId = materialC, ISO_ID = isoId, NeedCount = pipe.Item2, UsedCount = 0 });
+            }
+            Web.BeginRequest();
+            list = HJGL_Match_PipeMaterialService.GetViewMatchPipeMaterial(drained, "2");
+            Assert.Equal(new[] { "Z-1:3" }, list.Select(x => x.ISO_IsoNo + ":" + x.MatchCount));
+
             var none = HJGL_Match_PipeMaterialService.GetViewMatchPipeMaterial(NewId(), "0");
             Assert.Empty(none);
             Assert.Same(none, HJGL_Match_PipeMaterialService.GetViewMatchPipeMaterialList());

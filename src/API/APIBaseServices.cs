@@ -61,20 +61,20 @@ namespace BLL.API
                         switch (trustType)
                         {
                             case "1":
-                                var hotTrustIds = (from x in db.HJGL_CH_HotProessTrust where (!x.IsPrint.HasValue || x.IsPrint.Value == false) select x.HotProessTrustId);
+                                var hotTrustIds = (from x in db.HJGL_CH_HotProessTrust where x.ProjectId == p.ProjectId && (!x.IsPrint.HasValue || x.IsPrint.Value == false) select x.HotProessTrustId);
                                 if (hotTrustIds.Count() > 0) {
                                     item.IsRed = true;
                                 }
                                 break;
                             case "2":
-                                var hardTestReportIds = (from x in db.HJGL_CH_HardTestReport where !x.PrintReportDate.HasValue select x.HardTestReportId);
+                                var hardTestReportIds = (from x in db.HJGL_CH_HardTestReport where x.ProjectId == p.ProjectId && !x.PrintReportDate.HasValue select x.HardTestReportId);
                                 if (hardTestReportIds.Count() > 0)
                                 {
                                     item.IsRed = true;
                                 }
                                 break;
                             case "3":
-                                var trustIds = (from x in db.HJGL_CH_Trust where !x.CH_PrintDate.HasValue select x.CH_TrustID);
+                                var trustIds = (from x in db.HJGL_CH_Trust where x.ProjectId == p.ProjectId && !x.CH_PrintDate.HasValue select x.CH_TrustID);
                                 if (trustIds.Count() > 0)
                                 {
                                     item.IsRed = true;
