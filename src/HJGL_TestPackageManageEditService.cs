@@ -138,15 +138,49 @@ namespace BLL
             }
         }
 
+        /// <summary>
+        /// The package's joints that need heat treatment without a passed result, or were sent for
+        /// hardness testing without a passed result: their numbers joined by commas.
+        /// </summary>
         public static string IsExistNoHotHardItem(string PTP_ID)
         {
             string result = string.Empty; ;
+            Model.HJGL_TP_TestPackage testPackage = GetTP_TestPackageByID(PTP_ID);
+            if (testPackage != null)
+            {
+                var jointNos = from x in Funs.DB.HJGL_PW_JointInfo
+                               where x.ProjectId == testPackage.ProjectId && x.PressureTestPackageNo == testPackage.PTP_TestPackageNo
+                               && ((x.IS_Proess == "1" && (!x.HotProessResultOK.HasValue || x.HotProessResultOK.Value == false))
+                               || (x.HardTrustDate.HasValue && (!x.HardTestResultOK.HasValue || x.HardTestResultOK.Value == false)))
+                               orderby x.JOT_JointNo
+                               select x.JOT_JointNo;
+                result = string.Join(",", jointNos);
+            }
             return result;
         }
 
+        /// <summary>
+        /// Each of the package's drawings with the share of its joints sent for inspection, as
+        /// "drawing number:percent%" joined by commas.
+        /// </summary>
         public static string InspectionIsoRate(string PTP_ID)
         {
             string result = string.Empty; ;
+            Model.HJGL_TP_TestPackage testPackage = GetTP_TestPackageByID(PTP_ID);
+            if (testPackage != null)
+            {
+                var isoRates = from x in Funs.DB.HJGL_PW_IsoInfo
+                               where x.ProjectId == testPackage.ProjectId && x.PressureTestPackageNo == testPackage.PTP_TestPackageNo
+                               orderby x.ISO_IsoNo
+                               let joints = Funs.DB.HJGL_PW_JointInfo.Where(y => y.ISO_ID == x.ISO_ID)
+                               select new
+                               {
+                                   x.ISO_IsoNo,
+                                   Total = joints.Count(),
+                                   Sent = joints.Count(y => y.RT_TrustDate.HasValue || y.PT_TrustDate.HasValue || y.MT_TrustDate.HasValue || y.UT_TrustDate.HasValue || y.PAUT_TrustDate.HasValue)
+                               };
+                result = string.Join(",", isoRates.ToList().Select(x => x.ISO_IsoNo + ":" + (x.Total == 0 ? 0 : decimal.Round(100m * x.Sent / x.Total, 2)) + "%"));
+            }
             return result;
         }
     }

@@ -1,6 +1,8 @@
 /*
- * Offers report print parameters as a ListItem array; callers receive null and must check for it.
+ * Offers the printable reports of Common_ReportPrintService as a ListItem array: each report's name is
+ * the text and its template code the value, in the same order.
  */
+using System.Linq;
 using System.Web.UI.WebControls;
 
 
@@ -14,7 +16,7 @@ namespace BLL
         /// </summary>
         public static ListItem[] PrintReport()
         {
-            return null;
+            return Common_ReportPrintService.PrintReport().Select(x => new ListItem(x.Key, x.Value)).ToArray();
         }
 
     }

@@ -62,7 +62,7 @@ namespace BLL
         /// <returns></returns>
         public static bool isExistButtonToMenu(string buttonToMenuId)
         {
-            return false;
+            return CommonService.isExistButtonToMenu(buttonToMenuId);
         }
     }
 }

@@ -18,6 +18,7 @@ namespace BLL.Tests
             Assert.Equal("1", reports["焊接系统_管道焊接工作记录"]);
             Assert.Equal("500", reports["焊接系统_热处理委托单（新）"]);
             Assert.Equal("302", reports["焊工管理_特种设备焊接操作人员焊绩记录表"]);
+            Assert.Equal(reports.Select(x => x.Key + "=" + x.Value), ReportPrintService.PrintReport().Select(x => x.Text + "=" + x.Value));
         }
 
         [Fact]

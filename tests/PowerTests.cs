@@ -53,8 +53,8 @@ namespace BLL.Tests
             Assert.True(Sys_ButtonPowerService.IsExistMenu(a.MenuId));
             Assert.False(Sys_ButtonPowerService.IsExistMenu(NewId()));
             Assert.True(CommonService.IsExistMenu(a.MenuId));
-            Assert.True(CommonService.isExistButtonToMenu(save.ButtonToMenuId));
-            Assert.False(CommonService.isExistButtonToMenu(NewId()));
+            Assert.True(Sys_ButtonPowerService.isExistButtonToMenu(save.ButtonToMenuId));
+            Assert.False(Sys_ButtonPowerService.isExistButtonToMenu(NewId()));
 
             var user = UserTests.AddUser(NewId(), roleId, NewId(), true, "pw");
             Assert.True(CommonService.GetAllButtonPowerList(null, user.UserId, a.MenuId, "保存"));

@@ -186,6 +186,33 @@ namespace BLL.Tests
         }
 
         [Fact]
+        public void APackageListsJointsLackingHeatOrHardnessResultsAndEachDrawingsShareSentForInspection()
+        {
+            string projectId = NewId(), no = "TP-" + NewId();
+            var package = new HJGL_TP_TestPackage { PTP_ID = NewId(), ProjectId = projectId, PTP_TestPackageNo = no };
+            HJGL_TestPackageManageEditService.AddTP_TestPackage(package);
+            var b = Insert(new HJGL_PW_IsoInfo { ISO_ID = NewId(), ProjectId = projectId, ISO_IsoNo = "B", PressureTestPackageNo = no });
+            var a = Insert(new HJGL_PW_IsoInfo { ISO_ID = NewId(), ProjectId = projectId, ISO_IsoNo = "A", PressureTestPackageNo = no });
+            var c = Insert(new HJGL_PW_IsoInfo { ISO_ID = NewId(), ProjectId = NewId(), ISO_IsoNo = "C", PressureTestPackageNo = no });
+            DateTime day = new DateTime(2026, 6, 1);
+            // A: 4 lacks heat treatment, 2 lacks hardness, 3 has both, 1 needs neither; 3 of 4 sent for inspection.
+            // B: 5 failed heat treatment, none sent. C is another project's drawing under the same number.
+            Insert(new HJGL_PW_JointInfo { JOT_ID = NewId(), ProjectId = projectId, ISO_ID = a.ISO_ID, PressureTestPackageNo = no, JOT_JointNo = "4", IS_Proess = "1", RT_TrustDate = day });
+            Insert(new HJGL_PW_JointInfo { JOT_ID = NewId(), ProjectId = projectId, ISO_ID = a.ISO_ID, PressureTestPackageNo = no, JOT_JointNo = "2", IS_Proess = "1", HotProessResultOK = true, HardTrustDate = day, HardTestResultOK = false, PT_TrustDate = day });
+            Insert(new HJGL_PW_JointInfo { JOT_ID = NewId(), ProjectId = projectId, ISO_ID = a.ISO_ID, PressureTestPackageNo = no, JOT_JointNo = "3", IS_Proess = "1", HotProessResultOK = true, HardTrustDate = day, HardTestResultOK = true });
+            Insert(new HJGL_PW_JointInfo { JOT_ID = NewId(), ProjectId = projectId, ISO_ID = a.ISO_ID, PressureTestPackageNo = no, JOT_JointNo = "1", IS_Proess = "0", PAUT_TrustDate = day });
+            Insert(new HJGL_PW_JointInfo { JOT_ID = NewId(), ProjectId = projectId, ISO_ID = b.ISO_ID, PressureTestPackageNo = no, JOT_JointNo = "5", IS_Proess = "1", HotProessResultOK = false });
+            Insert(new HJGL_PW_JointInfo { JOT_ID = NewId(), ProjectId = projectId, ISO_ID = b.ISO_ID, PressureTestPackageNo = no, JOT_JointNo = "6" });
+            Insert(new HJGL_PW_JointInfo { JOT_ID = NewId(), ProjectId = c.ProjectId, ISO_ID = c.ISO_ID, PressureTestPackageNo = no, JOT_JointNo = "9", IS_Proess = "1" });
+            Web.BeginRequest();
+
+            Assert.Equal("2,4,5", HJGL_TestPackageManageEditService.IsExistNoHotHardItem(package.PTP_ID));
+            Assert.Equal("A:75%,B:0%", HJGL_TestPackageManageEditService.InspectionIsoRate(package.PTP_ID));
+            Assert.Equal("", HJGL_TestPackageManageEditService.IsExistNoHotHardItem(NewId()));
+            Assert.Equal("", HJGL_TestPackageManageEditService.InspectionIsoRate(NewId()));
+        }
+
+        [Fact]
         public void TestPackagesAreAddedCheckedUpdatedAndDeleted()
         {
             string projectId = NewId(), no = "TP-" + NewId();
@@ -197,7 +224,6 @@ namespace BLL.Tests
             Assert.False(HJGL_TestPackageManageEditService.IsExistTestPackageCode(no, package.PTP_ID, projectId));
             Assert.True(HJGL_TestPackageManageEditService.IsExistTestPackageCode(no, NewId(), projectId));
             Assert.False(HJGL_TestPackageManageEditService.IsExistTestPackageCode(no, NewId(), NewId()));
-            Assert.Equal("", HJGL_TestPackageManageEditService.IsExistNoHotHardItem(package.PTP_ID));
             Assert.Equal("", HJGL_TestPackageManageEditService.InspectionIsoRate(package.PTP_ID));
 
             HJGL_TestPackageManageEditService.UpdateTP_TestPackage(new HJGL_TP_TestPackage { PTP_ID = package.PTP_ID, ProjectId = projectId, PTP_TestPackageNo = no + "b" });
