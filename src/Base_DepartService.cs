@@ -9,7 +9,7 @@ namespace BLL
         /// This field is fixed at type load; every method below opens its own context through
         /// Funs.DB instead of using it.
         /// </summary>
-        public static Model.SGGLDB db = Funs.DB;
+        public static Model.SGGLDB db { get { return Funs.DB; } }
         public static Model.Base_Depart GetDepart(string depId)
         {
             return Funs.DB.Base_Depart.FirstOrDefault(x => x.DepartId == depId);

@@ -9,7 +9,7 @@ namespace BLL
         /// Fixed at type load and not used by the methods below, which each obtain their own
         /// context.
         /// </summary>
-        public static Model.SGGLDB db = Funs.DB;
+        public static Model.SGGLDB db { get { return Funs.DB; } }
         public static Model.Base_Organization GetOrganizationByOrganizationId(string organizationId)
         {
             return Funs.DB.Base_Organization.FirstOrDefault(e => e.OrganizationId == organizationId);

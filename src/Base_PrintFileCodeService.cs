@@ -7,7 +7,7 @@ namespace BLL
         /// <summary>
         /// Fixed at type load; the methods use their own context from Funs.DB.
         /// </summary>
-        public static Model.SGGLDB db = Funs.DB;
+        public static Model.SGGLDB db { get { return Funs.DB; } }
         public static Model.Base_PrintFileCode GetPrintFileCodeByFileId(string fileId)
         {
             // If several codes share a FileId, whichever row the database returns first is used.

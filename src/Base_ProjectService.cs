@@ -11,7 +11,7 @@ namespace BLL
     /// </summary>
     public static class Base_ProjectService
     {
-        public static Model.SGGLDB db = Funs.DB;
+        public static Model.SGGLDB db { get { return Funs.DB; } }
 
         /// <summary>
         /// 根据工程项目Id获取工程项目名称
@@ -170,53 +170,57 @@ namespace BLL
         /// <param name="projectId"></param>
         public static void DeleteProject(string projectId)
         {
-            // Child rows are deleted and submitted before the project row, so rows referencing the
-            // project are gone before the parent is removed.
-            Model.SGGLDB db = Funs.DB;
-            Model.Base_Project project = db.Base_Project.FirstOrDefault(e => e.ProjectId == projectId);
-            if (project != null)
+            using (var scope = new System.Transactions.TransactionScope())
             {
-                // Only these six child tables are cleared here; rows in other tables that
-                // reference the project are left untouched.
-                var roleButtons = db.Project_RoleButtonPower.Where(x => x.ProjectId == projectId);
-                if (roleButtons.Count() > 0)
+                // Child rows are deleted and submitted before the project row, so rows referencing the
+                // project are gone before the parent is removed.
+                Model.SGGLDB db = Funs.DB;
+                Model.Base_Project project = db.Base_Project.FirstOrDefault(e => e.ProjectId == projectId);
+                if (project != null)
                 {
-                    db.Project_RoleButtonPower.DeleteAllOnSubmit(roleButtons);
+                    // Only these six child tables are cleared here; rows in other tables that
+                    // reference the project are left untouched.
+                    var roleButtons = db.Project_RoleButtonPower.Where(x => x.ProjectId == projectId);
+                    if (roleButtons.Count() > 0)
+                    {
+                        db.Project_RoleButtonPower.DeleteAllOnSubmit(roleButtons);
+                    }
+                    var rolePowers = db.Project_RolePower.Where(x => x.ProjectId == projectId);
+                    if (rolePowers.Count() > 0)
+                    {
+                        db.Project_RolePower.DeleteAllOnSubmit(rolePowers);
+                    }
+                    var reportservers = db.Common_ReportServer.Where(x => x.ProjectId == projectId);
+                    if (reportservers.Count() > 0)
+                    {
+                        db.Common_ReportServer.DeleteAllOnSubmit(reportservers);
+                    }
+                    var syssets = db.Project_Sys_Set.Where(x => x.ProjectId == projectId);
+                    if (syssets.Count() > 0)
+                    {
+                        db.Project_Sys_Set.DeleteAllOnSubmit(syssets);
+                    }
+                    var units = db.Project_Unit.Where(x => x.ProjectId == projectId);
+                    if (units.Count() > 0)
+                    {
+                        db.Project_Unit.DeleteAllOnSubmit(units);
+                    }
+                    var users = db.Project_User.Where(x => x.ProjectId == projectId);
+                    if (users.Count() > 0)
+                    {
+                        db.Project_User.DeleteAllOnSubmit(users);
+                    }
+                    // This first SubmitChanges runs in the same transaction as the project's
+                    // delete, so if that fails, the children are not deleted either.
+                    db.SubmitChanges();
                 }
-                var rolePowers = db.Project_RolePower.Where(x => x.ProjectId == projectId);
-                if (rolePowers.Count() > 0)
+                // A missing projectId makes the whole method a no-op with no error.
+                if (project != null)
                 {
-                    db.Project_RolePower.DeleteAllOnSubmit(rolePowers);
+                    db.Base_Project.DeleteOnSubmit(project);
+                    db.SubmitChanges();
                 }
-                var reportservers = db.Common_ReportServer.Where(x => x.ProjectId == projectId);
-                if (reportservers.Count() > 0)
-                {
-                    db.Common_ReportServer.DeleteAllOnSubmit(reportservers);
-                }
-                var syssets = db.Project_Sys_Set.Where(x => x.ProjectId == projectId);
-                if (syssets.Count() > 0)
-                {
-                    db.Project_Sys_Set.DeleteAllOnSubmit(syssets);
-                }
-                var units = db.Project_Unit.Where(x => x.ProjectId == projectId);
-                if (units.Count() > 0)
-                {
-                    db.Project_Unit.DeleteAllOnSubmit(units);
-                }
-                var users = db.Project_User.Where(x => x.ProjectId == projectId);
-                if (users.Count() > 0)
-                {
-                    db.Project_User.DeleteAllOnSubmit(users);
-                }
-                // This first SubmitChanges commits the child deletions on their own, so if
-                // deleting the project then fails, the children stay deleted.
-                db.SubmitChanges();
-            }
-            // A missing projectId makes the whole method a no-op with no error.
-            if (project != null)
-            {
-                db.Base_Project.DeleteOnSubmit(project);
-                db.SubmitChanges();
+                scope.Complete();
             }
         }
 
@@ -312,9 +316,9 @@ namespace BLL
                                       ProjectSoft = x.ProjectSoft,
                                       ProjectTextField = string.Format("施工号:({0}),设备名称:({1}),产品编号:({2})", x.ProjectCode, x.EquipmentName, x.ProductNum)
                                   });
-                // Distinct on projected YlrqProject objects compares them in SQL by the selected
-                // columns, so rows sharing a project collapse into one.
-                var list = getProject.Distinct().ToList();
+                // The text field is formatted in memory, so rows sharing a project collapse into one
+                // there, by ProjectId.
+                var list = getProject.ToList().GroupBy(x => x.ProjectId).Select(x => x.First()).ToList();
                 return list.OrderByDescending(x => x.ProjectCode).ToList();
             }
         }

@@ -9,8 +9,9 @@ namespace BLL
 
     public class Base_TeamGroupService
     {
-        public static Model.SGGLDB db = Funs.DB;
-        public static int count { get; set; }
+        public static Model.SGGLDB db { get { return Funs.DB; } }
+        [System.ThreadStatic]
+        public static int count;
 
         /// <summary>
         /// Paged team list for a grid; filter values of "0" for unit or project mean no filter on
@@ -36,7 +37,7 @@ namespace BLL
                 q = q.Where(e => e.ProjectId == projectId);
             }
 
-            // The total is stored in the static count field so GetListCount can return it; the
+            // The total is stored in the thread's count field so GetListCount can return it; the
             // filtered query runs once for the count and again for the page.
             count = q.Count();
             if (count == 0)
@@ -68,8 +69,8 @@ namespace BLL
         }
 
         /// <summary>
-        /// Ignores its arguments and returns the count saved by the last getListData call, so it
-        /// must run after that call.
+        /// Ignores its arguments and returns the count saved by the last getListData call on this
+        /// thread, so it must run after that call.
         /// </summary>
         public static int GetListCount(string projectId, string teamGroupCode, string teamGroupName, string unitId)
         {
@@ -153,9 +154,9 @@ namespace BLL
 
         /// <summary>
         /// Base query for getListData, sorted by code so paging with Skip and Take stays stable; it
-        /// is built on the static db context.
+        /// is built on the request's db context.
         /// </summary>
-        public static IQueryable<Base_TeamGroup> qq = from x in db.Base_TeamGroup orderby x.TeamGroupCode select x;
+        public static IQueryable<Base_TeamGroup> qq { get { return from x in db.Base_TeamGroup orderby x.TeamGroupCode select x; } }
         public static int GetTeamGroupCountByworkAreaId(string workAreaId)
         {
             // Counts teams whose Area holds this work area id, after loading them into memory.

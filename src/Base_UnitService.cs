@@ -44,8 +44,7 @@ namespace BLL
         /// <returns></returns>
         public static List<Model.Base_Unit> GetSubUnitList()
         {
-            // Reads through the static db field, not Funs.DB, so this query shares the one context
-            // held by the class for its whole lifetime.
+            // Reads through the static db field, which hands out the request's context (Funs.DB).
             return db.Base_Unit.Where(x => x.IsSubUnit == true).ToList();
         }
 
@@ -192,7 +191,7 @@ namespace BLL
         /// <returns></returns>
         public static List<Model.Base_Unit> GetUnitCodeByProjectIdList(string projectId)
         {
-            // Uses the static db field rather than a fresh Funs.DB, unlike the sibling queries.
+            // Uses the static db field, the request's context, like the sibling queries.
             var q = (from x in db.Base_Unit
                      join y in db.Project_Unit on x.UnitId equals y.UnitId
                      where y.ProjectId == projectId
@@ -288,6 +287,6 @@ namespace BLL
             return unitTypeStr;
         }
 
-        public static SGGLDB db = Funs.DB;
+        public static SGGLDB db { get { return Funs.DB; } }
     }
 }

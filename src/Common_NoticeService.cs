@@ -11,17 +11,24 @@ namespace BLL
     /// </summary>
     public class Common_NoticeService
     {
-        public static Model.SGGLDB db = Funs.DB;
+        public static Model.SGGLDB db { get { return Funs.DB; } }
 
 
         /// <summary>
-        /// The base query is built once over the shared static context and sorted by NoticeCode.
-        /// Every list call filters a copy of it, so paging follows code order.
+        /// The base query over the request's context, sorted by NoticeCode. Every list call
+        /// filters it, so paging follows code order.
         /// </summary>
-        private static IQueryable<Model.Common_Notice> qq = from x in db.Common_Notice
-                                                                     orderby x.NoticeCode
-                                                                     select x;
-        private static int count { get; set; }
+        private static IQueryable<Model.Common_Notice> qq
+        {
+            get
+            {
+                return from x in db.Common_Notice
+                       orderby x.NoticeCode
+                       select x;
+            }
+        }
+        [ThreadStatic]
+        private static int count;
         /// <summary>
         /// 获取通知通告列表
         /// </summary>
@@ -62,8 +69,8 @@ namespace BLL
                 else
                 {
                     q = (from x in q
-                         where x.IsRelease == true && (x.AccessSystemId.Contains(systemId + "#")
-                                    || x.SystemId == systemId)
+                         where (x.IsRelease == true && x.AccessSystemId.Contains(systemId + "#"))
+                                    || x.SystemId == systemId
                          select x);
                 }
             }
@@ -85,8 +92,8 @@ namespace BLL
                 q = q.Where(e => e.CompileDate <= Funs.GetNewDateTime(endTime));
             }
 
-            // count is a static field shared by every caller, so getListCount returns the total of
-            // whichever getListData call ran last, not one built from its own arguments.
+            // count is a field of the calling thread, so getListCount returns the total of the
+            // thread's last getListData call, not one built from its own arguments.
             count = q.Count();
             if (count == 0)
             {
@@ -288,14 +295,13 @@ namespace BLL
             var q = Funs.DB.Common_Notice.Where(x => x.IsRelease == true);
             if (!string.IsNullOrEmpty(projectId))
             {
-                // Unlike getListData, systemId is matched here without the "#" delimiter, so an id
-                // that is a prefix of another id also matches.
-                q = q.Where(e =>e.AccessSystemId.Contains(systemId) && e.AccessProjectId.Contains(projectId)
+                // As in getListData, systemId is matched with its "#" delimiter.
+                q = q.Where(e =>e.AccessSystemId.Contains(systemId + "#") && e.AccessProjectId.Contains(projectId)
                     || (e.SystemId == systemId && e.ProjectId == projectId));
             }
             else
             {
-                q = q.Where(e => e.AccessSystemId.Contains(systemId)
+                q = q.Where(e => e.AccessSystemId.Contains(systemId + "#")
                     || (e.SystemId == systemId));
             }
             

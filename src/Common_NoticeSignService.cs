@@ -12,10 +12,10 @@ namespace BLL
     public class Common_NoticeSignService
     {
         /// <summary>
-        /// One context is shared by every method that uses this field. It is created once when the
-        /// type is first used, and it tracks every entity loaded through it.
+        /// The context of the current request (Funs.DB), shared by the methods that use this field
+        /// within one request; it tracks every entity loaded through it.
         /// </summary>
-        public static Model.SGGLDB db = Funs.DB;
+        public static Model.SGGLDB db { get { return Funs.DB; } }
 
         /// <summary>
         /// 获取列表显示数据
@@ -23,7 +23,7 @@ namespace BLL
         public static System.Collections.IEnumerable getListData(string noticeId)
         {
             // Only records that have been signed (SinaDate set) are listed, in signing order. The
-            // query is deferred and runs against the shared context when the caller enumerates it.
+            // query is deferred and runs against the request's context when the caller enumerates it.
             var q = (from x in db.Common_NoticeSign
                      where x.NoticeId == noticeId && x.SinaDate != null
                      orderby x.SinaDate
@@ -98,8 +98,7 @@ namespace BLL
         /// <param name="noticeId">公告ID</param>
         public static void DeleteNoticeSignByNoticeId(string noticeId)
         {
-            // This local context hides the static field, so the delete does not go through the
-            // shared context.
+            // This local context hides the static field; both are the request's context.
             var db = Funs.DB;
             var sign = (from x in db.Common_NoticeSign where x.NoticeId == noticeId select x).ToList();
             db.Common_NoticeSign.DeleteAllOnSubmit(sign);

@@ -165,8 +165,7 @@ namespace BLL
                                 join y in Funs.DB.Project_WorkArea on x.InstallationId equals y.InstallationId
                                 where x.ProjectId == projectId
                                 && y.UnitId==unitId
-                                orderby x.InstallationId
-                                select x).Distinct().ToList();
+                                select x).Distinct().OrderBy(x => x.InstallationId).ToList();
             ListItem[] item = new ListItem[installation.Count()];
             for (int i = 0; i < installation.Count(); i++)
             {

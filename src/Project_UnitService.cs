@@ -14,7 +14,7 @@ namespace BLL
         /// <summary>
         /// The methods below each read Funs.DB into a local instead of using this field.
         /// </summary>
-        public static Model.SGGLDB db = Funs.DB;
+        public static Model.SGGLDB db { get { return Funs.DB; } }
 
         /// <summary>
         /// 增加

@@ -33,7 +33,7 @@ namespace BLL
                 {
                     // One extra lookup is made per granted button to get its name.
                     ButtonToMenu btn = db.ButtonToMenu.FirstOrDefault(e => e.ButtonToMenuId == item.ButtonToMenuId);
-                    btnBox[i] = btn.ButtonName;
+                    btnBox[i] = btn == null ? null : btn.ButtonName;
                     i++;
                 }
                 return btnBox;

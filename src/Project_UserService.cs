@@ -10,15 +10,16 @@ namespace BLL
     public class Project_UserService
     {
         /// <summary>
-        /// Static fields are set once when the type is first used, so every call shares this one
-        /// context and its change tracking.
+        /// The context of the current request (Funs.DB), so calls of one request share it and its
+        /// change tracking.
         /// </summary>
-        public static Model.SGGLDB db = Funs.DB;
-        public static IQueryable<Model.View_Common_Project_UserList> qq = db.View_Common_Project_UserList.OrderBy(x => x.UserCode);
+        public static Model.SGGLDB db { get { return Funs.DB; } }
+        public static IQueryable<Model.View_Common_Project_UserList> qq { get { return db.View_Common_Project_UserList.OrderBy(x => x.UserCode); } }
         /// <summary>
-        /// The total from the last getListData call, held in a static shared by all callers.
+        /// The total from the last getListData call of the calling thread.
         /// </summary>
-        public static int count { get; set; }
+        [ThreadStatic]
+        public static int count;
         /// <summary>
         /// 查询数据
         /// </summary>

@@ -7,10 +7,10 @@ namespace BLL
     public static class Project_WelderService
     {
         /// <summary>
-        /// One context is shared by every call through this static field, and it keeps the entities
-        /// it has already tracked.
+        /// The context of the current request (Funs.DB): the calls of one request share it and the
+        /// entities it has already tracked.
         /// </summary>
-        public static Model.SGGLDB db = Funs.DB;
+        public static Model.SGGLDB db { get { return Funs.DB; } }
 
         /// <summary>
         /// 根据ID获取项目焊工

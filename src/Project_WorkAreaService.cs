@@ -11,7 +11,7 @@ namespace BLL
         /// <summary>
         /// 数据库上下文
         /// </summary>
-        public static Model.SGGLDB db = Funs.DB;
+        public static Model.SGGLDB db { get { return Funs.DB; } }
 
         /// <summary>
         /// 根据作业区域Id取得区域
@@ -68,9 +68,8 @@ namespace BLL
             newWorkArea.Def = workArea.Def;
             newWorkArea.WorkAreaName = workArea.WorkAreaName;
             newWorkArea.SupervisorUnitId = workArea.SupervisorUnitId;
-            // Inserts through the static db context, while the lookups in this class read from
-            // Funs.DB; the two may be different context instances, so a read elsewhere may not see
-            // a pending change made here.
+            // Inserts through the static db property, which is the request's context (Funs.DB),
+            // the one the lookups in this class read from.
             db.Project_WorkArea.InsertOnSubmit(newWorkArea);
             db.SubmitChanges();
         }

@@ -11,18 +11,14 @@ namespace BLL
 {
     public static class Sys_LogService
     {
-        public static SGGLDB db = Funs.DB;
+        public static SGGLDB db { get { return Funs.DB; } }
         /// <summary>
-        /// Built once from the static context and shared by every call; each call adds its own
-        /// filters to a copy, so this base query is never changed.
+        /// Built on the request's context at each use; each call adds its own filters to it.
         /// </summary>
-        private static IQueryable<Sys_Log> qq = from x in db.Sys_Log orderby x.OperationTime descending select x;
+        private static IQueryable<Sys_Log> qq { get { return from x in db.Sys_Log orderby x.OperationTime descending select x; } }
 
-        private static int count
-        {
-            get;
-            set;
-        }
+        [ThreadStatic]
+        private static int count;
 
         /// <summary>
         /// Filters by user, project and subsystem are skipped when the id is null, empty or "0",
@@ -53,8 +49,8 @@ namespace BLL
                 q = q.Where(e => e.SystemId == systemId);
             }
 
-            // The total is kept in a static field so that getListCount can return it without
-            // querying again; it holds whatever the most recent call stored.
+            // The total is kept in a field of this thread so that getListCount can return it
+            // without querying again; it holds whatever the thread's most recent call stored.
             count = q.Count();
             if (count == 0)
             {
@@ -81,7 +77,7 @@ namespace BLL
         }
 
         /// <summary>
-        /// Its arguments are ignored and it returns the count from the last getListData call, so
+        /// Its arguments are ignored and it returns the count from the thread's last getListData call, so
         /// that call must come first with the same filters.
         /// </summary>
         public static int getListCount(string systemId, string projectId, string userId, string startTime, string endTime)

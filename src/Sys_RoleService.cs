@@ -1,8 +1,8 @@
 /*
  * Reads and writes Sys_Role rows through the LINQ to SQL context from Funs.DB, and answers
  * membership questions by querying Sys_User. Paging takes two calls: getListData stores the row
- * total in the static count, then getListCount returns it, so the count is only current after
- * getListData runs. Add, update and delete each change one row and submit at once.
+ * total in the count of the calling thread, then getListCount returns it, so the count is only
+ * current after getListData runs on that thread. Add, update and delete each change one row and submit at once.
  */
 using System;
 using System.Collections.Generic;
@@ -14,16 +14,13 @@ namespace BLL
     public static class Sys_RoleService
     {
         /// <summary>
-        /// Being static, this context and the query built on it are shared by every getListData
-        /// call; the other methods fetch Funs.DB at each call.
+        /// The context of the current request (Funs.DB) and the query built on it, used by
+        /// getListData; the other methods fetch Funs.DB themselves.
         /// </summary>
-        public static Model.SGGLDB db = Funs.DB;
-        private static IQueryable<Model.Sys_Role> qq = from x in db.Sys_Role orderby x.SortIndex select x;
-        static int count
-        {
-            get;
-            set;
-        }
+        public static Model.SGGLDB db { get { return Funs.DB; } }
+        private static IQueryable<Model.Sys_Role> qq { get { return from x in db.Sys_Role orderby x.SortIndex select x; } }
+        [ThreadStatic]
+        static int count;
         public static System.Collections.IEnumerable getListData(int startRowIndex, int maximumRows)
         {
             var q = qq;

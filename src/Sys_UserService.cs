@@ -211,7 +211,7 @@ namespace BLL
         /// <returns></returns>
         public static List<Model.Sys_User> GetUsersByUserNameAndProjectId(string userName, string projectId)
         {
-            var userList = Funs.DB.Sys_User.Where(x => x.UserName.Contains(userName) && x.IsHeadMan == false);
+            var userList = Funs.DB.Sys_User.Where(x => x.UserName.Contains(userName) && x.IsHeadMan == false && Funs.DB.Project_User.Any(y => y.UserId == x.UserId && y.ProjectId == projectId));
             return userList.ToList();
         }
 
@@ -249,7 +249,7 @@ namespace BLL
 
             var q = Funs.DB.Sys_User.FirstOrDefault(e => e.UserId == userId);
 
-            return q.Password;
+            return q == null ? null : q.Password;
         }
 
         /// <summary>
@@ -557,7 +557,7 @@ namespace BLL
             var list = from x in Funs.DB.Sys_User
                        join y in Funs.DB.Project_User on x.UserId equals y.UserId
                        orderby x.UserName
-                       where x.Account != "gly" && x.Account != "AF17168B-87BD-466E-1111-F0A0A1158F9B" && y.ProjectId == projectId
+                       where x.Account != "gly" && x.UserId != "AF17168B-87BD-466E-1111-F0A0A1158F9B" && y.ProjectId == projectId
                        select x;
             return list.ToList();
         }
@@ -573,8 +573,8 @@ namespace BLL
             return user;
         }
 
-        public static Model.SGGLDB db = Funs.DB;
+        public static Model.SGGLDB db { get { return Funs.DB; } }
 
-        private static IQueryable<Model.Sys_User> qq = from x in db.Sys_User orderby x.UserCode select x;
+        private static IQueryable<Model.Sys_User> qq { get { return from x in db.Sys_User orderby x.UserCode select x; } }
     }
 }

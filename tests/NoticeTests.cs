@@ -85,6 +85,7 @@ namespace BLL.Tests
             Web.BeginRequest();
 
             var rows = Common_NoticeService.getListData(systemId, projectId, "0", null, null, null, 0, 10).Cast<object>().ToList();
+            Web.OtherRequest(() => Common_NoticeService.getListData(NewId(), null, "0", null, null, null, 0, 10));
             Assert.Equal(new[] { tag + "-1", tag + "-2" }, Codes(rows));
             Assert.Equal(2, Common_NoticeService.getListCount(systemId, projectId, "0", null, null, null));
             Assert.Equal("Compiler " + tag, Field(rows[0], "ClearUpManName"));
@@ -93,7 +94,7 @@ namespace BLL.Tests
             Assert.Equal("System " + tag, Field(rows[0], "SystemName"));
 
             Assert.Equal(new[] { tag + "-1", tag + "-2", tag + "-3" }, Codes(Common_NoticeService.getListData(systemId, projectId, "1", null, null, null, 0, 10)));
-            Assert.Equal(new[] { tag + "-2", tag + "-3" }, Codes(Common_NoticeService.getListData(systemId, null, "1", null, null, null, 0, 10)));
+            Assert.Equal(new[] { tag + "-1", tag + "-2", tag + "-3" }, Codes(Common_NoticeService.getListData(systemId, null, "1", null, null, null, 0, 10)));
             Assert.Equal(new[] { tag + "-3" }, Codes(Common_NoticeService.getListData(systemId, projectId, "1", tag + "-3", null, null, 0, 10)));
             Assert.Equal(new[] { tag + "-2", tag + "-3" }, Codes(Common_NoticeService.getListData(systemId, projectId, "1", null, "2026-03-05", "2026-03-20", 0, 10)));
 
@@ -137,6 +138,9 @@ namespace BLL.Tests
             var pending = Common_NoticeSignService.GetNoticeSignByNoticeId(noticeId);
             Assert.NotEqual("given", pending.NoticeSignId);
             Assert.Equal(first, pending.SignMan);
+            Web.OtherRequest(() => { Funs.DB.Common_NoticeSign.Single(x => x.NoticeSignId == pending.NoticeSignId).SignIdea = "seen"; Funs.DB.SubmitChanges(); });
+            Web.BeginRequest();
+            Assert.Equal("seen", Common_NoticeSignService.GetNoticeSignByNoticeId(noticeId).SignIdea);
 
             Common_NoticeSignService.UpdateNoticeSign(new Common_NoticeSign { NoticeId = noticeId, SignMan = first, SinaDate = new DateTime(2026, 4, 2), IsAgree = false, SignIdea = "redo", SignStep = "0" });
             Assert.Throws<InvalidOperationException>(() => Common_NoticeSignService.GetNoticeSignByNoticeId(noticeId));

@@ -226,6 +226,7 @@ namespace BLL.Tests
             Assert.Contains(pid + ",", Project_UserService.GetStrProjectIds(a.UserId));
 
             var rows = Project_UserService.getListData(pid, "UserName", a.UserName, 0, 10).Cast<object>().ToList();
+            Web.OtherRequest(() => Project_UserService.getListData(NewId(), null, null, 0, 10));
             Assert.Equal(1, Project_UserService.GetListCount(pid, null, null));
             Assert.Equal(pa.ProjectUserId, SystemTests.Prop(rows.Single(), "ProjectUserId"));
             Assert.Equal(roleName, SystemTests.Prop(rows.Single(), "RoleName"));

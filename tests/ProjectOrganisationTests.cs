@@ -57,6 +57,7 @@ namespace BLL.Tests
             }
 
             var page = Base_TeamGroupService.getListData(project.ProjectId, prefix, "", unit.UnitId, 1, 1).Cast<object>().ToList();
+            Web.OtherRequest(() => Base_TeamGroupService.getListData(project.ProjectId, prefix + "9", "", "0", 0, 10));
             Assert.Equal(3, Base_TeamGroupService.GetListCount(null, null, null, null));
             object row = Assert.Single(page);
             Func<string, object> field = name => row.GetType().GetProperty(name).GetValue(row);
@@ -249,6 +250,9 @@ namespace BLL.Tests
                 var stored = db.Project_Welder.Single(x => x.ProjectWelderId == id);
                 Assert.Equal(new object[] { "w1", projectId, true, null, true, "乙" }, new object[] { stored.WED_ID, stored.ProjectId, stored.IsSelected, stored.SelectedMan, stored.IsApprove, stored.ApproveMan });
             }
+            Web.OtherRequest(() => { Funs.DB.Project_Welder.Single(x => x.ProjectWelderId == id).ApproveMan = "丙"; Funs.DB.SubmitChanges(); });
+            Web.BeginRequest();
+            Assert.Equal("丙", Project_WelderService.GetProjectWelderById(id).ApproveMan);
 
             Project_WelderService.DeleteProjectWelderById(id);
             Project_WelderService.DeleteProjectWelderById(id);

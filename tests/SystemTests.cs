@@ -113,6 +113,7 @@ namespace BLL.Tests
 
             string from = DateTime.Now.AddHours(-1).ToString("yyyy-MM-dd HH:mm:ss"), to = DateTime.Now.AddHours(1).ToString("yyyy-MM-dd HH:mm:ss");
             var rows = Sys_LogService.getListData(systemId, project.ProjectId, user.UserId, from, to, 0, 10).Cast<object>().ToList();
+            Web.OtherRequest(() => Sys_LogService.getListData(NewId(), null, null, null, null, 0, 10));
             Assert.Equal(2, Sys_LogService.getListCount(null, null, null, null, null));
             Assert.Equal(new[] { "second", "first" }, rows.Select(x => Prop(x, "OperationLog")));
             Assert.Equal(user.UserName, Prop(rows[0], "UserName"));

@@ -89,6 +89,11 @@ namespace BLL.Tests
             Project_UnitService.DeleteProject_UnitByProjectUnitId(Project_UnitService.GetProjectUnitByProjectId(projectId).Single().ProjectUnitId);
             Web.BeginRequest();
             Assert.Empty(Project_UnitService.GetProjectUnitByProjectId(projectId));
+
+            Assert.Contains(Base_UnitService.GetSubUnitList(), x => x.UnitId == sub.UnitId);
+            Web.OtherRequest(() => { Funs.DB.Base_Unit.Single(x => x.UnitId == sub.UnitId).UnitName = "renamed"; Funs.DB.SubmitChanges(); });
+            Web.BeginRequest();
+            Assert.Equal("renamed", Base_UnitService.GetSubUnitList().Single(x => x.UnitId == sub.UnitId).UnitName);
         }
 
         [Fact]

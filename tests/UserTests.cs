@@ -136,6 +136,7 @@ namespace BLL.Tests
             Assert.Equal(gl.UserId, Sys_UserService.GetUserByAccount(gl.Account).UserId);
             Assert.Null(Sys_UserService.GetUserByAccount(c.Account));
             Assert.Equal(new[] { c.UserId }, Sys_UserService.GetUsersByUserNameAndProjectId(c.UserName, projectId).Select(x => x.UserId));
+            Assert.Empty(Sys_UserService.GetUsersByUserNameAndProjectId(c.UserName, NewId()));
         }
 
         /// <summary>A log-on page: the call runs in its Load, as a page of the site makes it.</summary>
@@ -219,6 +220,14 @@ namespace BLL.Tests
             Assert.Equal(new[] { welder.WED_ID, "Welder", welder.WED_Code, welder.IdentityCard, "welder" }, new[] { w.ID, w.Name, w.Code, w.IdentityCard, w.Type });
             Assert.Equal("身份证后6未错误", APILoginServices.login(welder.WED_Code, "123X").message);
             Assert.Equal("账号或焊工号不存在", APILoginServices.login(off.Account, "pw-1").message);
+
+            // A welder logs on while his validity limit lasts, not after it.
+            var valid = new HJGL_BS_Welder { WED_ID = NewId(), WED_Code = NewId(), IdentityCard = "110101199001014321", LimitDate = DateTime.Now.AddDays(30) };
+            var lapsed = new HJGL_BS_Welder { WED_ID = NewId(), WED_Code = NewId(), IdentityCard = "110101199001014321", LimitDate = DateTime.Now.AddDays(-1) };
+            Funs.DB.HJGL_BS_Welder.InsertAllOnSubmit(new[] { valid, lapsed });
+            Funs.DB.SubmitChanges();
+            Assert.Equal(valid.WED_ID, ((UserItem)APILoginServices.login(valid.WED_Code, "014321").data).ID);
+            Assert.Equal("账号或焊工号不存在", APILoginServices.login(lapsed.WED_Code, "014321").message);
         }
     }
 }

@@ -43,6 +43,25 @@ namespace BLL.Tests
             HttpContext.Current = context;
             return context;
         }
+
+        /// <summary>
+        /// Runs the action in another user's request, on a thread of its own, and waits for it.
+        /// </summary>
+        public static void OtherRequest(Action action)
+        {
+            Exception error = null;
+            var thread = new System.Threading.Thread(() =>
+            {
+                try { BeginRequest(); action(); }
+                catch (Exception ex) { error = ex; }
+            });
+            thread.Start();
+            thread.Join();
+            if (error != null)
+            {
+                throw new Exception("In the other request", error);
+            }
+        }
     }
 
     /// <summary>
