@@ -71,21 +71,24 @@ namespace BLL.Tests
         }
 
         [Fact]
-        public void WelderIsPassedOnTheMaterialTypesOfHisLapsedQualifications()
+        public void WelderIsPassedWhenHisValidQualificationsCoverEachMaterialType()
         {
-            string welder = NewId(), fresh = NewId();
+            string welder = NewId(), lapsed = NewId();
             var db = Funs.DB;
             db.HJGL_BS_WelderQualifiedProject.InsertAllOnSubmit(new[]
             {
-                new HJGL_BS_WelderQualifiedProject { WelderQualifiedProjectId = NewId(), WED_ID = welder, MaterialType = "CS,SS", LimitDate = DateTime.Now.AddYears(-1) },
-                new HJGL_BS_WelderQualifiedProject { WelderQualifiedProjectId = NewId(), WED_ID = welder, MaterialType = "AL", LimitDate = DateTime.Now.AddDays(-1), IsSteelStru = true },
-                new HJGL_BS_WelderQualifiedProject { WelderQualifiedProjectId = NewId(), WED_ID = fresh, MaterialType = "AL", LimitDate = DateTime.Now.AddYears(1) }
+                new HJGL_BS_WelderQualifiedProject { WelderQualifiedProjectId = NewId(), WED_ID = welder, MaterialType = "CS,SS", LimitDate = DateTime.Now.AddYears(1) },
+                new HJGL_BS_WelderQualifiedProject { WelderQualifiedProjectId = NewId(), WED_ID = welder, MaterialType = "AL", LimitDate = DateTime.Now.AddDays(1), IsSteelStru = true },
+                new HJGL_BS_WelderQualifiedProject { WelderQualifiedProjectId = NewId(), WED_ID = welder, MaterialType = "CU", LimitDate = DateTime.Now.AddDays(-1) },
+                new HJGL_BS_WelderQualifiedProject { WelderQualifiedProjectId = NewId(), WED_ID = lapsed, MaterialType = "CS", LimitDate = DateTime.Now.AddYears(-1) }
             });
             db.SubmitChanges();
             Assert.True((bool)APIWeldServices.welderQueIsPass(welder, "CS", false).data);
             Assert.False((bool)APIWeldServices.welderQueIsPass(welder, "CS,AL", false).data);
-            Assert.False((bool)APIWeldServices.welderQueIsPass(welder, "CS", true).data);
-            Assert.True((bool)APIWeldServices.welderQueIsPass(fresh, "CS", false).data);
+            Assert.True((bool)APIWeldServices.welderQueIsPass(welder, "CS,AL", true).data);
+            Assert.False((bool)APIWeldServices.welderQueIsPass(welder, "CU", true).data);
+            Assert.False((bool)APIWeldServices.welderQueIsPass(lapsed, "CS", false).data);
+            Assert.False((bool)APIWeldServices.welderQueIsPass(NewId(), "CS", false).data);
         }
 
         [Fact]

@@ -40,10 +40,10 @@ namespace BLL.API
                 }
                 else
                 {
-                    Model.HJGL_BS_Welder newData = db.HJGL_BS_Welder.FirstOrDefault(x => x.WED_Code == account && (x.LimitDate == null || (x.LimitDate != null && x.LimitDate.Value < DateTime.Now)));
+                    Model.HJGL_BS_Welder newData = db.HJGL_BS_Welder.FirstOrDefault(x => x.WED_Code == account && (x.LimitDate == null || (x.LimitDate != null && x.LimitDate.Value >= DateTime.Now)));
                     if (newData != null)
                     {
-                        if (newData.IdentityCard.EndsWith(password) && password.Length == 6)  // 身份证后六位
+                        if (newData.IdentityCard != null && password != null && newData.IdentityCard.EndsWith(password) && password.Length == 6)  // 身份证后六位
                         {
                             Model.UserItem data = new Model.UserItem();
                             data.ID = newData.WED_ID;

@@ -215,6 +215,11 @@ namespace BLL.API
             using (SGGLDB db = new SGGLDB(Funs.ConnString))
             {
                 var p = db.Weld_UsingPlan.FirstOrDefault(x => x.UsingPlanId == usingPlanId);
+                if (p == null)
+                {
+                    result.code = 0;
+                    return result;
+                }
                 UsingPlanItem planItem = new UsingPlanItem();
                 planItem.UsingPlanId = p.UsingPlanId;
                 planItem.WeldId = p.WeldId;
@@ -300,21 +305,18 @@ namespace BLL.API
                 List<Model.HJGL_BS_WelderQualifiedProject> welderQualifieds = new List<Model.HJGL_BS_WelderQualifiedProject>();
                 if (isSteelStru == true)
                 {
-                    welderQualifieds = db.HJGL_BS_WelderQualifiedProject.Where(x => x.WED_ID == welderId && x.LimitDate < DateTime.Now).ToList();
+                    welderQualifieds = db.HJGL_BS_WelderQualifiedProject.Where(x => x.WED_ID == welderId && x.LimitDate >= DateTime.Now).ToList();
                 }
                 else
                 {
-                    welderQualifieds = db.HJGL_BS_WelderQualifiedProject.Where(x => x.WED_ID == welderId && x.LimitDate < DateTime.Now && (x.IsSteelStru == false || x.IsSteelStru == null)).ToList();
+                    welderQualifieds = db.HJGL_BS_WelderQualifiedProject.Where(x => x.WED_ID == welderId && x.LimitDate >= DateTime.Now && (x.IsSteelStru == false || x.IsSteelStru == null)).ToList();
                 }
                 string[] materialType = steelType.Split(',');
                 foreach (string str in materialType)
                 {
-                    foreach (var item in welderQualifieds)
+                    if (!welderQualifieds.Any(item => item.MaterialType.Contains(str)))
                     {
-                        if (!item.MaterialType.Contains(str))
-                        {
-                            result.data = false;
-                        }
+                        result.data = false;
                     }
                 }
             }
@@ -341,6 +343,11 @@ namespace BLL.API
                 else
                 {
                     p = db.Weld_UsingPlan.FirstOrDefault(x => x.UsingPlanId == usingPlan.UsingPlanId);
+                    if (p == null)
+                    {
+                        result.code = 0;
+                        return result;
+                    }
                 }
                 p.WeldId = usingPlan.WeldId;
                 p.ProjectId = usingPlan.ProjectId;
@@ -353,7 +360,7 @@ namespace BLL.API
                 p.IsCancel = usingPlan.IsCancel;
                 p.FinishMan = usingPlan.FinishMan;
                 p.OrderTime = usingPlan.OrderTime;
-                p.OrderDate = usingPlan.OrderDate;
+                p.OrderDate = usingPlan.OrderDate ?? p.OrderDate;
                 p.CancelResult = usingPlan.CancelResult;
                 p.IsSubmit = usingPlan.IsSubmit;
                 p.UsingUnit = usingPlan.UsingUnit;
@@ -366,7 +373,7 @@ namespace BLL.API
                 p.STE_Name = usingPlan.STE_Name;
                 db.SubmitChanges();
 
-                var one = db.Weld_UsingPlan.Where(x => x.UsingManOne == usingPlan.UsingManOne && x.OrderTime == usingPlan.OrderTime && x.OrderDate == usingPlan.OrderDate).ToList();
+                var one = db.Weld_UsingPlan.Where(x => x.UsingManOne == usingPlan.UsingManOne && x.OrderTime == usingPlan.OrderTime && x.OrderDate == p.OrderDate).ToList();
                 if (one.Count() > 2)
                 {
                     foreach (var item in one)
