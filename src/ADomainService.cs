@@ -28,18 +28,19 @@ namespace BLL
             catch (Exception ex)
             {
                 BLL.ErrLogInfo.WriteLog(ex.ToString());
+                entry.Dispose();
                 return null;
             }
         }
 
         public static DirectoryEntry IsExistOU(DirectoryEntry entry, string domainName, string domainOU)
         {
-            DirectoryEntry result = new DirectoryEntry();
+            DirectoryEntry result = entry;
             try
             {
                 // For "example.com/Sales/East" with domainName "example", the first part is
                 // skipped, OU=Sales is found under entry, then OU=East under it, and East is
-                // returned. A path holding only the domain returns the empty entry created above.
+                // returned. A path holding only the domain returns entry itself.
                 string[] ous = domainOU.Split(new string[] { "/" }, StringSplitOptions.RemoveEmptyEntries);
                 foreach (string ou in ous)
                 {

@@ -34,7 +34,7 @@ namespace BLL
             hLib = LoadLibrary(DLLPath);
             if (hLib == IntPtr.Zero)
                 // error handle for LoadLibrary()
-                hLib = GetLastError();
+                throw new DllNotFoundException(DLLPath + " (error " + GetLastError() + ")");
         }
 
         // Destructor for class DllInvoke

@@ -22,7 +22,7 @@ namespace  BLL
                 // The type is looked up as the assembly name, a dot, then the class name, so "BLL"
                 // and "X" search for "BLL.X".
                 Type type = ass.GetType(assemblyName + "." + className);
-                MethodInfo method = type.GetMethod(methodName);
+                MethodInfo method = type == null ? null : type.GetMethod(methodName);
 
                 if (method == null)
                 {   

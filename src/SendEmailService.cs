@@ -82,6 +82,11 @@ namespace BLL
                 ErrLogInfo.WriteLog(ex);
                 result = false;
             }
+            finally
+            {
+                msg.Dispose();
+                client.Dispose();
+            }
             return result;
         }
     }

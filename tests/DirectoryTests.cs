@@ -41,7 +41,7 @@ namespace BLL.Tests
             Assert.Equal("ldap://sggl.test:389/OU=East,OU=Sales,DC=sggl,DC=test", east.Path);
             Assert.Equal("OU=East", east.Name);
             Assert.Equal("ldap://sggl.test:389/OU=Sales,DC=sggl,DC=test", ADomainService.IsExistOU(entry, "sggl", "sggl.com/Sales").Path);
-            Assert.Equal("", ADomainService.IsExistOU(entry, "sggl.test", "sggl.test").Path);
+            Assert.Same(entry, ADomainService.IsExistOU(entry, "sggl.test", "sggl.test"));
         }
 
         [Fact]

@@ -149,7 +149,7 @@ namespace BLL.Tests
         public void InvokeOfAMissingExportOrLibraryThrows()
         {
             Assert.Throws<ArgumentNullException>(() => new DllInvoke("Matchdll.dll").Invoke("nothing", typeof(Process)));
-            Assert.Throws<ArgumentNullException>(() => new DllInvoke(Path.Combine(folder, "Missing.dll")).Invoke("process", typeof(Process)));
+            Assert.Throws<DllNotFoundException>(() => new DllInvoke(Path.Combine(folder, "Missing.dll")));
         }
     }
 }

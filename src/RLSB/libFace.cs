@@ -52,7 +52,7 @@ namespace RLSB
         private static IntPtr mallocIntptr(string strData)
         {
             byte[] straCharBuf = System.Text.Encoding.Default.GetBytes(strData);
-            IntPtr ptrStraOuput = Marshal.AllocHGlobal(straCharBuf.Length);
+            IntPtr ptrStraOuput = Marshal.AllocHGlobal(straCharBuf.Length + 1);
             byte[] n = new byte[straCharBuf.Length + 1];
             Marshal.Copy(n, 0, ptrStraOuput, n.Length);
             Marshal.Copy(straCharBuf, 0, ptrStraOuput, straCharBuf.Length);
@@ -60,7 +60,7 @@ namespace RLSB
         }
         private static IntPtr mallocIntptr(int length)
         {
-            IntPtr ptrStraOuput = Marshal.AllocHGlobal(length);
+            IntPtr ptrStraOuput = Marshal.AllocHGlobal(length + 1);
             byte[] n = new byte[length + 1];
 
             Marshal.Copy(n, 0, ptrStraOuput, n.Length);
