@@ -92,8 +92,8 @@ namespace BLL
                 }
                 else
                 {
-                    // Continuation codes are excluded, and the newest base code of the day is
-                    // chosen by TestDate, not by its number.
+                    // Continuation codes are excluded, and the base code of the day with the
+                    // highest number after its "-" is taken.
                     var hardTestList = (from x in db.HJGL_CH_HardTestReport where x.HardTestReportCode.Contains(string.Format("{0:yyyyMMdd}", date)) && !x.HardTestReportCode.Contains("续表") orderby x.TestDate descending select x).ToList();
                     if (hardTestList.Count == 0) //没有就第一单
                     {
@@ -101,7 +101,7 @@ namespace BLL
                     }
                     else
                     {
-                        var hardTest = hardTestList.First().HardTestReportCode;
+                        var hardTest = hardTestList.OrderByDescending(x => Funs.GetNewIntOrZero(x.HardTestReportCode.Substring(x.HardTestReportCode.IndexOf("-") + 1))).First().HardTestReportCode;
                         if (hardTest.Contains("续表"))
                         {
                             // Because continuations were filtered out above, this branch does not

@@ -113,10 +113,10 @@ namespace BLL
         /// </summary>
         private static List<Model.HJGL_View_MatchPipeMaterial> ViewMatchPipeMaterialList
         {
-            // Holds the result of the last GetViewMatchPipeMaterial call. It is static, so every
-            // caller in the process shares it, and it is null until the first call.
-            get;
-            set;
+            // Holds the result of the last GetViewMatchPipeMaterial call in the user's session; it
+            // is null until the first call.
+            get { return HttpContext.Current.Session["ViewMatchPipeMaterialList"] as List<Model.HJGL_View_MatchPipeMaterial>; }
+            set { HttpContext.Current.Session["ViewMatchPipeMaterialList"] = value; }
         }
 
         /// <summary>
@@ -202,7 +202,7 @@ namespace BLL
                 }
             }
          
-            // The cached result is replaced on every call, even when no stock was found.
+            // The session's cached result is replaced on every call, even when no stock was found.
             ViewMatchPipeMaterialList = viewMatchPipeMaterialList;
             return viewMatchPipeMaterialList;
         }

@@ -629,10 +629,6 @@ namespace BLL
                     newJointInfo.RT1_RepairFilm = newJointInfo.RT1_RepairFilm + ',' + filmNum;
                 }
 
-                // The RT repair-film write-backs stamp HardResultDate with the current time on
-                // every add and remove.
-                newJointInfo.HardResultDate = DateTime.Now;
-
                 db.SubmitChanges();
             }
         }
@@ -684,8 +680,6 @@ namespace BLL
                     newJointInfo.RT1_RepairFilm = tempStr;
                 }
 
-                newJointInfo.HardResultDate = DateTime.Now;
-
                 db.SubmitChanges();
             }
         }
@@ -712,8 +706,6 @@ namespace BLL
                 {
                     newJointInfo.RT2_RepairFilm = newJointInfo.RT2_RepairFilm + ',' + filmNum;
                 }
-
-                newJointInfo.HardResultDate = DateTime.Now;
 
                 db.SubmitChanges();
             }
@@ -759,8 +751,6 @@ namespace BLL
                     newJointInfo.RT2_RepairFilm = tempStr;
                 }
 
-                newJointInfo.HardResultDate = DateTime.Now;
-
                 db.SubmitChanges();
             }
         }
@@ -787,8 +777,6 @@ namespace BLL
                 {
                     newJointInfo.RT3_RepairFilm = newJointInfo.RT3_RepairFilm + ',' + filmNum;
                 }
-
-                newJointInfo.HardResultDate = DateTime.Now;
 
                 db.SubmitChanges();
             }
@@ -833,8 +821,6 @@ namespace BLL
 
                     newJointInfo.RT3_RepairFilm = tempStr;
                 }
-
-                newJointInfo.HardResultDate = DateTime.Now;
 
                 db.SubmitChanges();
             }

@@ -205,11 +205,10 @@ namespace BLL
             Model.HJGL_BS_Welder welder = db.HJGL_BS_Welder.FirstOrDefault(e => e.WED_ID == WED_ID);
             if (welder != null)
             {
-                // The attachment file is removed before the row; if deleting the row fails
-                // afterwards, the file is already gone.
-                UploadFileService.DeleteFile(Funs.RootPath, welder.AttachUrl);
+                // The attachment file is removed after the row, so a failed delete keeps it.
                 db.HJGL_BS_Welder.DeleteOnSubmit(welder);
                 db.SubmitChanges();
+                UploadFileService.DeleteFile(Funs.RootPath, welder.AttachUrl);
             }
         }
 
@@ -447,11 +446,13 @@ namespace BLL
             {
                 newWelder.IsFaceTrain = welder.IsFaceTrain;
                 db.SubmitChanges();
-                // After saving this welder's own flag, every row sharing the same IdentityCard is
-                // marked as face-trained, so other registrations of one person follow along; a
-                // null card is sent as an empty string, which then matches rows whose card is
-                // empty.
-                db.ExecuteCommand("update HJGL_BS_Welder  set IsFaceTrain='true' where IdentityCard={0}", newWelder.IdentityCard ?? "");
+                // After saving this welder's own flag as trained, every row sharing the same
+                // IdentityCard is marked as face-trained, so other registrations of one person follow
+                // along; a welder without a card marks no other row.
+                if (newWelder.IsFaceTrain == true && !string.IsNullOrEmpty(newWelder.IdentityCard))
+                {
+                    db.ExecuteCommand("update HJGL_BS_Welder  set IsFaceTrain='true' where IdentityCard={0}", newWelder.IdentityCard);
+                }
             }
         }
     }

@@ -83,7 +83,7 @@ namespace BLL
         {
             // Rows with the given ID are excluded, so an edit keeping its own code passes the
             // check.
-            Model.HJGL_BS_WeldMethod methodName = Funs.DB.HJGL_BS_WeldMethod.FirstOrDefault(x => x.WME_Code == wme_code && x.WME_ID != id);
+            Model.HJGL_BS_WeldMethod methodName = Funs.DB.HJGL_BS_WeldMethod.FirstOrDefault(x => x.WME_Code == wme_code && (id == null || x.WME_ID != id));
             if (methodName != null)
             {
                 return true;

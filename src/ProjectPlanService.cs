@@ -8,12 +8,12 @@ using Model;
 namespace BLL
 {
     /// <summary>
-    /// All members share one static context taken from Funs.DB when the class is first used, so
-    /// changes tracked by one call stay visible to later calls.
+    /// All members use the request's context from Funs.DB, so changes tracked by one call stay
+    /// visible to later calls of the same request.
     /// </summary>
     public static class ProjectPlanService
     {
-        public static SGGLDB db = Funs.DB;
+        public static SGGLDB db { get { return Funs.DB; } }
 
         /// <summary>
         /// 根据项目计划项Id查询项目计划项

@@ -85,7 +85,7 @@ namespace BLL
         {
             // The id is excluded so an edited record does not count as its own duplicate; pass
             // null or a new id when adding so every match counts.
-            Model.Weld_Specifications newSpecifications = Funs.DB.Weld_Specifications.FirstOrDefault(x => x.WeldTypeId == weldTypeId && x.Specifications == specifications && x.SpecificationsId != id);
+            Model.Weld_Specifications newSpecifications = Funs.DB.Weld_Specifications.FirstOrDefault(x => x.WeldTypeId == weldTypeId && x.Specifications == specifications && (id == null || x.SpecificationsId != id));
             if (newSpecifications != null)
             {
                 return true;

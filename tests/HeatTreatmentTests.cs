@@ -227,6 +227,10 @@ namespace BLL.Tests
             Assert.Equal("C" + day.ToString("yyyyMMdd") + "-2", HJGL_CH_HardTestReportService.GetHardTestReportCodeByISO_ID(isoB, day));
             addReport(isoA, first + "续表1", "2");
             Assert.Equal(first + "续表2", HJGL_CH_HardTestReportService.GetHardTestReportCodeByISO_ID(isoA, day));
+            // The day's highest number counts, not the latest test time.
+            HJGL_CH_HardTestReportService.AddCH_HardTestReport(new HJGL_CH_HardTestReport { HardTestReportId = NewId(), ProjectId = project.ProjectId, ISO_ID = NewId(), HardTestReportCode = "C" + day.ToString("yyyyMMdd") + "-10", TestDate = day });
+            addReport(NewId(), "C" + day.ToString("yyyyMMdd") + "-9", "1");
+            Assert.Equal("C" + day.ToString("yyyyMMdd") + "-11", HJGL_CH_HardTestReportService.GetHardTestReportCodeByISO_ID(isoB, day));
             Assert.Equal("C" + day.AddDays(1).ToString("yyyyMMdd") + "-1", HJGL_CH_HardTestReportService.GetHardTestReportCodeByISO_ID(isoC, day.AddDays(1)));
         }
 

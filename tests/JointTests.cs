@@ -43,6 +43,7 @@ namespace BLL.Tests
 
             Assert.False(HJGL_PW_IsoInfoService.IsExistIsoInfoCode(iso.ISO_IsoNo, projectId, iso.ISO_ID));
             Assert.True(HJGL_PW_IsoInfoService.IsExistIsoInfoCode(iso.ISO_IsoNo, projectId, NewId()));
+            Assert.True(HJGL_PW_IsoInfoService.IsExistIsoInfoCode(iso.ISO_IsoNo, projectId, null));
             Assert.False(HJGL_PW_IsoInfoService.IsExistIsoInfoCode(iso.ISO_IsoNo, NewId(), NewId()));
 
             AddIso(projectId);
@@ -285,7 +286,7 @@ namespace BLL.Tests
             Assert.Null(stored.RT1_RepairFilm);
             Assert.Null(stored.RT1_RepairFilmNum);
             Assert.All(allFlags(stored), x => Assert.True(x));
-            Assert.NotNull(stored.HardResultDate);
+            Assert.Null(stored.HardResultDate);
 
             // State "1" (待检测) starts a new round for the method: its repair data is cleared.
             string rt = AddNdtType("射线检测", "RT", "射线"), pt = AddNdtType("渗透检测", "PT", "渗透"), mt = AddNdtType("磁粉检测", "MT", "磁粉");

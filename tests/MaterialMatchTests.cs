@@ -113,6 +113,8 @@ namespace BLL.Tests
             Assert.Equal(3m, list[0].MatchCount);
             Assert.Equal(3m, list[0].NowNeedCount);
             Assert.Same(list, HJGL_Match_PipeMaterialService.GetViewMatchPipeMaterialList());
+            Web.OtherRequest(() => HJGL_Match_PipeMaterialService.GetViewMatchPipeMaterial(NewId(), "1"));
+            Assert.Same(list, HJGL_Match_PipeMaterialService.GetViewMatchPipeMaterialList());
 
             // The stock taken is only counted in memory, never written.
             Web.BeginRequest();

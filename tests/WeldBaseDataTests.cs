@@ -130,6 +130,7 @@ namespace BLL.Tests
             var method = HJGL_WeldingMethodService.GetMethodByMethodCode(code);
             Assert.Contains(HJGL_WeldingMethodService.GetWeldMethodNameList(), x => x.WME_ID == method.WME_ID);
             Assert.True(HJGL_WeldingMethodService.IsExitWMECode(code, NewId()));
+            Assert.True(HJGL_WeldingMethodService.IsExitWMECode(code, null));
             Assert.False(HJGL_WeldingMethodService.IsExitWMECode(code, method.WME_ID));
 
             HJGL_WeldingMethodService.UpdateWeldMethod(new HJGL_BS_WeldMethod { WME_ID = method.WME_ID, WME_Code = code, WME_Name = "SMAW", WME_Remark = "r" });

@@ -97,6 +97,7 @@ namespace BLL.Tests
             Assert.Equal(new[] { "10", "9" }, SpecificationsService.GetSpecificationsByWeldTypeId(typeId).Select(x => x.Specifications));
             Assert.Equal(nine.SpecificationsId, SpecificationsService.GetSpecificationsByWeldTypeIdSpec(typeId, "9").SpecificationsId);
             Assert.True(SpecificationsService.IsExitSpecifications(typeId, "9", NewId()));
+            Assert.True(SpecificationsService.IsExitSpecifications(typeId, "9", null));
             Assert.False(SpecificationsService.IsExitSpecifications(typeId, "9", nine.SpecificationsId));
 
             SpecificationsService.UpdateSpecifications(new Weld_Specifications { SpecificationsId = nine.SpecificationsId, Specifications = "8", WeldTypeId = typeId, MaxUsingNum = 7, CreateMan = "other", ModifyMan = "editor" });

@@ -175,6 +175,9 @@ namespace BLL.Tests
             Assert.Equal(projectId, stored.ProjectId);
             Assert.Null(stored.WeldRequire);
             Assert.Equal(1, ProjectPlanService.GetProjectPlanNumByWeldId(weldId));
+            Web.OtherRequest(() => { Funs.DB.Weld_ProjectPlan.Single(x => x.ProjectPlanId == plan.ProjectPlanId).Remark = "seen"; Funs.DB.SubmitChanges(); });
+            Web.BeginRequest();
+            Assert.Equal("seen", ProjectPlanService.GetProjectPlanById(plan.ProjectPlanId).Remark);
 
             ProjectPlanService.DeleteProjectPlanById(plan.ProjectPlanId);
             Web.BeginRequest();

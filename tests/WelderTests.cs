@@ -150,13 +150,16 @@ namespace BLL.Tests
             var enrolled = HJGL_PersonManageService.GetFingerWelderList(unit).Select(x => x.WED_ID).OrderBy(x => x);
             Assert.Equal(new[] { welder.WED_ID, otherCard.WED_ID }.OrderBy(x => x), enrolled);
 
-            HJGL_PersonManageService.UpdateBSWelderIsFaceTrain(new HJGL_BS_Welder { WED_ID = welder.WED_ID, IsFaceTrain = false });
-            HJGL_PersonManageService.UpdateBSWelderIsFaceTrain(new HJGL_BS_Welder { WED_ID = noCard.WED_ID, IsFaceTrain = false });
+            HJGL_PersonManageService.UpdateBSWelderIsFaceTrain(new HJGL_BS_Welder { WED_ID = welder.WED_ID, IsFaceTrain = true });
+            HJGL_PersonManageService.UpdateBSWelderIsFaceTrain(new HJGL_BS_Welder { WED_ID = noCard.WED_ID, IsFaceTrain = true });
             Web.BeginRequest();
             Assert.True(HJGL_PersonManageService.GetWelderByWenId(welder.WED_ID).IsFaceTrain);
             Assert.True(HJGL_PersonManageService.GetWelderByWenId(sameCard.WED_ID).IsFaceTrain);
             Assert.Null(HJGL_PersonManageService.GetWelderByWenId(otherCard.WED_ID).IsFaceTrain);
-            Assert.False(HJGL_PersonManageService.GetWelderByWenId(noCard.WED_ID).IsFaceTrain);
+            Assert.True(HJGL_PersonManageService.GetWelderByWenId(noCard.WED_ID).IsFaceTrain);
+            HJGL_PersonManageService.UpdateBSWelderIsFaceTrain(new HJGL_BS_Welder { WED_ID = welder.WED_ID, IsFaceTrain = false });
+            Web.BeginRequest();
+            Assert.False(HJGL_PersonManageService.GetWelderByWenId(welder.WED_ID).IsFaceTrain);
         }
 
         [Fact]
