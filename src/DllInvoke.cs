@@ -1,7 +1,8 @@
 /*
  * Loads a native library by path when constructed (DllNotFoundException when it can't) and hands
  * out delegates for its exported functions by name. The handle stays loaded for the life of the
- * object and is released by the finalizer, so delegates it returned must not be used after the object is collected.
+ * object and is released by the finalizer, so delegates it returned must not be used after the
+ * object is collected.
  */
 using System;
 using System.Runtime.InteropServices;
