@@ -40,17 +40,17 @@ namespace BLL.API
                 }
                 else
                 {
-                    Model.HJGL_BS_Welder newData = db.HJGL_BS_Welder.FirstOrDefault(x => x.WED_Code == account && (x.LimitDate == null || (x.LimitDate != null && x.LimitDate.Value >= DateTime.Now)));
-                    if (newData != null)
+                    Model.HJGL_BS_Welder welder = db.HJGL_BS_Welder.FirstOrDefault(x => x.WED_Code == account && (x.LimitDate == null || (x.LimitDate != null && x.LimitDate.Value >= DateTime.Now)));
+                    if (welder != null)
                     {
-                        if (newData.IdentityCard != null && password != null && newData.IdentityCard.EndsWith(password) && password.Length == 6)  // 身份证后六位
+                        if (welder.IdentityCard != null && password != null && welder.IdentityCard.EndsWith(password) && password.Length == 6)  // 身份证后六位
                         {
                             Model.UserItem data = new Model.UserItem();
-                            data.ID = newData.WED_ID;
-                            data.Name = newData.WED_Name;
-                            data.Code = newData.WED_Code;
+                            data.ID = welder.WED_ID;
+                            data.Name = welder.WED_Name;
+                            data.Code = welder.WED_Code;
                             ///  身份证号
-                            data.IdentityCard = newData.IdentityCard;
+                            data.IdentityCard = welder.IdentityCard;
                             data.Type = "welder";
                             responeData.data = data;
                         }
