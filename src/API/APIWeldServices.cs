@@ -21,13 +21,13 @@ namespace BLL.API
             using (SGGLDB db = new SGGLDB(Funs.ConnString))
             {
                 List<string> projectids = new List<string>();
-                var p = db.Project_User.Where(x => x.UserId == userId).Select(x => x.ProjectId).ToList();
-                projectids.AddRange(p);
-                var q = db.Project_Welder.Where(x => x.WED_ID == userId).Select(x => x.ProjectId).ToList();
-                projectids.AddRange(q);
+                var idsPro = db.Project_User.Where(x => x.UserId == userId).Select(x => x.ProjectId).ToList();
+                projectids.AddRange(idsPro);
+                var idsWed = db.Project_Welder.Where(x => x.WED_ID == userId).Select(x => x.ProjectId).ToList();
+                projectids.AddRange(idsWed);
 
                 var usingPlans = db.Weld_UsingPlan.Where(x => projectids.Contains(x.ProjectId));
-                List<string> reustIds = new List<string>();
+                List<string> usedPlanIds = new List<string>();
                 if (!string.IsNullOrEmpty(useState))
                 {
                     switch (useState)
@@ -36,12 +36,12 @@ namespace BLL.API
                             usingPlans = usingPlans.Where(x => x.IsCancel.Value == false);
                             //接收人做完了的
                             var u0 = db.Weld_UsingMat.Where(x => projectids.Contains(x.ProjectId)).Select(x => x.UsingPlanId).ToList();
-                            reustIds.AddRange(u0);
+                            usedPlanIds.AddRange(u0);
                             break;
 
                         case "1":// 已办任务
                             var u1 = (from x in db.Weld_UsingMat where (projectids.Contains(x.ProjectId)) select x.UsingPlanId).ToList();
-                            reustIds.AddRange(u1);
+                            usedPlanIds.AddRange(u1);
                             break;
 
                         case "2":// 结束任务
@@ -92,7 +92,7 @@ namespace BLL.API
                         if (useState == "1")
                         {
                             bool isOK = false;
-                            foreach (string str in reustIds)
+                            foreach (string str in usedPlanIds)
                             {
                                 if (str == item.UsingPlanId)
                                 {
@@ -106,10 +106,10 @@ namespace BLL.API
                             }
                         }
 
-                        if (useState == "0" && reustIds.Count() > 0)
+                        if (useState == "0" && usedPlanIds.Count() > 0)
                         {
                             bool isContinue = false;
-                            foreach (string str in reustIds)
+                            foreach (string str in usedPlanIds)
                             {
                                 if (str == item.UsingPlanId)
                                 {
