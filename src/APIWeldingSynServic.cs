@@ -21,9 +21,9 @@ namespace BLL
             using (var dbE = new Model.SGGLDB(Funs.ConnString))
             {
                 //焊接交工数据
-                var parentNode = dbE.View_Ext_WeldingSyn.FirstOrDefault(z => z.ProjectCode == projectCode && z.ISO_ISONO == iso_No);
+                var firstSyn = dbE.View_Ext_WeldingSyn.FirstOrDefault(z => z.ProjectCode == projectCode && z.ISO_ISONO == iso_No);
 
-                if (parentNode != null)
+                if (firstSyn != null)
                 {
                     // This query runs on Funs.DB rather than dbE, a separate data context from the
                     // existence check above.
