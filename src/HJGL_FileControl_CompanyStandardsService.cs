@@ -88,7 +88,7 @@ namespace BLL
                 }
                 // Attachments stored under this record's ID and this fixed key are removed too.
                 // The key is different in each service.
-                AttachFileService.DeleteAttachFile(Funs.RootPath, CompanyStandardsId, "6C2AB5BD-7285-4EA7-B3C3-94746E9FFDB3");
+                AttachFileService.DeleteAttachFile(Funs.RootPath, CompanyStandardsId, Const.HJGLServer_CompanyStandardsMenuId);
                 
                 // The files are removed before the row, so they are already gone if the later
                 // SubmitChanges throws.

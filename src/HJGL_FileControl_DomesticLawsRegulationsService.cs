@@ -87,7 +87,7 @@ namespace BLL
                 }
                 // Other attachments filed under this record's ID and this fixed key are removed as
                 // well. The key is specific to this record type.
-                AttachFileService.DeleteAttachFile(Funs.RootPath, domesticLawsRegulationsId, "E968A3B0-8BEF-4584-9589-4DF32F46A757");
+                AttachFileService.DeleteAttachFile(Funs.RootPath, domesticLawsRegulationsId, Const.HJGLServer_DomesticLawsRegulationsMenuId);
 
                 // The files go first, so a failure in SubmitChanges leaves the row in place
                 // without its files.

@@ -85,7 +85,7 @@ namespace BLL
                     UploadFileService.DeleteFile(Funs.RootPath, newDomesticStandards.AttachUrl);
                 }
                 // Attachments kept under this ID and this record type's fixed key are removed too.
-                AttachFileService.DeleteAttachFile(Funs.RootPath, DomesticStandardsId, "44141764-C129-4E0B-A548-BB30748FB28A");
+                AttachFileService.DeleteAttachFile(Funs.RootPath, DomesticStandardsId, Const.HJGLServer_DomesticStandardsMenuId);
 
                 // Files are removed before the row, so they are already gone if this submit
                 // throws.

@@ -84,7 +84,7 @@ namespace BLL
                     UploadFileService.DeleteFile(Funs.RootPath, newForeignStandards.AttachUrl);
                 }
                 // Attachments under this ID and this record type's fixed key are removed as well.
-                AttachFileService.DeleteAttachFile(Funs.RootPath, ForeignStandardsId, "49F3E237-B051-41A3-8842-7309F11E4BF8");
+                AttachFileService.DeleteAttachFile(Funs.RootPath, ForeignStandardsId, Const.HJGLServer_ForeignStandardsMenuId);
 
                 // The files are deleted before the row, so they are gone even if this submit
                 // fails.

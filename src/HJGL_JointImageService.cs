@@ -74,7 +74,7 @@ namespace BLL
             {
                 // Attached files are removed before the row itself, keyed by the sketch Id and
                 // this fixed menu key; if the row delete then fails, the files are already gone.
-                AttachFileService.DeleteAttachFile(Funs.RootPath, jointImageId, "D43D24E2-2A7F-4DB2-8725-FB4317A98A13");
+                AttachFileService.DeleteAttachFile(Funs.RootPath, jointImageId, Const.HJGL_JointImageMenuId);
 
                 db.HJGL_WeldingProcedure_JointImage.DeleteOnSubmit(JointImage);
                 db.SubmitChanges();
