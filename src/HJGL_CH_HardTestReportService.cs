@@ -19,8 +19,7 @@ namespace BLL
         public static Model.HJGL_CH_HardTestReport GetCH_HardTestReportByID(string hardTestReportId)
         {
             Model.SGGLDB db = Funs.DB;
-            Model.HJGL_CH_HardTestReport datas = db.HJGL_CH_HardTestReport.FirstOrDefault(e => e.HardTestReportId == hardTestReportId);
-            return datas;
+            return db.HJGL_CH_HardTestReport.FirstOrDefault(e => e.HardTestReportId == hardTestReportId);
         }
 
         /// <summary>
@@ -31,8 +30,7 @@ namespace BLL
         public static Model.HJGL_CH_HardTestReportItem GetCH_HardTestReportItemByID(string hardTestReportItemId)
         {
             Model.SGGLDB db = Funs.DB;
-            Model.HJGL_CH_HardTestReportItem datas = db.HJGL_CH_HardTestReportItem.FirstOrDefault(e => e.HardTestReportItemId == hardTestReportItemId);
-            return datas;
+            return db.HJGL_CH_HardTestReportItem.FirstOrDefault(e => e.HardTestReportItemId == hardTestReportItemId);
         }
 
         /// <summary>
@@ -42,8 +40,7 @@ namespace BLL
         public static Model.HJGL_View_CH_HardTestReportItem GetViewHardTestReportItemByID(string hardTestReportItemId)
         {
             Model.SGGLDB db = Funs.DB;
-            Model.HJGL_View_CH_HardTestReportItem datas = db.HJGL_View_CH_HardTestReportItem.FirstOrDefault(e => e.HardTestReportItemId == hardTestReportItemId);
-            return datas;
+            return db.HJGL_View_CH_HardTestReportItem.FirstOrDefault(e => e.HardTestReportItemId == hardTestReportItemId);
         }
 
         /// <summary>
@@ -143,8 +140,7 @@ namespace BLL
         /// </summary>
         public static Model.HJGL_CH_HardTestReportItem GetHardTestReportItemByJotIDAndHotProessTrustId(string jot_id, string hotProessTrustId)
         {
-            var item = Funs.DB.HJGL_CH_HardTestReportItem.FirstOrDefault(e => e.JOT_ID == jot_id && e.HotProessTrustId == hotProessTrustId);
-            return item;
+            return Funs.DB.HJGL_CH_HardTestReportItem.FirstOrDefault(e => e.JOT_ID == jot_id && e.HotProessTrustId == hotProessTrustId);
         }
 
         /// <summary>
@@ -190,8 +186,7 @@ namespace BLL
         {
             // The project filter keeps the same JOT_ID in another project from matching. The first
             // matching view row is returned.
-            HJGL_View_CH_HardTestReportItem item = Funs.DB.HJGL_View_CH_HardTestReportItem.FirstOrDefault(e => e.JOT_ID == jot_id && e.ProjectId == projectId);
-            return item;
+            return Funs.DB.HJGL_View_CH_HardTestReportItem.FirstOrDefault(e => e.JOT_ID == jot_id && e.ProjectId == projectId);
         }
 
         /// <summary>
