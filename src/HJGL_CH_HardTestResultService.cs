@@ -16,8 +16,7 @@ namespace BLL
         public static Model.HJGL_CH_HardTestResult GetHardTestResultByID(string HardTestResultId)
         {
             Model.SGGLDB db = Funs.DB;
-            Model.HJGL_CH_HardTestResult hotProess = db.HJGL_CH_HardTestResult.FirstOrDefault(e => e.HardTestResultId == HardTestResultId);
-            return hotProess;
+            return db.HJGL_CH_HardTestResult.FirstOrDefault(e => e.HardTestResultId == HardTestResultId);
         }
 
         /// <summary>
@@ -26,8 +25,7 @@ namespace BLL
         public static Model.HJGL_CH_HardTestResult GetHardTestResultByHardTestReportIdAndJotID(string hardTestReportId, string jot_id)
         {
             Model.SGGLDB db = Funs.DB;
-            Model.HJGL_CH_HardTestResult hotProess = db.HJGL_CH_HardTestResult.FirstOrDefault(e => e.HardTestReportId == hardTestReportId && e.JOT_ID == jot_id);
-            return hotProess;
+            return db.HJGL_CH_HardTestResult.FirstOrDefault(e => e.HardTestReportId == hardTestReportId && e.JOT_ID == jot_id);
         }
 
         /// <summary>

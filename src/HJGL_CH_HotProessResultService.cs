@@ -16,8 +16,7 @@ namespace BLL
         public static Model.HJGL_CH_HotProessResult GetHotProessResultByID(string HotProessResultId)
         {
             Model.SGGLDB db = Funs.DB;
-            Model.HJGL_CH_HotProessResult hotProess = db.HJGL_CH_HotProessResult.FirstOrDefault(e => e.HotProessResultId == HotProessResultId);
-            return hotProess;
+            return db.HJGL_CH_HotProessResult.FirstOrDefault(e => e.HotProessResultId == HotProessResultId);
         }
 
         /// <summary>
@@ -26,8 +25,7 @@ namespace BLL
         public static Model.HJGL_CH_HotProessResult GetHotProessResultByHotTrustIDAndJotID(string hotProessTrustId, string jot_id)
         {
             Model.SGGLDB db = Funs.DB;
-            Model.HJGL_CH_HotProessResult hotProess = db.HJGL_CH_HotProessResult.FirstOrDefault(e => e.HotProessTrustId == hotProessTrustId && e.JOT_ID == jot_id);
-            return hotProess;
+            return db.HJGL_CH_HotProessResult.FirstOrDefault(e => e.HotProessTrustId == hotProessTrustId && e.JOT_ID == jot_id);
         }
 
         /// <summary>
