@@ -116,8 +116,7 @@ namespace BLL
         public static List<Model.HJGL_BS_SlopeType> GetSlopeTypeNameList()
         {
             // Loads every groove type in one query, ordered by JST_Code.
-            List<Model.HJGL_BS_SlopeType> q = Funs.DB.HJGL_BS_SlopeType.OrderBy(x => x.JST_Code).ToList();
-            return q;
+            return Funs.DB.HJGL_BS_SlopeType.OrderBy(x => x.JST_Code).ToList();
         }
     }
 }

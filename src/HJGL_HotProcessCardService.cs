@@ -140,8 +140,7 @@ namespace BLL
         public static List<Model.HJGL_Base_HotProcessCard> GetHotProcessCardList()
         {
             // Loads the whole table in one query and materialises it, sorted by Shejiwj.
-            List<Model.HJGL_Base_HotProcessCard> q = Funs.DB.HJGL_Base_HotProcessCard.OrderBy(x => x.Shejiwj).ToList();
-            return q;
+            return Funs.DB.HJGL_Base_HotProcessCard.OrderBy(x => x.Shejiwj).ToList();
         }
     }
 }
