@@ -57,13 +57,12 @@ namespace BLL
             // The inner join keeps only reports whose JOT_ID has a joint row. The drawing is
             // filtered through the joint's ISO_ID, and results are sorted by welder and then by
             // joint number.
-            var q = ((from x in db.HJGL_BO_PreWeldReportMain
+            return ((from x in db.HJGL_BO_PreWeldReportMain
                       join y in db.HJGL_PW_JointInfo
                       on x.JOT_ID equals y.JOT_ID
                       where x.ProjectId == projectId && y.ISO_ID == isoId && x.AuditDate == null
                       orderby x.JOT_CellWelderID, y.JOT_JointNo
                       select x).ToList());
-            return q;
 
         }
     }

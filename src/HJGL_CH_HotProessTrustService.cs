@@ -17,8 +17,7 @@ namespace BLL
         {
             // Filters by project as well as order id, so an order id from another project returns
             // nothing.
-            var getData = (from x in Funs.DB.HJGL_View_CH_HotProessTrustItem where x.ProjectId == projectId && x.HotProessTrustId == trustId select x).ToList();
-            return getData;
+            return (from x in Funs.DB.HJGL_View_CH_HotProessTrustItem where x.ProjectId == projectId && x.HotProessTrustId == trustId select x).ToList();
         }
 
         /// <summary>

@@ -17,8 +17,7 @@ namespace BLL
         public static Model.HJGL_CH_TrustItem GetTrustItemByID(string trustItemId)
         {
             Model.SGGLDB db = Funs.DB;
-            Model.HJGL_CH_TrustItem trustItem = db.HJGL_CH_TrustItem.FirstOrDefault(e => e.CH_TrustItemID == trustItemId);
-            return trustItem;
+            return db.HJGL_CH_TrustItem.FirstOrDefault(e => e.CH_TrustItemID == trustItemId);
         }
 
         public static void UpdateTrustItem(Model.HJGL_CH_TrustItem trustItem)

@@ -67,8 +67,7 @@ namespace BLL
         /// <returns></returns>
         public static List<Model.View_HotProessItem> GetViewHotProessItemListByID(string hotProessId)
         {
-            var list = Funs.DB.View_HotProessItem.Where(x => x.HotProessId == hotProessId).ToList();
-            return list;
+            return Funs.DB.View_HotProessItem.Where(x => x.HotProessId == hotProessId).ToList();
         }
 
         /// <summary>
