@@ -50,8 +50,8 @@ namespace BLL
             newhotProess.IsNeedHardTest = hotProess.IsNeedHardTest;
             // The insert happens only when the trust has an item for this joint; otherwise nothing
             // is saved and no error is raised.
-            var isok = HJGL_CH_HotProessTrustService.GetCH_HotProessTrustItemByHotProessTrustIdAndJotId(hotProess.HotProessTrustId, hotProess.JOT_ID);
-            if (isok!=null)
+            var trustItem = HJGL_CH_HotProessTrustService.GetCH_HotProessTrustItemByHotProessTrustIdAndJotId(hotProess.HotProessTrustId, hotProess.JOT_ID);
+            if (trustItem!=null)
             {
                 db.HJGL_CH_HotProessResult.InsertOnSubmit(newhotProess);
                 db.SubmitChanges();
