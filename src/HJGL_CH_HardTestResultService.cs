@@ -35,18 +35,18 @@ namespace BLL
         public static void AddHardTestResult(Model.HJGL_CH_HardTestResult hotProess)
         {
             Model.SGGLDB db = Funs.DB;
-            Model.HJGL_CH_HardTestResult newhotProess = new Model.HJGL_CH_HardTestResult();
+            Model.HJGL_CH_HardTestResult newHardTestResult = new Model.HJGL_CH_HardTestResult();
 
             // The caller's id is ignored; a new id is generated, so the caller's object never
             // receives it and must be re-read by report and joint.
-            newhotProess.HardTestResultId = SQLHelper.GetNewID(typeof(Model.HJGL_CH_HardTestResult));
-            newhotProess.HardTestReportId = hotProess.HardTestReportId;
-            newhotProess.JOT_ID = hotProess.JOT_ID;
-            newhotProess.IsOK = hotProess.IsOK;
-            newhotProess.ResultDate = hotProess.ResultDate;
-            newhotProess.CannotCheck = hotProess.CannotCheck;
-            newhotProess.Remark = hotProess.Remark;
-            db.HJGL_CH_HardTestResult.InsertOnSubmit(newhotProess);
+            newHardTestResult.HardTestResultId = SQLHelper.GetNewID(typeof(Model.HJGL_CH_HardTestResult));
+            newHardTestResult.HardTestReportId = hotProess.HardTestReportId;
+            newHardTestResult.JOT_ID = hotProess.JOT_ID;
+            newHardTestResult.IsOK = hotProess.IsOK;
+            newHardTestResult.ResultDate = hotProess.ResultDate;
+            newHardTestResult.CannotCheck = hotProess.CannotCheck;
+            newHardTestResult.Remark = hotProess.Remark;
+            db.HJGL_CH_HardTestResult.InsertOnSubmit(newHardTestResult);
             db.SubmitChanges();
 
         }
@@ -59,15 +59,15 @@ namespace BLL
             Model.SGGLDB db = Funs.DB;
             // HardTestReportId is not copied below, so an update cannot move a result to another
             // report.
-            Model.HJGL_CH_HardTestResult newhotProess = db.HJGL_CH_HardTestResult.FirstOrDefault(e => e.HardTestResultId == hotProess.HardTestResultId);
-            if (newhotProess != null)
+            Model.HJGL_CH_HardTestResult newHardTestResult = db.HJGL_CH_HardTestResult.FirstOrDefault(e => e.HardTestResultId == hotProess.HardTestResultId);
+            if (newHardTestResult != null)
             {
-                newhotProess.JOT_ID = hotProess.JOT_ID;
-                newhotProess.IsOK = hotProess.IsOK;
-                newhotProess.ResultDate = hotProess.ResultDate;
-                newhotProess.CannotCheck = hotProess.CannotCheck;
+                newHardTestResult.JOT_ID = hotProess.JOT_ID;
+                newHardTestResult.IsOK = hotProess.IsOK;
+                newHardTestResult.ResultDate = hotProess.ResultDate;
+                newHardTestResult.CannotCheck = hotProess.CannotCheck;
                 
-                newhotProess.Remark = hotProess.Remark;
+                newHardTestResult.Remark = hotProess.Remark;
                 db.SubmitChanges();
             }
         }
@@ -79,10 +79,10 @@ namespace BLL
         public static void DeleteHardTestResultByHardTestResultID(string hotProessResultId)
         {
             Model.SGGLDB db = Funs.DB;
-            Model.HJGL_CH_HardTestResult hotProess = db.HJGL_CH_HardTestResult.FirstOrDefault(e => e.HardTestResultId == hotProessResultId);
-            if (hotProess != null)
+            Model.HJGL_CH_HardTestResult hardTestResult = db.HJGL_CH_HardTestResult.FirstOrDefault(e => e.HardTestResultId == hotProessResultId);
+            if (hardTestResult != null)
             {
-                db.HJGL_CH_HardTestResult.DeleteOnSubmit(hotProess);
+                db.HJGL_CH_HardTestResult.DeleteOnSubmit(hardTestResult);
                 db.SubmitChanges();
             }
         }
