@@ -173,10 +173,10 @@ namespace BLL
             Model.SGGLDB db = Funs.DB;
             // Deletes only the report row; its items and the joints' treated flags are left as
             // they are unless the item deletions are also called.
-            Model.HJGL_HotProess c = db.HJGL_HotProess.FirstOrDefault(e => e.HotProessId == hotProessID);
-            if (c != null)
+            Model.HJGL_HotProess hotProess = db.HJGL_HotProess.FirstOrDefault(e => e.HotProessId == hotProessID);
+            if (hotProess != null)
             {
-                db.HJGL_HotProess.DeleteOnSubmit(c);
+                db.HJGL_HotProess.DeleteOnSubmit(hotProess);
                 db.SubmitChanges();
             }
         }
