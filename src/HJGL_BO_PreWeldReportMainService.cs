@@ -35,13 +35,13 @@ namespace BLL
             // The lookup and SubmitChanges use the same local context, which is the one tracking
             // the loaded entity. If no report has the id, nothing is written and no error is
             // raised.
-            Model.HJGL_BO_PreWeldReportMain HJGL_BO_PreWeldReportMains = db.HJGL_BO_PreWeldReportMain.FirstOrDefault(e => e.PreWeldReportId == preWeldReportId.PreWeldReportId);
-            if (HJGL_BO_PreWeldReportMains != null)
+            Model.HJGL_BO_PreWeldReportMain preWeldReport = db.HJGL_BO_PreWeldReportMain.FirstOrDefault(e => e.PreWeldReportId == preWeldReportId.PreWeldReportId);
+            if (preWeldReport != null)
             {
                 // Only the two audit fields are copied from the argument. Saving a null AuditDate
                 // returns the report to the unaudited list.
-                HJGL_BO_PreWeldReportMains.AuditDate = preWeldReportId.AuditDate;
-                HJGL_BO_PreWeldReportMains.AuditMan = preWeldReportId.AuditMan;
+                preWeldReport.AuditDate = preWeldReportId.AuditDate;
+                preWeldReport.AuditMan = preWeldReportId.AuditMan;
                 db.SubmitChanges();
             }
         }
