@@ -41,36 +41,36 @@ namespace BLL
                     // HardTestResultId "R5" and a displayed joint number of "12R1".
                     var strs = strInfo.Split(',');
                     var newJoint = getJointInfo.FirstOrDefault(x => x.JOT_ID == strs[0]);
-                    var newJoint1 = getJointInfoAndIsoInfo.FirstOrDefault(x => x.JOT_ID == strs[0]);
+                    var newJointAndIso = getJointInfoAndIsoInfo.FirstOrDefault(x => x.JOT_ID == strs[0]);
                     // A joint is only added when it appears in the joint-and-iso view. Ids not
                     // found there are dropped without notice.
-                    if (newJoint1 != null)
+                    if (newJointAndIso != null)
                     {
-                        Model.HJGL_View_CH_HotProessTrustItem newView_TrustItems1 = new Model.HJGL_View_CH_HotProessTrustItem();
+                        Model.HJGL_View_CH_HotProessTrustItem newTrustItem = new Model.HJGL_View_CH_HotProessTrustItem();
                         // The id is generated only so each grid row has a key. These rows are
                         // built in memory and are not saved by this method.
-                        newView_TrustItems1.HotProessTrustItemId = SQLHelper.GetNewID(typeof(Model.HJGL_View_CH_HotProessTrustItem));
-                        newView_TrustItems1.JOT_ID = newJoint1.JOT_ID;
-                        newView_TrustItems1.ISO_IsoNo = newJoint1.ISO_IsoNo;
-                        newView_TrustItems1.JOT_JointNo = newJoint1.JOT_JointNo;
-                        newView_TrustItems1.JOT_JointDesc = newJoint.JOT_JointDesc;
+                        newTrustItem.HotProessTrustItemId = SQLHelper.GetNewID(typeof(Model.HJGL_View_CH_HotProessTrustItem));
+                        newTrustItem.JOT_ID = newJointAndIso.JOT_ID;
+                        newTrustItem.ISO_IsoNo = newJointAndIso.ISO_IsoNo;
+                        newTrustItem.JOT_JointNo = newJointAndIso.JOT_JointNo;
+                        newTrustItem.JOT_JointDesc = newJoint.JOT_JointDesc;
                         // The trust date is set to the current time when the row is built, not
                         // when it is saved.
-                        newView_TrustItems1.TrustDate = DateTime.Now;
-                        newView_TrustItems1.STE_Code = newJoint.STE_Name1;
+                        newTrustItem.TrustDate = DateTime.Now;
+                        newTrustItem.STE_Code = newJoint.STE_Name1;
                         if (strs.Length >1)
                         {
-                            newView_TrustItems1.HardTestResultId = strs[1];
+                            newTrustItem.HardTestResultId = strs[1];
                         }
                         if (strs.Length > 2)
                         {
-                            newView_TrustItems1.HardRepairMark = strs[2];
+                            newTrustItem.HardRepairMark = strs[2];
                         }
-                        if (!string.IsNullOrEmpty(newView_TrustItems1.HardRepairMark))
+                        if (!string.IsNullOrEmpty(newTrustItem.HardRepairMark))
                         {
-                            newView_TrustItems1.JOT_JointNo = newJoint1.JOT_JointNo + newView_TrustItems1.HardRepairMark;
+                            newTrustItem.JOT_JointNo = newJointAndIso.JOT_JointNo + newTrustItem.HardRepairMark;
                         }                        
-                        newView_TrustItem.Add(newView_TrustItems1);
+                        newView_TrustItem.Add(newTrustItem);
                     }
                 }
             }
