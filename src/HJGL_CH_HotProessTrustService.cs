@@ -385,7 +385,7 @@ namespace BLL
                     ListItem[] items = new ListItem[needProessTypes.Count()];
                     for (int i = 0; i < needProessTypes.Count(); i++)
                     {
-                        items[i] = new ListItem(GetProessTypesName(needProessTypes[i]), needProessTypes[i].ToString());
+                        items[i] = new ListItem(GetProessTypesName(needProessTypes[i]), needProessTypes[i]);
                     }
                                   
                     getListItems = items;
@@ -402,7 +402,7 @@ namespace BLL
                     ListItem[] items = new ListItem[needProessTypes.Count()];
                     for (int i = 0; i < needProessTypes.Count(); i++)
                     {
-                        items[i] = new ListItem(GetProessTypesName(needProessTypes[i]), needProessTypes[i].ToString());
+                        items[i] = new ListItem(GetProessTypesName(needProessTypes[i]), needProessTypes[i]);
                     }
                     getListItems = items;
                 }                
@@ -433,7 +433,7 @@ namespace BLL
                     ListItem[] items = new ListItem[needProessTypes.Count()];
                     for (int i = 0; i < needProessTypes.Count(); i++)
                     {
-                        items[i] = new ListItem(GetProessTypesName(needProessTypes[i]), needProessTypes[i].ToString());
+                        items[i] = new ListItem(GetProessTypesName(needProessTypes[i]), needProessTypes[i]);
                     }
 
                     getListItems = items;
@@ -450,7 +450,7 @@ namespace BLL
                     ListItem[] items = new ListItem[needProessTypes.Count()];
                     for (int i = 0; i < needProessTypes.Count(); i++)
                     {
-                        items[i] = new ListItem(GetProessTypesName(needProessTypes[i]), needProessTypes[i].ToString());
+                        items[i] = new ListItem(GetProessTypesName(needProessTypes[i]), needProessTypes[i]);
                     }
                     getListItems = items;
                 }
