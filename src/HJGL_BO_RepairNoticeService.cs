@@ -28,18 +28,18 @@ namespace BLL
            Model.SGGLDB db = Funs.DB;
            // Only the fields copied below are stored on insert. Any other column keeps its default
            // value.
-           Model.HJGL_BO_RepairNotice newRRepairNotice = new Model.HJGL_BO_RepairNotice();
-           newRRepairNotice.RepairNoticeId = repairNotice.RepairNoticeId;
-           newRRepairNotice.CH_TrustItemID = repairNotice.CH_TrustItemID;
-           newRRepairNotice.ISO_ID = repairNotice.ISO_ID;
-           newRRepairNotice.JOT_ID = repairNotice.JOT_ID;
-           newRRepairNotice.FilmNum = repairNotice.FilmNum;
-           newRRepairNotice.RepairTag = repairNotice.RepairTag;
-           newRRepairNotice.States = repairNotice.States;
-           newRRepairNotice.FeedbackMan = repairNotice.FeedbackMan;
-           newRRepairNotice.FeedbackDate = repairNotice.FeedbackDate;
-           newRRepairNotice.DefectNature = repairNotice.DefectNature;
-           db.HJGL_BO_RepairNotice.InsertOnSubmit(newRRepairNotice);
+           Model.HJGL_BO_RepairNotice newRepairNotice = new Model.HJGL_BO_RepairNotice();
+           newRepairNotice.RepairNoticeId = repairNotice.RepairNoticeId;
+           newRepairNotice.CH_TrustItemID = repairNotice.CH_TrustItemID;
+           newRepairNotice.ISO_ID = repairNotice.ISO_ID;
+           newRepairNotice.JOT_ID = repairNotice.JOT_ID;
+           newRepairNotice.FilmNum = repairNotice.FilmNum;
+           newRepairNotice.RepairTag = repairNotice.RepairTag;
+           newRepairNotice.States = repairNotice.States;
+           newRepairNotice.FeedbackMan = repairNotice.FeedbackMan;
+           newRepairNotice.FeedbackDate = repairNotice.FeedbackDate;
+           newRepairNotice.DefectNature = repairNotice.DefectNature;
+           db.HJGL_BO_RepairNotice.InsertOnSubmit(newRepairNotice);
            db.SubmitChanges();
        }
 
