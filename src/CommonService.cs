@@ -79,18 +79,18 @@ namespace BLL
         public static bool GetAllButtonPowerList(string projectId, string userId, string menuId, string buttonName)
         {
             SGGLDB db = Funs.DB;
-            bool flag = false;
+            bool hasPower = false;
             Sys_User user = Sys_UserService.GetUsersByUserId(userId);
             if (user != null)
             {
                 // This user id is granted every button without any role lookup.
                 if (user.UserId == "AF17168B-87BD-466E-1111-F0A0A1158F9B")
                 {
-                    flag = true;
+                    hasPower = true;
                 }
 
                 #region 账号角色有权限
-                if (!string.IsNullOrEmpty(user.RoleId) && !flag)
+                if (!string.IsNullOrEmpty(user.RoleId) && !hasPower)
                 {
                     var results = from x in db.ButtonToMenu
                                   join y in db.Sys_ButtonPower
@@ -99,12 +99,12 @@ namespace BLL
                                   select x;
                     if (results.Count() > 0)
                     {
-                        flag = true;
+                        hasPower = true;
                     }
                 }
                 #endregion
             }
-            return flag;
+            return hasPower;
         }
 
         /// <summary>
@@ -113,7 +113,7 @@ namespace BLL
         public static bool GetAllButtonPowerList1(string projectId, string userId, string menuId, string buttonName)
         {
             SGGLDB db = Funs.DB;
-            bool flag = false;
+            bool hasPower = false;
             // "选择" is always allowed, before any project or user lookup.
             if (buttonName == "选择")
             {
@@ -134,12 +134,12 @@ namespace BLL
                 // This user id is granted every button unless the project is closed.
                 if (user.UserId == "AF17168B-87BD-466E-1111-F0A0A1158F9B")
                 {
-                    flag = true;
+                    hasPower = true;
                 }
 
                 #region 账号角色有权限
                 // The account role is consulted only when no project is given.
-                if (string.IsNullOrEmpty(projectId) && !string.IsNullOrEmpty(user.RoleId) && !flag)
+                if (string.IsNullOrEmpty(projectId) && !string.IsNullOrEmpty(user.RoleId) && !hasPower)
                 {
                     var results = from x in db.ButtonToMenu
                                   join y in db.Sys_ButtonPower
@@ -148,7 +148,7 @@ namespace BLL
                                   select x;
                     if (results.Count() > 0)
                     {
-                        flag = true;
+                        hasPower = true;
                     }
                 }
                 #endregion
@@ -156,7 +156,7 @@ namespace BLL
                 #region 项目用户有权限
                 // With a project, only project-level rights are checked, first the user's own
                 // button rights and then the user's project role; the account role is ignored.
-                if (!string.IsNullOrEmpty(projectId) && !flag)
+                if (!string.IsNullOrEmpty(projectId) && !hasPower)
                 {
                     var results = from x in db.ButtonToMenu
                                   join y in db.Project_UserButtonPower
@@ -165,10 +165,10 @@ namespace BLL
                                   select x;
                     if (results.Count() > 0)
                     {
-                        flag = true;
+                        hasPower = true;
                     }
 
-                    if (!flag)
+                    if (!hasPower)
                     {
                         string projectRoleId = Project_UserService.GetProjectRoleIdByUserId(projectId, userId);
                         if (!string.IsNullOrEmpty(projectRoleId))
@@ -180,7 +180,7 @@ namespace BLL
                                            select x;
                             if (results2.Count() > 0)
                             {
-                                flag = true;
+                                hasPower = true;
                             }
                         }
                     }
@@ -188,7 +188,7 @@ namespace BLL
                 #endregion
             }
 
-            return flag;
+            return hasPower;
         }
 
         /// <summary>
