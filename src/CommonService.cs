@@ -84,7 +84,7 @@ namespace BLL
             if (user != null)
             {
                 // This user id is granted every button without any role lookup.
-                if (user.UserId == "AF17168B-87BD-466E-1111-F0A0A1158F9B")
+                if (user.UserId == Const.GlyId)
                 {
                     hasPower = true;
                 }
@@ -132,7 +132,7 @@ namespace BLL
             if (user != null)
             {
                 // This user id is granted every button unless the project is closed.
-                if (user.UserId == "AF17168B-87BD-466E-1111-F0A0A1158F9B")
+                if (user.UserId == Const.GlyId)
                 {
                     hasPower = true;
                 }
@@ -202,7 +202,7 @@ namespace BLL
             if (user != null)
             {
                 // This user id sees every menu in the module, whether or not a project is given.
-                if (user.UserId == "AF17168B-87BD-466E-1111-F0A0A1158F9B")
+                if (user.UserId == Const.GlyId)
                 {
                     var menus = from x in Funs.DB.Sys_Menu
                                 where x.MenuModule == menuModule
@@ -280,7 +280,7 @@ namespace BLL
             Sys_User user = Sys_UserService.GetUsersByUserId(userId);
             if (user != null)
             {
-                if (user.UserId == "AF17168B-87BD-466E-1111-F0A0A1158F9B")
+                if (user.UserId == Const.GlyId)
                 {
                     var menus = from x in Funs.DB.Sys_Menu
                                 where x.MenuModule == menuModule
