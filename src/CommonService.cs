@@ -35,7 +35,7 @@ namespace BLL
                 // "4"; this relies on ids being numeric strings, and systemId "1" skips the filter
                 // and keeps every enabled system.
                 string projectSystemId = (Funs.GetNewInt(systemId) + 1).ToString();
-                systems = systems = systems.Where(x => x.SystemId == systemId || x.SystemId == projectSystemId).OrderBy(x => x.SorIndex).ToList();
+                systems = systems.Where(x => x.SystemId == systemId || x.SystemId == projectSystemId).OrderBy(x => x.SorIndex).ToList();
             }
             ListItem[] systemitems = new ListItem[systems.Count()];
             for (int i = 0; i < systems.Count(); i++)
