@@ -93,48 +93,48 @@ namespace BLL
             Model.SGGLDB db = Funs.DB;
             // Looked up by TempId only. ProjectId, RowNo and Type are not copied below, so an
             // update never moves a row to another project or import batch.
-            Model.HJGL_Sys_DataInTemp newUnitType = db.HJGL_Sys_DataInTemp.FirstOrDefault(e => e.TempId == dataInTemp.TempId);
+            Model.HJGL_Sys_DataInTemp newDataInTemp = db.HJGL_Sys_DataInTemp.FirstOrDefault(e => e.TempId == dataInTemp.TempId);
             // A missing TempId is silently ignored and nothing is written.
-            if (newUnitType != null)
+            if (newDataInTemp != null)
             {
-                newUnitType.UserId = dataInTemp.UserId;
-                newUnitType.Time = dataInTemp.Time;
-                newUnitType.Value1 = dataInTemp.Value1;
-                newUnitType.Value2 = dataInTemp.Value2;
-                newUnitType.Value3 = dataInTemp.Value3;
-                newUnitType.Value4 = dataInTemp.Value4;
-                newUnitType.Value5 = dataInTemp.Value5;
-                newUnitType.Value6 = dataInTemp.Value6;
-                newUnitType.Value7 = dataInTemp.Value7;
-                newUnitType.Value8 = dataInTemp.Value8;
-                newUnitType.Value9 = dataInTemp.Value9;
-                newUnitType.Value10 = dataInTemp.Value10;
-                newUnitType.Value11 = dataInTemp.Value11;
-                newUnitType.Value12 = dataInTemp.Value12;
-                newUnitType.Value13 = dataInTemp.Value13;
-                newUnitType.Value14 = dataInTemp.Value14;
-                newUnitType.Value15 = dataInTemp.Value15;
-                newUnitType.Value16 = dataInTemp.Value16;
-                newUnitType.Value17 = dataInTemp.Value17;
-                newUnitType.Value18 = dataInTemp.Value18;
-                newUnitType.Value19 = dataInTemp.Value19;
-                newUnitType.Value20 = dataInTemp.Value20;
-                newUnitType.Value21 = dataInTemp.Value21;
-                newUnitType.Value22 = dataInTemp.Value22;
-                newUnitType.Value23 = dataInTemp.Value23;
-                newUnitType.Value24 = dataInTemp.Value24;
-                newUnitType.Value25 = dataInTemp.Value25;
-                newUnitType.Value26 = dataInTemp.Value26;
-                newUnitType.Value27 = dataInTemp.Value27;
-                newUnitType.Value28 = dataInTemp.Value28;
-                newUnitType.Value29 = dataInTemp.Value29;
-                newUnitType.Value30 = dataInTemp.Value30;
-                newUnitType.Value31 = dataInTemp.Value31;
-                newUnitType.Value32 = dataInTemp.Value32;
-                newUnitType.Value33 = dataInTemp.Value33;
-                newUnitType.Value34 = dataInTemp.Value34;
-                newUnitType.Value35 = dataInTemp.Value35;
-                newUnitType.ToopValue = dataInTemp.ToopValue;
+                newDataInTemp.UserId = dataInTemp.UserId;
+                newDataInTemp.Time = dataInTemp.Time;
+                newDataInTemp.Value1 = dataInTemp.Value1;
+                newDataInTemp.Value2 = dataInTemp.Value2;
+                newDataInTemp.Value3 = dataInTemp.Value3;
+                newDataInTemp.Value4 = dataInTemp.Value4;
+                newDataInTemp.Value5 = dataInTemp.Value5;
+                newDataInTemp.Value6 = dataInTemp.Value6;
+                newDataInTemp.Value7 = dataInTemp.Value7;
+                newDataInTemp.Value8 = dataInTemp.Value8;
+                newDataInTemp.Value9 = dataInTemp.Value9;
+                newDataInTemp.Value10 = dataInTemp.Value10;
+                newDataInTemp.Value11 = dataInTemp.Value11;
+                newDataInTemp.Value12 = dataInTemp.Value12;
+                newDataInTemp.Value13 = dataInTemp.Value13;
+                newDataInTemp.Value14 = dataInTemp.Value14;
+                newDataInTemp.Value15 = dataInTemp.Value15;
+                newDataInTemp.Value16 = dataInTemp.Value16;
+                newDataInTemp.Value17 = dataInTemp.Value17;
+                newDataInTemp.Value18 = dataInTemp.Value18;
+                newDataInTemp.Value19 = dataInTemp.Value19;
+                newDataInTemp.Value20 = dataInTemp.Value20;
+                newDataInTemp.Value21 = dataInTemp.Value21;
+                newDataInTemp.Value22 = dataInTemp.Value22;
+                newDataInTemp.Value23 = dataInTemp.Value23;
+                newDataInTemp.Value24 = dataInTemp.Value24;
+                newDataInTemp.Value25 = dataInTemp.Value25;
+                newDataInTemp.Value26 = dataInTemp.Value26;
+                newDataInTemp.Value27 = dataInTemp.Value27;
+                newDataInTemp.Value28 = dataInTemp.Value28;
+                newDataInTemp.Value29 = dataInTemp.Value29;
+                newDataInTemp.Value30 = dataInTemp.Value30;
+                newDataInTemp.Value31 = dataInTemp.Value31;
+                newDataInTemp.Value32 = dataInTemp.Value32;
+                newDataInTemp.Value33 = dataInTemp.Value33;
+                newDataInTemp.Value34 = dataInTemp.Value34;
+                newDataInTemp.Value35 = dataInTemp.Value35;
+                newDataInTemp.ToopValue = dataInTemp.ToopValue;
                 db.SubmitChanges();
             }
         }
@@ -147,10 +147,10 @@ namespace BLL
         {
             Model.SGGLDB db = Funs.DB;
             // Deleting an id that is not present does nothing and raises no error.
-            Model.HJGL_Sys_DataInTemp unitType = db.HJGL_Sys_DataInTemp.FirstOrDefault(e => e.TempId == tempId);
-            if (unitType != null)
+            Model.HJGL_Sys_DataInTemp dataInTemp = db.HJGL_Sys_DataInTemp.FirstOrDefault(e => e.TempId == tempId);
+            if (dataInTemp != null)
             {
-                db.HJGL_Sys_DataInTemp.DeleteOnSubmit(unitType);
+                db.HJGL_Sys_DataInTemp.DeleteOnSubmit(dataInTemp);
                 db.SubmitChanges();
             }
         }
