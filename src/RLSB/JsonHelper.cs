@@ -39,8 +39,7 @@ namespace RLSB
             DataContractJsonSerializer ser = new DataContractJsonSerializer(typeof(T));
             // A null jsonString throws in GetBytes before any parsing.
             MemoryStream stream = new MemoryStream(Encoding.UTF8.GetBytes(jsonString));
-            T obj = (T)ser.ReadObject(stream);
-            return obj;
+            return (T)ser.ReadObject(stream);
         }
 
     }
