@@ -12,8 +12,7 @@ namespace  BLL
     {
         public static void InvokeMethod(Object obj, string assemblyName, string className, string publicMethodName)
         {
-            string methodName = publicMethodName;
-            if (string.IsNullOrEmpty(methodName))
+            if (string.IsNullOrEmpty(publicMethodName))
             {   
             }
             else
@@ -22,7 +21,7 @@ namespace  BLL
                 // The type is looked up as the assembly name, a dot, then the class name, so "BLL"
                 // and "X" search for "BLL.X".
                 Type type = ass.GetType(assemblyName + "." + className);
-                MethodInfo method = type == null ? null : type.GetMethod(methodName);
+                MethodInfo method = type == null ? null : type.GetMethod(publicMethodName);
 
                 if (method == null)
                 {   
