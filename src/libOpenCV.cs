@@ -71,20 +71,20 @@ namespace BLL
             // Encoding.Default is the system ANSI code page, so native code receives narrow bytes;
             // a zeroed buffer one byte longer than the text is written first, leaving the last
             // byte as the terminator, e.g. "a.jpg" gives five bytes plus a trailing zero.
-            byte[] array = System.Text.Encoding.Default.GetBytes(strData);
-            IntPtr intData = Marshal.AllocHGlobal(array.Length + 1);
-            byte[] array1 = new byte[array.Length + 1];
-            Marshal.Copy(array1, 0, intData, array1.Length);
-            Marshal.Copy(array, 0, intData, array.Length);
+            byte[] bytes = System.Text.Encoding.Default.GetBytes(strData);
+            IntPtr intData = Marshal.AllocHGlobal(bytes.Length + 1);
+            byte[] zeros = new byte[bytes.Length + 1];
+            Marshal.Copy(zeros, 0, intData, zeros.Length);
+            Marshal.Copy(bytes, 0, intData, bytes.Length);
             return intData;
         }
 
         static IntPtr mallocIntptr(int length)
         {
             IntPtr intData = Marshal.AllocHGlobal(length + 1);
-            byte[] array1 = new byte[length + 1];
-            Marshal.Copy(array1, 0, intData, array1.Length);
-            Marshal.Copy(array1, 0, intData, length);
+            byte[] zeros = new byte[length + 1];
+            Marshal.Copy(zeros, 0, intData, zeros.Length);
+            Marshal.Copy(zeros, 0, intData, length);
             return intData;
         }
 

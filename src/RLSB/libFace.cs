@@ -53,18 +53,18 @@ namespace RLSB
         {
             byte[] straCharBuf = System.Text.Encoding.Default.GetBytes(strData);
             IntPtr ptrStraOuput = Marshal.AllocHGlobal(straCharBuf.Length + 1);
-            byte[] n = new byte[straCharBuf.Length + 1];
-            Marshal.Copy(n, 0, ptrStraOuput, n.Length);
+            byte[] zeros = new byte[straCharBuf.Length + 1];
+            Marshal.Copy(zeros, 0, ptrStraOuput, zeros.Length);
             Marshal.Copy(straCharBuf, 0, ptrStraOuput, straCharBuf.Length);
             return ptrStraOuput;
         }
         private static IntPtr mallocIntptr(int length)
         {
             IntPtr ptrStraOuput = Marshal.AllocHGlobal(length + 1);
-            byte[] n = new byte[length + 1];
+            byte[] zeros = new byte[length + 1];
 
-            Marshal.Copy(n, 0, ptrStraOuput, n.Length);
-            Marshal.Copy(n, 0, ptrStraOuput, length);
+            Marshal.Copy(zeros, 0, ptrStraOuput, zeros.Length);
+            Marshal.Copy(zeros, 0, ptrStraOuput, length);
             return ptrStraOuput;
         }
     }
