@@ -104,7 +104,7 @@ namespace BLL
         {
             bool isExist = false;
             // The "gly" user passes for every role without a query.
-            if (userId == "gly")
+            if (userId == Const.Gly)
             {
                 isExist = true;
             }

@@ -441,7 +441,7 @@ namespace BLL
             var user = Funs.DB.Sys_User.FirstOrDefault(e => e.UserId == userId);
             if(user != null)
             {
-                if(user.RoleId == "04CF8B48-5CA3-47C3-A907-15B4985C3700")
+                if(user.RoleId == Const.GL)
                 {
                     isGLAccount = true;
                 }
@@ -479,7 +479,7 @@ namespace BLL
         public static System.Web.UI.WebControls.ListItem[] GetGlUserList()
         {
             List<Model.Sys_User> list = (from x in Funs.DB.Sys_User
-                                         where x.IsPost == true && x.RoleId == "04CF8B48-5CA3-47C3-A907-15B4985C3700"
+                                         where x.IsPost == true && x.RoleId == Const.GL
                                          orderby x.UserName
                                          select x).ToList();
             System.Web.UI.WebControls.ListItem[] listItem = new System.Web.UI.WebControls.ListItem[list.Count()];
@@ -514,7 +514,7 @@ namespace BLL
             var pUserId = from x in Funs.DB.Project_User where x.ProjectId == projectId select x.UserId;
             var list = (from x in Funs.DB.Sys_User
                         orderby x.UserName
-                        where x.IsPost == true && (x.UserId == "AF17168B-87BD-466E-1111-F0A0A1158F9B" || pUserId.Contains(x.UserId))
+                        where x.IsPost == true && (x.UserId == Const.GlyId || pUserId.Contains(x.UserId))
                         select x).ToList();
             return list;
         }
@@ -557,7 +557,7 @@ namespace BLL
             var list = from x in Funs.DB.Sys_User
                        join y in Funs.DB.Project_User on x.UserId equals y.UserId
                        orderby x.UserName
-                       where x.Account != "gly" && x.UserId != "AF17168B-87BD-466E-1111-F0A0A1158F9B" && y.ProjectId == projectId
+                       where x.Account != Const.Gly && x.UserId != Const.GlyId && y.ProjectId == projectId
                        select x;
             return list.ToList();
         }
