@@ -232,9 +232,8 @@ namespace BLL
         public static List<Model.Base_Project> GetProjectListByUserId(string userId, string projectSoft)
         {
             // This user id bypasses the Project_User join and sees every project of the given
-            // ProjectSoft; the same literal is repeated in every listing method below, so all
-            // copies must change together.
-            if (userId == "AF17168B-87BD-466E-1111-F0A0A1158F9B")
+            // ProjectSoft; every listing method below makes the same check.
+            if (userId == Const.GlyId)
             {
                 var getProject = from x in Funs.DB.Base_Project
                                  where x.ProjectSoft == projectSoft
@@ -275,7 +274,7 @@ namespace BLL
         /// <returns></returns>
         public static List<YlrqProject> GetYlrqProjectListByUserId(string userId, string projectSoft)
         {
-            if (userId == "AF17168B-87BD-466E-1111-F0A0A1158F9B")
+            if (userId == Const.GlyId)
             {
                 var getProject = from x in Funs.DB.Base_Project
                                  where x.ProjectSoft == projectSoft
@@ -365,7 +364,7 @@ namespace BLL
         /// <returns></returns>
         public static List<Model.Base_Project> GetOnProjectListByUserId(string userId)
         {
-            if (userId == "AF17168B-87BD-466E-1111-F0A0A1158F9B")
+            if (userId == Const.GlyId)
             {
                 var getProject = from x in Funs.DB.Base_Project
                                  where x.IsClosed == false
@@ -395,7 +394,7 @@ namespace BLL
         /// <returns></returns>
         public static List<Model.Base_Project> GetOnProjectListByUserId(string userId,string projectSoft)
         {
-            if (userId == "AF17168B-87BD-466E-1111-F0A0A1158F9B")
+            if (userId == Const.GlyId)
             {
                 var getProject = from x in Funs.DB.Base_Project 
                                  where x.IsClosed == false && x.ProjectSoft == projectSoft
@@ -422,7 +421,7 @@ namespace BLL
         /// <returns></returns>
         public static List<BaseProject> GetOnProjectListByUser(string userId, string projectSoft)
         {
-            if (userId == "AF17168B-87BD-466E-1111-F0A0A1158F9B")
+            if (userId == Const.GlyId)
             {
                 var getProject = from x in Funs.DB.Base_Project
                                  where x.IsClosed == false && x.ProjectSoft == projectSoft
@@ -460,7 +459,7 @@ namespace BLL
         /// <returns></returns>
         public static List<BaseProjectOutput> GetOnProjectListByRT(string userId, string projectSoft)
         {
-            if (userId == "AF17168B-87BD-466E-1111-F0A0A1158F9B")
+            if (userId == Const.GlyId)
             {
                 var getProject = from x in Funs.DB.Base_Project
                                  where x.IsClosed == false && x.ProjectSoft == projectSoft
@@ -506,7 +505,7 @@ namespace BLL
         /// <returns></returns>
         public static List<BaseProjectOutput> GetOnProjectListByNoRT(string userId, string projectSoft)
         {
-            if (userId == "AF17168B-87BD-466E-1111-F0A0A1158F9B")
+            if (userId == Const.GlyId)
             {
                 var getProject = from x in Funs.DB.Base_Project
                                  where x.IsClosed == false && x.ProjectSoft == projectSoft
@@ -558,7 +557,7 @@ namespace BLL
             // only, and anything else, including null or "False", means open only.
             if (state == "null")
             {
-                if (userId == "AF17168B-87BD-466E-1111-F0A0A1158F9B")
+                if (userId == Const.GlyId)
                 {
                     var getProject = from x in Funs.DB.Base_Project
                                      where x.ProjectSoft == projectSoft
@@ -579,7 +578,7 @@ namespace BLL
             }
             else if (state == "True")
             {
-                if (userId == "AF17168B-87BD-466E-1111-F0A0A1158F9B")
+                if (userId == Const.GlyId)
                 {
                     var getProject = from x in Funs.DB.Base_Project
                                      where x.IsClosed == true && x.ProjectSoft == projectSoft
@@ -600,7 +599,7 @@ namespace BLL
             }
             else
             {
-                if (userId == "AF17168B-87BD-466E-1111-F0A0A1158F9B")
+                if (userId == Const.GlyId)
                 {
                     var getProject = from x in Funs.DB.Base_Project
                                      where x.IsClosed == false && x.ProjectSoft == projectSoft
