@@ -555,7 +555,7 @@ namespace BLL
         {
             // state is compared as text: "null" means no IsClosed filter, "True" means closed
             // only, and anything else, including null or "False", means open only.
-            if (state == "null")
+            if (state == Const._Null)
             {
                 if (userId == Const.GlyId)
                 {
@@ -576,7 +576,7 @@ namespace BLL
                     return list.OrderByDescending(x => x.ProjectCode).ToList();
                 }
             }
-            else if (state == "True")
+            else if (state == Const._True)
             {
                 if (userId == Const.GlyId)
                 {
