@@ -248,7 +248,7 @@ namespace BLL
             if (state == Const.Common_Notice_Check)
             {
                 Model.HandleStep step0 = new Model.HandleStep();
-                step0.Id = "0";
+                step0.Id = Const.Common_Notice_ReCompile;
                 step0.Name = "重新整理";
                 stepList.Add(step0);
                 Model.HandleStep step1 = new Model.HandleStep();
@@ -259,7 +259,7 @@ namespace BLL
             if (state == Const.Common_Notice_Sign)
             {
                 Model.HandleStep step0 = new Model.HandleStep();
-                step0.Id = "0";
+                step0.Id = Const.Common_Notice_ReCompile;
                 step0.Name = "重新整理";
                 stepList.Add(step0);
                 Model.HandleStep step1 = new Model.HandleStep();
