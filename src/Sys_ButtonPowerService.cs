@@ -47,8 +47,8 @@ namespace BLL
         /// </summary>
         public static bool IsExistMenu(string menuId)
         {
-            Sys_Menu btns = Funs.DB.Sys_Menu.FirstOrDefault(e => e.MenuId == menuId);
-            if (btns != null)
+            Sys_Menu menu = Funs.DB.Sys_Menu.FirstOrDefault(e => e.MenuId == menuId);
+            if (menu != null)
             {
                 return true;
             }
