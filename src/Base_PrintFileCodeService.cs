@@ -23,7 +23,7 @@ namespace BLL
             Model.SGGLDB db = Funs.DB;
             // A new id is always generated; any Id on the argument is ignored.
             string newId = SQLHelper.GetNewID(typeof(Model.Base_PrintFileCode));
-            Model.Base_PrintFileCode newDepart = new Model.Base_PrintFileCode
+            Model.Base_PrintFileCode newPrintFileCode = new Model.Base_PrintFileCode
             {
                 Id = newId,
                 ProjectId = depart.ProjectId,
@@ -33,7 +33,7 @@ namespace BLL
                 FileCode2 = depart.FileCode2
             };
 
-            db.Base_PrintFileCode.InsertOnSubmit(newDepart);
+            db.Base_PrintFileCode.InsertOnSubmit(newPrintFileCode);
             db.SubmitChanges();
         }
 
@@ -44,13 +44,13 @@ namespace BLL
         public static void UpdatePrintFileCode(Model.Base_PrintFileCode depart)
         {
             Model.SGGLDB db = Funs.DB;
-            Model.Base_PrintFileCode newDepart = db.Base_PrintFileCode.FirstOrDefault(e => e.Id == depart.Id);
-            if (newDepart != null)
+            Model.Base_PrintFileCode newPrintFileCode = db.Base_PrintFileCode.FirstOrDefault(e => e.Id == depart.Id);
+            if (newPrintFileCode != null)
             {
                 // Only FileType and FileCode change; ProjectId, FileId and FileCode2 keep their
                 // stored values whatever the argument holds.
-                newDepart.FileType = depart.FileType;
-                newDepart.FileCode = depart.FileCode;               
+                newPrintFileCode.FileType = depart.FileType;
+                newPrintFileCode.FileCode = depart.FileCode;               
                 db.SubmitChanges();
             }
         }
@@ -63,8 +63,8 @@ namespace BLL
             Model.SGGLDB db = Funs.DB;
             // First throws when no row has this Id, so deleting a missing code is an error rather
             // than a no-op.
-            Model.Base_PrintFileCode depart = db.Base_PrintFileCode.First(e => e.Id == Id);
-            db.Base_PrintFileCode.DeleteOnSubmit(depart);
+            Model.Base_PrintFileCode printFileCode = db.Base_PrintFileCode.First(e => e.Id == Id);
+            db.Base_PrintFileCode.DeleteOnSubmit(printFileCode);
             db.SubmitChanges();
         }
     }
