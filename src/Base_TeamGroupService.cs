@@ -93,7 +93,7 @@ namespace BLL
         /// </summary>
         public static void AddTeamGroup(Base_TeamGroup teamGroup)
         {
-            SGGLDB db2 = Funs.DB;
+            SGGLDB db = Funs.DB;
             string newId = SQLHelper.GetNewID(typeof(Base_TeamGroup));
             Base_TeamGroup newTeamGroup = new Base_TeamGroup();
             newTeamGroup.TeamGroupId = newId;
@@ -103,22 +103,22 @@ namespace BLL
             newTeamGroup.ProjectId = teamGroup.ProjectId;
             newTeamGroup.Remark = teamGroup.Remark;
             newTeamGroup.Area = teamGroup.Area;
-            db2.Base_TeamGroup.InsertOnSubmit(newTeamGroup);
-            db2.SubmitChanges();
+            db.Base_TeamGroup.InsertOnSubmit(newTeamGroup);
+            db.SubmitChanges();
         }
 
         public static void UpdateTeamGroup(Base_TeamGroup teamGroup)
         {
-            SGGLDB db2 = Funs.DB;
+            SGGLDB db = Funs.DB;
             // First() throws when no team has this id.
-            Base_TeamGroup newTeamGroup = db2.Base_TeamGroup.First(e => e.TeamGroupId == teamGroup.TeamGroupId);
+            Base_TeamGroup newTeamGroup = db.Base_TeamGroup.First(e => e.TeamGroupId == teamGroup.TeamGroupId);
             newTeamGroup.TeamGroupCode = teamGroup.TeamGroupCode;
             newTeamGroup.TeamGroupName = teamGroup.TeamGroupName;
             newTeamGroup.UnitId = teamGroup.UnitId;
             newTeamGroup.ProjectId = teamGroup.ProjectId;
             newTeamGroup.Remark = teamGroup.Remark;
             newTeamGroup.Area = teamGroup.Area;
-            db2.SubmitChanges();
+            db.SubmitChanges();
         }
 
         /// <summary>
@@ -139,11 +139,11 @@ namespace BLL
 
         public static void DeleteTeamGroup(string teamGroupId)
         {
-            SGGLDB db2 = Funs.DB;
+            SGGLDB db = Funs.DB;
             // Throws when the id is missing instead of doing nothing.
-            Base_TeamGroup team = db2.Base_TeamGroup.First(e => e.TeamGroupId == teamGroupId);
-            db2.Base_TeamGroup.DeleteOnSubmit(team);
-            db2.SubmitChanges();
+            Base_TeamGroup team = db.Base_TeamGroup.First(e => e.TeamGroupId == teamGroupId);
+            db.Base_TeamGroup.DeleteOnSubmit(team);
+            db.SubmitChanges();
         }
 
         public static List<Base_TeamGroup> GetTeamGroupByUnit(string projectId, string unitId)
