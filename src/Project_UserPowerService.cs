@@ -16,10 +16,10 @@ namespace BLL
         public static void SaveProject_UserPower(Model.Project_UserPower power)
         {
             SGGLDB db = Funs.DB;
-            var table = SQLHelper.GetNewID(typeof(Model.Project_UserPower));
+            var newId = SQLHelper.GetNewID(typeof(Model.Project_UserPower));
             var newData = new Model.Project_UserPower
             {
-                UserPowerId = table,
+                UserPowerId = newId,
                 UserId = power.UserId,
                 MenuId = power.MenuId,
                 ProjectId = power.ProjectId
@@ -66,9 +66,9 @@ namespace BLL
             if (list.Count() > 0)
             {
                 int i = 0;
-                foreach (var vip in list)
+                foreach (var item in list)
                 {
-                    roleMenuId[i] = vip.MenuId;
+                    roleMenuId[i] = item.MenuId;
                     i++;
                 }
                 return roleMenuId;
