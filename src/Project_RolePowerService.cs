@@ -18,14 +18,14 @@ namespace BLL
             Model.SGGLDB db = Funs.DB;
             // A new entity is built with a generated key, so the caller's object is never
             // attached; only role, menu and project are taken from it.
-            var query = new Model.Project_RolePower
+            var newPower = new Model.Project_RolePower
             {
                 RolePowerId = SQLHelper.GetNewID(typeof(Model.Project_RolePower)),
                 RoleId = power.RoleId,
                 MenuId = power.MenuId,
                 ProjectId = power.ProjectId
             };
-            db.Project_RolePower.InsertOnSubmit(query);
+            db.Project_RolePower.InsertOnSubmit(newPower);
             db.SubmitChanges();
         }
 
