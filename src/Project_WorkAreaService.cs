@@ -38,8 +38,8 @@ namespace BLL
             // A code counts as taken only when another row has the same code in the same project
             // and the same installation, so one code may repeat across installations or projects.
             // Excluding workAreaId lets an edit keep its own code; on add, pass an Id no row has.
-            Model.Project_WorkArea setNewWorkAreaCode = Funs.DB.Project_WorkArea.FirstOrDefault(x => x.ProjectId == projectId && x.WorkAreaCode == workAreaCode && x.InstallationId == installationId && x.WorkAreaId != workAreaId);
-            if (setNewWorkAreaCode != null)
+            Model.Project_WorkArea workArea = Funs.DB.Project_WorkArea.FirstOrDefault(x => x.ProjectId == projectId && x.WorkAreaCode == workAreaCode && x.InstallationId == installationId && x.WorkAreaId != workAreaId);
+            if (workArea != null)
             {
                 return true;
             }
