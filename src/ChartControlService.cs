@@ -29,8 +29,8 @@ namespace BLL
             // only one column gives no series.
             for (int i = 1; i < dt.Columns.Count; i++)
             {
-                Model.DataSourceTeam an = new Model.DataSourceTeam();
-                an.DataPointName = dt.Columns[i].ToString();
+                Model.DataSourceTeam team = new Model.DataSourceTeam();
+                team.DataPointName = dt.Columns[i].ToString();
 
                 List<Model.DataSourcePoint> point = new List<Model.DataSourcePoint>();
                 for (int j = 0; j < dt.Rows.Count; j++)
@@ -43,8 +43,8 @@ namespace BLL
                     PointModel.PointValue = dt.Rows[j][i].ToString();
                     point.Add(PointModel);
                 }
-                an.DataSourcePoints = point;
-                teams.Add(an);
+                team.DataSourcePoints = point;
+                teams.Add(team);
             }
             DataSourceListChart.DataSourceTeams = teams;
 
