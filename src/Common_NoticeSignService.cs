@@ -115,8 +115,7 @@ namespace BLL
             // All matching rows are loaded before counting. Signed and pending rows are both
             // counted.
             var sign = (from x in Funs.DB.Common_NoticeSign where x.SignMan==userId select x).ToList();
-            int count = sign.Count();
-            return count;
+            return sign.Count();
         }
     }
 }
