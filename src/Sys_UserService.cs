@@ -358,10 +358,10 @@ namespace BLL
                     db.Project_UserButtonPower.DeleteAllOnSubmit(q);
                     db.SubmitChanges();
                 }
-                var P = db.Project_UserPower.Where(x => x.UserId == userId);
-                if (P.Count() > 0)
+                var powers = db.Project_UserPower.Where(x => x.UserId == userId);
+                if (powers.Count() > 0)
                 {
-                    db.Project_UserPower.DeleteAllOnSubmit(P);
+                    db.Project_UserPower.DeleteAllOnSubmit(powers);
                     db.SubmitChanges();
                 }
                 db.Sys_User.DeleteOnSubmit(user);
