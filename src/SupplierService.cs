@@ -18,28 +18,28 @@ namespace BLL
         public static void AddSupplier(Model.Weld_Supplier supplier)
         {
             Model.SGGLDB db = Funs.DB;
-            Model.Weld_Supplier establishment = new Model.Weld_Supplier();
-            establishment.SupplierId = supplier.SupplierId;
-            establishment.SupplierCode = supplier.SupplierCode;
-            establishment.SupplierName = supplier.SupplierName;
-            establishment.ContactMan = supplier.ContactMan;
-            establishment.ContactPhone = supplier.ContactPhone;
+            Model.Weld_Supplier newSupplier = new Model.Weld_Supplier();
+            newSupplier.SupplierId = supplier.SupplierId;
+            newSupplier.SupplierCode = supplier.SupplierCode;
+            newSupplier.SupplierName = supplier.SupplierName;
+            newSupplier.ContactMan = supplier.ContactMan;
+            newSupplier.ContactPhone = supplier.ContactPhone;
             // All supplied fields are inserted as given; the code is not checked here, so call
             // IsExitSupplierCode first.
-            db.Weld_Supplier.InsertOnSubmit(establishment);
+            db.Weld_Supplier.InsertOnSubmit(newSupplier);
             db.SubmitChanges();
         }
 
         public static void UpdateSupplier(Model.Weld_Supplier supplier)
         {
             Model.SGGLDB db = Funs.DB;
-            Model.Weld_Supplier establishment = db.Weld_Supplier.FirstOrDefault(e => e.SupplierId == supplier.SupplierId);
-            if (establishment != null)
+            Model.Weld_Supplier newSupplier = db.Weld_Supplier.FirstOrDefault(e => e.SupplierId == supplier.SupplierId);
+            if (newSupplier != null)
             {
-                establishment.SupplierCode = supplier.SupplierCode;
-                establishment.SupplierName = supplier.SupplierName;
-                establishment.ContactMan = supplier.ContactMan;
-                establishment.ContactPhone = supplier.ContactPhone;
+                newSupplier.SupplierCode = supplier.SupplierCode;
+                newSupplier.SupplierName = supplier.SupplierName;
+                newSupplier.ContactMan = supplier.ContactMan;
+                newSupplier.ContactPhone = supplier.ContactPhone;
 
                 db.SubmitChanges();
             }
@@ -50,10 +50,10 @@ namespace BLL
         {
             Model.SGGLDB db = Funs.DB;
             // Deleting an unknown id is a no-op.
-            Model.Weld_Supplier gasSupplier = db.Weld_Supplier.FirstOrDefault(e => e.SupplierId == supplierId);
-            if (gasSupplier != null)
+            Model.Weld_Supplier supplier = db.Weld_Supplier.FirstOrDefault(e => e.SupplierId == supplierId);
+            if (supplier != null)
             {
-                db.Weld_Supplier.DeleteOnSubmit(gasSupplier);
+                db.Weld_Supplier.DeleteOnSubmit(supplier);
                 db.SubmitChanges();
             }
         }
@@ -67,8 +67,8 @@ namespace BLL
         {
             // Codes are compared as stored in the database; the current record is skipped by its
             // id so it can be edited without clashing with itself.
-            Model.Weld_Supplier gasSupplier = Funs.DB.Weld_Supplier.FirstOrDefault(x => x.SupplierCode == code && x.SupplierId != id);
-            if (gasSupplier != null)
+            Model.Weld_Supplier supplier = Funs.DB.Weld_Supplier.FirstOrDefault(x => x.SupplierCode == code && x.SupplierId != id);
+            if (supplier != null)
             {
                 return true;
             }
