@@ -110,10 +110,10 @@ namespace BLL
             Model.SGGLDB db = Funs.DB;
             // Deleting an unknown id does nothing. Pipeline links and stock rows for this
             // component are not touched here.
-            Model.HJGL_Match_Material rBridgeType = db.HJGL_Match_Material.FirstOrDefault(e => e.MaterialId == materialId);
-            if (rBridgeType != null)
+            Model.HJGL_Match_Material material = db.HJGL_Match_Material.FirstOrDefault(e => e.MaterialId == materialId);
+            if (material != null)
             {
-                db.HJGL_Match_Material.DeleteOnSubmit(rBridgeType);
+                db.HJGL_Match_Material.DeleteOnSubmit(material);
                 db.SubmitChanges();
             }
         }

@@ -80,10 +80,10 @@ namespace BLL
         public static void DeleteHJGL_Match_PipeMaterial(string PipeMaterialId)
         {
             Model.SGGLDB db = Funs.DB;
-            Model.HJGL_Match_PipeMaterial rBridgeType = db.HJGL_Match_PipeMaterial.FirstOrDefault(e => e.PipeMaterialId == PipeMaterialId);
-            if (rBridgeType != null)
+            Model.HJGL_Match_PipeMaterial pipeMaterial = db.HJGL_Match_PipeMaterial.FirstOrDefault(e => e.PipeMaterialId == PipeMaterialId);
+            if (pipeMaterial != null)
             {
-                db.HJGL_Match_PipeMaterial.DeleteOnSubmit(rBridgeType);
+                db.HJGL_Match_PipeMaterial.DeleteOnSubmit(pipeMaterial);
                 db.SubmitChanges();
             }
         }
