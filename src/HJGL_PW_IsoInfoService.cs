@@ -34,11 +34,11 @@ namespace BLL
             // ISO_ID is excluded so an edited record does not clash with its own number; on add,
             // pass the new id or null. The check covers only the given project, so the same number
             // may exist in other projects.
-            HJGL_PW_IsoInfo listData = Funs.DB.HJGL_PW_IsoInfo.FirstOrDefault(x => x.ISO_IsoNo == isoNo && x.ProjectId == projectId && (ISO_ID == null || x.ISO_ID != ISO_ID));
+            HJGL_PW_IsoInfo isoInfo = Funs.DB.HJGL_PW_IsoInfo.FirstOrDefault(x => x.ISO_IsoNo == isoNo && x.ProjectId == projectId && (ISO_ID == null || x.ISO_ID != ISO_ID));
 
             // True as soon as any other record in the project holds this number; duplicates
             // already present are not counted.
-            if (listData != null)
+            if (isoInfo != null)
             {
                 return true;
             }

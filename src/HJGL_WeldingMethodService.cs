@@ -83,8 +83,8 @@ namespace BLL
         {
             // Rows with the given ID are excluded, so an edit keeping its own code passes the
             // check.
-            Model.HJGL_BS_WeldMethod methodName = Funs.DB.HJGL_BS_WeldMethod.FirstOrDefault(x => x.WME_Code == wme_code && (id == null || x.WME_ID != id));
-            if (methodName != null)
+            Model.HJGL_BS_WeldMethod weldMethod = Funs.DB.HJGL_BS_WeldMethod.FirstOrDefault(x => x.WME_Code == wme_code && (id == null || x.WME_ID != id));
+            if (weldMethod != null)
             {
                 return true;
             }

@@ -140,8 +140,8 @@ namespace BLL
         {
             // Applies the same test as IsExitWeld, with the same exclusion of the record being
             // edited.
-            Model.Weld_WeldInfo station = Funs.DB.Weld_WeldInfo.FirstOrDefault(x => x.WeldName == name && x.WeldSpec == spec && x.WeldId != id);
-            if (station != null)
+            Model.Weld_WeldInfo weld = Funs.DB.Weld_WeldInfo.FirstOrDefault(x => x.WeldName == name && x.WeldSpec == spec && x.WeldId != id);
+            if (weld != null)
             {
                 return true;
             }
