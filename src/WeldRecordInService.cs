@@ -39,7 +39,7 @@ namespace BLL
         {
             // A new entity is built instead of inserting the argument, so the caller's object is
             // not attached to the context; the caller must supply WeldRecordInId itself.
-            Model.WeldRecordIn newWelderOKRate = new Model.WeldRecordIn
+            Model.WeldRecordIn newWeldRecor = new Model.WeldRecordIn
             {
                 WeldRecordInId = WeldRecor.WeldRecordInId,
                 WelderId = WeldRecor.WelderId,
@@ -50,7 +50,7 @@ namespace BLL
                 WeldJoint = WeldRecor.WeldJoint,
             };
 
-            Funs.DB.WeldRecordIn.InsertOnSubmit(newWelderOKRate);
+            Funs.DB.WeldRecordIn.InsertOnSubmit(newWeldRecor);
             Funs.DB.SubmitChanges();
         }
         /// <summary>
