@@ -111,7 +111,7 @@ namespace BLL
 
         public static bool IsExistYearMonth(string years, string months)
         {
-            bool IsNew = false;
+            bool isExist = false;
             IQueryable<Sp_WelderOKRate> welderOKRates = from x in Funs.DB.Sp_WelderOKRate
                                                         where x.Years == years && x.Months == months
                                                         select x;
@@ -119,10 +119,10 @@ namespace BLL
             // both strings exactly, so a month stored as "05" is not found by "5".
             if (welderOKRates.Count() > 0)
             {
-                IsNew = true;
+                isExist = true;
             }
 
-            return IsNew;
+            return isExist;
         }
     }
 }

@@ -28,7 +28,7 @@ namespace BLL
 
         public static bool IsExistYearMonth(string years, string months)
         {
-            bool IsNew = false;
+            bool isExist = false;
             IQueryable<Sp_WelderOKRateStatistics> welderOKRates = from x in Funs.DB.Sp_WelderOKRateStatistics
                                                                   where x.Years == years && x.Months == months
                                                                   select x;
@@ -36,10 +36,10 @@ namespace BLL
             // the stored strings exactly, and one match or many give the same answer.
             if (welderOKRates.Count() > 0)
             {
-                IsNew = true;
+                isExist = true;
             }
 
-            return IsNew;
+            return isExist;
         }
         /// <summary>
         /// 添加
