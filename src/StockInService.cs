@@ -160,12 +160,12 @@ namespace BLL
             if (newStockIn != null)
             {
                 // A null stored value counts as 0 so the first use can accumulate.
-                decimal? cc = newStockIn.UsingAmount ?? 0;
-                decimal? dd = newStockIn.RecycleAmount ?? 0;
+                decimal? usingAmount = newStockIn.UsingAmount ?? 0;
+                decimal? recycleAmount = newStockIn.RecycleAmount ?? 0;
                 // If oneUsedAmount or twoAmount is null, the lifted decimal arithmetic makes that
                 // stored field null, not unchanged.
-                newStockIn.UsingAmount = cc + oneUsedAmount;
-                newStockIn.RecycleAmount = dd - twoAmount;
+                newStockIn.UsingAmount = usingAmount + oneUsedAmount;
+                newStockIn.RecycleAmount = recycleAmount - twoAmount;
                 db.SubmitChanges();
             }
         }
@@ -183,8 +183,8 @@ namespace BLL
             Model.Weld_StockIn newStockIn = db.Weld_StockIn.FirstOrDefault(e => e.StockInId == stockInId);
             if (newStockIn != null)
             {
-                decimal getColAmount = newStockIn.RecycleAmount ?? 0;
-                newStockIn.RecycleAmount = getColAmount + recycleAmount;
+                decimal storedRecycleAmount = newStockIn.RecycleAmount ?? 0;
+                newStockIn.RecycleAmount = storedRecycleAmount + recycleAmount;
                 db.SubmitChanges();
             }
         }
@@ -199,8 +199,8 @@ namespace BLL
             Model.Weld_StockIn newStockIn = db.Weld_StockIn.FirstOrDefault(e => e.StockInId == stockInId);
             if (newStockIn != null)
             {
-                decimal getColAmount = newStockIn.RecycleAmount ?? 0;
-                newStockIn.RecycleAmount = getColAmount - oldRecyclAmount + newRecycleAmount;
+                decimal storedRecycleAmount = newStockIn.RecycleAmount ?? 0;
+                newStockIn.RecycleAmount = storedRecycleAmount - oldRecyclAmount + newRecycleAmount;
                 db.SubmitChanges();
             }
         }
