@@ -123,7 +123,7 @@ namespace BLL
             // ListItems are built.
             var list = (from x in Funs.DB.Project_User
                         join y in Funs.DB.Sys_User on x.UserId equals y.UserId
-                        where x.ProjectId == projectId && y.UnitId == unitId && x.RoleId == "B1FA72CD-09E7-4BAA-B8ED-F16A6ACCB1E2"
+                        where x.ProjectId == projectId && y.UnitId == unitId && x.RoleId == Const.StoreManRole
                         select new
                         {
                             UserId = x.UserId,
