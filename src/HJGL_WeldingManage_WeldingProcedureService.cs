@@ -121,7 +121,7 @@ namespace BLL
                 // Only attachments filed under this ID and this fixed key are removed; unlike the
                 // standards services there is no AttachUrl file to delete. This happens before the
                 // row is deleted, so the files are gone even if the submit fails.
-                AttachFileService.DeleteAttachFile(Funs.RootPath, weldingProcedureId, "63CD1C52-1A87-4946-9CA7-8C3C2CB0CA2E");
+                AttachFileService.DeleteAttachFile(Funs.RootPath, weldingProcedureId, Const.HJGL_WeldingProcedureMenuId);
                 db.HJGL_WeldingProcedure_WeldingProcedure.DeleteOnSubmit(weldingProcedure);
                 db.SubmitChanges();
             }
