@@ -1311,7 +1311,7 @@ namespace BLL
         /// <returns></returns>
         public static string ConvertJointCodeString(string jotIdList)
         {
-            string jot_Id = string.Empty;
+            string jointNos = string.Empty;
             string[] strs = jotIdList.Split(',');
             foreach (var item in strs)
             {
@@ -1319,15 +1319,15 @@ namespace BLL
                 {
                     // Each id must resolve to a joint, or the null result throws. The output order
                     // follows the input. Example: "a,b," gives "J1,J2".
-                    jot_Id += HJGL_PW_JointInfoService.GetJointInfoByJotID(item).JOT_JointNo + ",";
+                    jointNos += HJGL_PW_JointInfoService.GetJointInfoByJotID(item).JOT_JointNo + ",";
                 }
             }
-            if (!string.IsNullOrEmpty(jot_Id))
+            if (!string.IsNullOrEmpty(jointNos))
             {
-                jot_Id = jot_Id.Substring(0, jot_Id.LastIndexOf(","));
+                jointNos = jointNos.Substring(0, jointNos.LastIndexOf(","));
             }
 
-            return jot_Id;
+            return jointNos;
         }
 
         /// <summary>
