@@ -30,10 +30,10 @@ namespace BLL
             // The new row always gets a freshly generated ID, so any JOTY_ID already set on the
             // argument is ignored.
             Model.SGGLDB db = Funs.DB;
-            string newtableId = SQLHelper.GetNewID(typeof(Model.HJGL_BS_JointType));
-            Model.HJGL_BS_JointType newtable = new Model.HJGL_BS_JointType
+            string newKeyID = SQLHelper.GetNewID(typeof(Model.HJGL_BS_JointType));
+            Model.HJGL_BS_JointType newJointType = new Model.HJGL_BS_JointType
             {
-                JOTY_ID = newtableId,
+                JOTY_ID = newKeyID,
                 JOTY_Code = jointType.JOTY_Code,
                 JOTY_Name = jointType.JOTY_Name,
                 JOTY_Remark = jointType.JOTY_Remark,
@@ -41,7 +41,7 @@ namespace BLL
                 ProjectSoft = jointType.ProjectSoft
             };
             // Nothing reaches the database until SubmitChanges runs.
-            db.HJGL_BS_JointType.InsertOnSubmit(newtable);
+            db.HJGL_BS_JointType.InsertOnSubmit(newJointType);
             db.SubmitChanges();
         }
 
@@ -54,14 +54,14 @@ namespace BLL
             Model.SGGLDB db = Funs.DB;
             // The record is reloaded by ID and its fields overwritten from the argument, so the
             // caller's object is never attached to the context.
-            Model.HJGL_BS_JointType newtable = db.HJGL_BS_JointType.FirstOrDefault(e => e.JOTY_ID == jointType.JOTY_ID);
+            Model.HJGL_BS_JointType newJointType = db.HJGL_BS_JointType.FirstOrDefault(e => e.JOTY_ID == jointType.JOTY_ID);
             // An unknown ID is silently ignored: nothing is changed and nothing is thrown.
-            if (newtable != null)
+            if (newJointType != null)
             {
-                newtable.JOTY_Code = jointType.JOTY_Code;
-                newtable.JOTY_Name = jointType.JOTY_Name;
-                newtable.JOTY_Remark = jointType.JOTY_Remark;
-                newtable.JOTY_Group = jointType.JOTY_Group;
+                newJointType.JOTY_Code = jointType.JOTY_Code;
+                newJointType.JOTY_Name = jointType.JOTY_Name;
+                newJointType.JOTY_Remark = jointType.JOTY_Remark;
+                newJointType.JOTY_Group = jointType.JOTY_Group;
                
                 db.SubmitChanges();
             }
@@ -74,10 +74,10 @@ namespace BLL
         {
             Model.SGGLDB db = Funs.DB;
             // Deleting an ID that does not exist does nothing.
-            Model.HJGL_BS_JointType newtable = db.HJGL_BS_JointType.FirstOrDefault(e => e.JOTY_ID == jot_id);
-            if (newtable != null)
+            Model.HJGL_BS_JointType jointType = db.HJGL_BS_JointType.FirstOrDefault(e => e.JOTY_ID == jot_id);
+            if (jointType != null)
             {
-                db.HJGL_BS_JointType.DeleteOnSubmit(newtable);
+                db.HJGL_BS_JointType.DeleteOnSubmit(jointType);
                 db.SubmitChanges();
             }
         }
@@ -92,8 +92,8 @@ namespace BLL
         {
             // Excluding the row's own ID lets an edited record keep its code. The match is limited
             // to one ProjectSoft value, so the same code may exist under another one.
-            var q = Funs.DB.HJGL_BS_JointType.FirstOrDefault(x => x.JOTY_Code == joty_code && x.JOTY_ID != id && x.ProjectSoft == projectSoft);
-            if (q != null)
+            var jointType = Funs.DB.HJGL_BS_JointType.FirstOrDefault(x => x.JOTY_Code == joty_code && x.JOTY_ID != id && x.ProjectSoft == projectSoft);
+            if (jointType != null)
             {
                 return true;
             }
