@@ -155,10 +155,10 @@ namespace BLL
         public static void UpdateStoreManIsFaceTrain(Model.Weld_Storeman storeman)
         {
             Model.SGGLDB db = Funs.DB;
-            var q = db.Weld_Storeman.FirstOrDefault(e => e.StoremanId == storeman.StoremanId);
-            if (q != null)
+            var newStoreMan = db.Weld_Storeman.FirstOrDefault(e => e.StoremanId == storeman.StoremanId);
+            if (newStoreMan != null)
             {
-                q.IsFaceTrain = storeman.IsFaceTrain;
+                newStoreMan.IsFaceTrain = storeman.IsFaceTrain;
                 db.SubmitChanges();
             }
         }
