@@ -180,25 +180,25 @@ namespace BLL
                     //焊口号
                     newitem.JOT_JointNo = i.JOT_JointNo;
                     //单管号
-                    Model.HJGL_PW_IsoInfo u = BLL.HJGL_PW_IsoInfoService.GetIsoInfoByIsoInfoId(i.ISO_ID);
-                    if (u != null)
+                    Model.HJGL_PW_IsoInfo isoInfo = BLL.HJGL_PW_IsoInfoService.GetIsoInfoByIsoInfoId(i.ISO_ID);
+                    if (isoInfo != null)
                     {
-                        newitem.ISO_IsoNo = u.ISO_IsoNo;
-                        newitem.ISO_Id = u.ISO_ID;
+                        newitem.ISO_IsoNo = isoInfo.ISO_IsoNo;
+                        newitem.ISO_Id = isoInfo.ISO_ID;
                     }
                     //焊工Code
-                    Model.HJGL_BS_Welder v = HJGL_PersonManageService.GetWelderByWenId(i.JOT_CellWelder);
-                    if (v != null)
+                    Model.HJGL_BS_Welder cellWelder = HJGL_PersonManageService.GetWelderByWenId(i.JOT_CellWelder);
+                    if (cellWelder != null)
                     {
-                        newitem.JOT_CellWelderCode = v.WED_Code;
-                        newitem.JOT_CellWelderID = v.WED_ID;
+                        newitem.JOT_CellWelderCode = cellWelder.WED_Code;
+                        newitem.JOT_CellWelderID = cellWelder.WED_ID;
                     }
                     //盖面焊工Code
-                    Model.HJGL_BS_Welder w = HJGL_PersonManageService.GetWelderByWenId(i.JOT_FloorWelder);
-                    if (w != null)
+                    Model.HJGL_BS_Welder floorWelder = HJGL_PersonManageService.GetWelderByWenId(i.JOT_FloorWelder);
+                    if (floorWelder != null)
                     {
-                        newitem.JOT_FloorWelderCode = w.WED_Code;
-                        newitem.JOT_FloorWelderID = w.WED_ID;
+                        newitem.JOT_FloorWelderCode = floorWelder.WED_Code;
+                        newitem.JOT_FloorWelderID = floorWelder.WED_ID;
                     }
                     //预制现场
                     if (i.WLO_Code == "F")
@@ -235,31 +235,31 @@ namespace BLL
                     //焊接方法
                     if (!string.IsNullOrEmpty(i.WME_ID))
                     {
-                        Model.HJGL_BS_WeldMethod x = BLL.HJGL_WeldingMethodService.GetWeldMethodByWMEID(i.WME_ID);
-                        if (x != null)
+                        Model.HJGL_BS_WeldMethod weldMethod = BLL.HJGL_WeldingMethodService.GetWeldMethodByWMEID(i.WME_ID);
+                        if (weldMethod != null)
                         {
-                            newitem.WME_ID = x.WME_ID;
-                            newitem.WME_Name = x.WME_Name;
+                            newitem.WME_ID = weldMethod.WME_ID;
+                            newitem.WME_Name = weldMethod.WME_Name;
                         }
                     }
                     //焊材牌号
                     if (!string.IsNullOrEmpty(i.JOT_WeldMat))
                     {
-                        Model.HJGL_BS_WeldMaterial x = BLL.HJGL_ConsumablesService.getConsumablesByConsumablesId(i.JOT_WeldMat);
-                        if (x != null)
+                        Model.HJGL_BS_WeldMaterial weldMat = BLL.HJGL_ConsumablesService.getConsumablesByConsumablesId(i.JOT_WeldMat);
+                        if (weldMat != null)
                         {
-                            newitem.JOT_WeldMat = x.WMT_ID;
-                            newitem.WeldMatCode = x.WMT_MatCode;
+                            newitem.JOT_WeldMat = weldMat.WMT_ID;
+                            newitem.WeldMatCode = weldMat.WMT_MatCode;
                         }
                     }
                     //焊丝牌号
                     if (!string.IsNullOrEmpty(i.JOT_WeldSilk))
                     {
-                        Model.HJGL_BS_WeldMaterial x = BLL.HJGL_ConsumablesService.getConsumablesByConsumablesId(i.JOT_WeldSilk);
-                        if (x != null)
+                        Model.HJGL_BS_WeldMaterial weldSilk = BLL.HJGL_ConsumablesService.getConsumablesByConsumablesId(i.JOT_WeldSilk);
+                        if (weldSilk != null)
                         {
-                            newitem.JOT_WeldSilk = x.WMT_ID;
-                            newitem.WeldSilkCode = x.WMT_MatCode;
+                            newitem.JOT_WeldSilk = weldSilk.WMT_ID;
+                            newitem.WeldSilkCode = weldSilk.WMT_MatCode;
                         }
                     }
 
@@ -288,44 +288,44 @@ namespace BLL
                     foreach (string s in rptItemString)
                     {
                         // Each entry is "jointId|cellWelderId|floorWelderId"; an entry with fewer
-                        // than three parts throws IndexOutOfRangeException when y[1] or y[2] is
-                        // read.
-                        string[] y = s.Split('|');
-                        Model.HJGL_PW_JointInfo q = HJGL_PW_JointInfoService.GetJointInfoByJotID(y[0]);
+                        // than three parts throws IndexOutOfRangeException when parts[1] or
+                        // parts[2] is read.
+                        string[] parts = s.Split('|');
+                        Model.HJGL_PW_JointInfo jointInfo = HJGL_PW_JointInfoService.GetJointInfoByJotID(parts[0]);
                         // Entries whose joint ID matches no joint are skipped, so the result can
                         // be shorter than the input.
-                        if (q != null)
+                        if (jointInfo != null)
                         {
                             Model.HJGL_SpRpWeldReportItem newitem = new Model.HJGL_SpRpWeldReportItem();
                             //ID
-                            newitem.JOT_ID = q.JOT_ID;
+                            newitem.JOT_ID = jointInfo.JOT_ID;
                             //焊口号
-                            newitem.JOT_JointNo = q.JOT_JointNo;
+                            newitem.JOT_JointNo = jointInfo.JOT_JointNo;
                             //单管号
-                            Model.HJGL_PW_IsoInfo u = BLL.HJGL_PW_IsoInfoService.GetIsoInfoByIsoInfoId(q.ISO_ID);
-                            if (u != null)
+                            Model.HJGL_PW_IsoInfo isoInfo = BLL.HJGL_PW_IsoInfoService.GetIsoInfoByIsoInfoId(jointInfo.ISO_ID);
+                            if (isoInfo != null)
                             {
-                                newitem.ISO_IsoNo = u.ISO_IsoNo;
-                                newitem.ISO_Id = u.ISO_ID;
+                                newitem.ISO_IsoNo = isoInfo.ISO_IsoNo;
+                                newitem.ISO_Id = isoInfo.ISO_ID;
                             }
                             //现场焊工Code
-                            Model.HJGL_BS_Welder v = HJGL_PersonManageService.GetWelderByWenId(y[1]);
-                            if (v != null)
+                            Model.HJGL_BS_Welder cellWelder = HJGL_PersonManageService.GetWelderByWenId(parts[1]);
+                            if (cellWelder != null)
                             {
-                                newitem.JOT_CellWelderCode = v.WED_Code;
+                                newitem.JOT_CellWelderCode = cellWelder.WED_Code;
                                 // The welder ID comes from the posted entry rather than from the
                                 // welder record, and is set only when that welder is found.
-                                newitem.JOT_CellWelderID = y[1];
+                                newitem.JOT_CellWelderID = parts[1];
                             }
                             //盖面焊工Code
-                            Model.HJGL_BS_Welder w = HJGL_PersonManageService.GetWelderByWenId(y[2]);
-                            if (w != null)
+                            Model.HJGL_BS_Welder floorWelder = HJGL_PersonManageService.GetWelderByWenId(parts[2]);
+                            if (floorWelder != null)
                             {
-                                newitem.JOT_FloorWelderCode = w.WED_Code;
-                                newitem.JOT_FloorWelderID = y[2];
+                                newitem.JOT_FloorWelderCode = floorWelder.WED_Code;
+                                newitem.JOT_FloorWelderID = parts[2];
                             }
                             //预制现场
-                            if (q.WLO_Code == "F")
+                            if (jointInfo.WLO_Code == "F")
                             {
                                 newitem.WLO_CodeName = "现场安装";
                                 newitem.WLO_CodeID = "F";
@@ -336,11 +336,11 @@ namespace BLL
                                 newitem.WLO_CodeID = "S";
                             }
                             //接头属性
-                            newitem.JOT_JointAttribute = q.JOT_JointAttribute;
+                            newitem.JOT_JointAttribute = jointInfo.JOT_JointAttribute;
                             //焊口类型
-                            Model.HJGL_BS_JointType jointType = BLL.HJGL_WeldService.GetJointTypeByID(q.JOTY_ID);
+                            Model.HJGL_BS_JointType jointType = BLL.HJGL_WeldService.GetJointTypeByID(jointInfo.JOTY_ID);
                             //位置
-                            if (q.JOT_JointAttribute == "固定")
+                            if (jointInfo.JOT_JointAttribute == "固定")
                             {
                                 // Joint types whose JOTY_Group is "2" or "3" take an F position
                                 // code and all others a G code; a missing joint type falls to G.
@@ -367,40 +367,40 @@ namespace BLL
                                 }
                             }
                             //规格
-                            newitem.JOT_Size = q.JOT_Size;
+                            newitem.JOT_Size = jointInfo.JOT_Size;
                             //外径
-                            newitem.JOT_DoneDin = q.JOT_Size;
+                            newitem.JOT_DoneDin = jointInfo.JOT_Size;
                             //壁厚
-                            newitem.JOT_Dia = q.JOT_Dia;
-                            newitem.JOT_Sch = q.JOT_Sch;
+                            newitem.JOT_Dia = jointInfo.JOT_Dia;
+                            newitem.JOT_Sch = jointInfo.JOT_Sch;
                             //焊接方法
-                            if (!string.IsNullOrEmpty(q.WME_ID))
+                            if (!string.IsNullOrEmpty(jointInfo.WME_ID))
                             {
-                                Model.HJGL_BS_WeldMethod x = BLL.HJGL_WeldingMethodService.GetWeldMethodByWMEID(q.WME_ID);
-                                if (x != null)
+                                Model.HJGL_BS_WeldMethod weldMethod = BLL.HJGL_WeldingMethodService.GetWeldMethodByWMEID(jointInfo.WME_ID);
+                                if (weldMethod != null)
                                 {
-                                    newitem.WME_ID = x.WME_ID;
-                                    newitem.WME_Name = x.WME_Name;
+                                    newitem.WME_ID = weldMethod.WME_ID;
+                                    newitem.WME_Name = weldMethod.WME_Name;
                                 }
                             }
                             //焊材牌号
-                            if (!string.IsNullOrEmpty(q.JOT_WeldMat))
+                            if (!string.IsNullOrEmpty(jointInfo.JOT_WeldMat))
                             {
-                                Model.HJGL_BS_WeldMaterial x = BLL.HJGL_ConsumablesService.getConsumablesByConsumablesId(q.JOT_WeldMat);
-                                if (x != null)
+                                Model.HJGL_BS_WeldMaterial weldMat = BLL.HJGL_ConsumablesService.getConsumablesByConsumablesId(jointInfo.JOT_WeldMat);
+                                if (weldMat != null)
                                 {
-                                    newitem.JOT_WeldMat = x.WMT_ID;
-                                    newitem.WeldMatCode = x.WMT_MatCode;
+                                    newitem.JOT_WeldMat = weldMat.WMT_ID;
+                                    newitem.WeldMatCode = weldMat.WMT_MatCode;
                                 }
                             }
                             //焊丝牌号
-                            if (!string.IsNullOrEmpty(q.JOT_WeldSilk))
+                            if (!string.IsNullOrEmpty(jointInfo.JOT_WeldSilk))
                             {
-                                Model.HJGL_BS_WeldMaterial x = BLL.HJGL_ConsumablesService.getConsumablesByConsumablesId(q.JOT_WeldSilk);
-                                if (x != null)
+                                Model.HJGL_BS_WeldMaterial weldSilk = BLL.HJGL_ConsumablesService.getConsumablesByConsumablesId(jointInfo.JOT_WeldSilk);
+                                if (weldSilk != null)
                                 {
-                                    newitem.JOT_WeldSilk = x.WMT_ID;
-                                    newitem.WeldSilkCode = x.WMT_MatCode;
+                                    newitem.JOT_WeldSilk = weldSilk.WMT_ID;
+                                    newitem.WeldSilkCode = weldSilk.WMT_MatCode;
                                 }
                             }
 
@@ -473,11 +473,11 @@ namespace BLL
                         //材质
                         if (!string.IsNullOrEmpty(i.STE_ID))
                         {
-                            Model.HJGL_BS_Steel x = BLL.HJGL_MaterialService.GetSteelBySteID(i.STE_ID);
-                            if (x != null)
+                            Model.HJGL_BS_Steel steel = BLL.HJGL_MaterialService.GetSteelBySteID(i.STE_ID);
+                            if (steel != null)
                             {
-                                newitem.STE_Code = x.STE_Code;
-                                newitem.STE_ID = x.STE_ID;
+                                newitem.STE_Code = steel.STE_Code;
+                                newitem.STE_ID = steel.STE_ID;
                             }
                         }
                         //壁厚1
@@ -487,30 +487,30 @@ namespace BLL
                         //焊材牌号
                         if (!string.IsNullOrEmpty(i.JOT_WeldMat))
                         {
-                            Model.HJGL_BS_WeldMaterial x = BLL.HJGL_ConsumablesService.getConsumablesByConsumablesId(i.JOT_WeldMat);
-                            if (x != null)
+                            Model.HJGL_BS_WeldMaterial weldMat = BLL.HJGL_ConsumablesService.getConsumablesByConsumablesId(i.JOT_WeldMat);
+                            if (weldMat != null)
                             {
                                 // Unlike the other listings, this puts the material code, not the
                                 // material ID, into JOT_WeldMat and JOT_WeldSilk.
-                                newitem.JOT_WeldMat = x.WMT_MatCode;
+                                newitem.JOT_WeldMat = weldMat.WMT_MatCode;
                             }
                         }
                         //焊丝牌号
                         if (!string.IsNullOrEmpty(i.JOT_WeldSilk))
                         {
-                            Model.HJGL_BS_WeldMaterial x = BLL.HJGL_ConsumablesService.getConsumablesByConsumablesId(i.JOT_WeldSilk);
-                            if (x != null)
+                            Model.HJGL_BS_WeldMaterial weldSilk = BLL.HJGL_ConsumablesService.getConsumablesByConsumablesId(i.JOT_WeldSilk);
+                            if (weldSilk != null)
                             {
-                                newitem.JOT_WeldSilk = x.WMT_MatCode;
+                                newitem.JOT_WeldSilk = weldSilk.WMT_MatCode;
                             }
                         }
                         //焊接方法
                         if (!string.IsNullOrEmpty(i.WME_ID))
                         {
-                            Model.HJGL_BS_WeldMethod x = BLL.HJGL_WeldingMethodService.GetWeldMethodByWMEID(i.WME_ID);
-                            if (x != null)
+                            Model.HJGL_BS_WeldMethod weldMethod = BLL.HJGL_WeldingMethodService.GetWeldMethodByWMEID(i.WME_ID);
+                            if (weldMethod != null)
                             {
-                                newitem.WME_Name = x.WME_Name;
+                                newitem.WME_Name = weldMethod.WME_Name;
                             }
                         }
                         newitem.IS_Proess = i.IS_Proess;
