@@ -43,12 +43,9 @@ namespace BLL
 
         public static Model.HJGL_BS_MaterialCompare GetMaterialCompare(string steId, string wmeId)
         {
-            Model.SGGLDB db = Funs.DB;
-
             // Unlike the check above, this ignores the record Id and returns the first match, or
             // null when the pair is not mapped.
-            Model.HJGL_BS_MaterialCompare t = Funs.DB.HJGL_BS_MaterialCompare.FirstOrDefault(x => x.STE_ID == steId && x.WME_ID == wmeId);
-            return t;
+            return Funs.DB.HJGL_BS_MaterialCompare.FirstOrDefault(x => x.STE_ID == steId && x.WME_ID == wmeId);
         }
         #endregion
 
