@@ -19,9 +19,7 @@ namespace BLL
         /// </summary>
         public static Model.HJGL_TP_TestPackage GetTP_TestPackageByID(string PTP_ID)
         {
-            Model.SGGLDB db = Funs.DB;
-            HJGL_TP_TestPackage testPackage = db.HJGL_TP_TestPackage.FirstOrDefault(e => e.PTP_ID == PTP_ID);
-            return testPackage;
+            return Funs.DB.HJGL_TP_TestPackage.FirstOrDefault(e => e.PTP_ID == PTP_ID);
         }
 
         /// <summary>
@@ -144,7 +142,7 @@ namespace BLL
         /// </summary>
         public static string IsExistNoHotHardItem(string PTP_ID)
         {
-            string result = string.Empty; ;
+            string result = string.Empty;
             Model.HJGL_TP_TestPackage testPackage = GetTP_TestPackageByID(PTP_ID);
             if (testPackage != null)
             {
@@ -165,7 +163,7 @@ namespace BLL
         /// </summary>
         public static string InspectionIsoRate(string PTP_ID)
         {
-            string result = string.Empty; ;
+            string result = string.Empty;
             Model.HJGL_TP_TestPackage testPackage = GetTP_TestPackageByID(PTP_ID);
             if (testPackage != null)
             {
