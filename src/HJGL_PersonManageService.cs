@@ -244,14 +244,14 @@ namespace BLL
                 {
                     Model.HJGL_BS_Welder worker2 = GetWelderByWenId(weldingUsingPlan.First().UsingManTwo);
                     ListItem[] item = new ListItem[2];
-                    item[0] = new ListItem(worker1.WED_Name ?? "", worker1.WED_ID.ToString());
-                    item[1] = new ListItem(worker2.WED_Name ?? "", worker2.WED_ID.ToString());
+                    item[0] = new ListItem(worker1.WED_Name ?? "", worker1.WED_ID);
+                    item[1] = new ListItem(worker2.WED_Name ?? "", worker2.WED_ID);
                     return item;
                 }
                 else
                 {
                     ListItem[] item = new ListItem[1];
-                    item[0] = new ListItem(worker1.WED_Name ?? "", worker1.WED_ID.ToString()); 
+                    item[0] = new ListItem(worker1.WED_Name ?? "", worker1.WED_ID); 
                     return item;
                 }
             }
@@ -290,7 +290,7 @@ namespace BLL
                 ListItem[] item = new ListItem[hjgl_Personnels.Count];
                 for (int i = 0; i < hjgl_Personnels.Count(); i++)
                 {
-                    item[i] = new ListItem(hjgl_Personnels[i].WED_Name + "(" + hjgl_Personnels[i].WED_Code + ")", hjgl_Personnels[i].WED_ID.ToString());
+                    item[i] = new ListItem(hjgl_Personnels[i].WED_Name + "(" + hjgl_Personnels[i].WED_Code + ")", hjgl_Personnels[i].WED_ID);
                 }
                 return item;
             }

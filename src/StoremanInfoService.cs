@@ -107,7 +107,7 @@ namespace BLL
             ListItem[] s = new ListItem[sl.Count];
             for (int i = 0; i < sl.Count; i++)
             {
-                s[i] = new ListItem(sl[i].StoreName, sl[i].StoremanId.ToString());
+                s[i] = new ListItem(sl[i].StoreName, sl[i].StoremanId);
             }
             return s;
         }
@@ -132,7 +132,7 @@ namespace BLL
             ListItem[] s = new ListItem[list.Count];
             for (int i = 0; i < list.Count; i++)
             {
-                s[i] = new ListItem(list[i].UserName, list[i].UserId.ToString());
+                s[i] = new ListItem(list[i].UserName, list[i].UserId);
             }
             return s;
         }
