@@ -134,7 +134,7 @@ namespace BLL
         /// <returns></returns>
         public static List<Model.HJGL_View_MatchPipeMaterial> GetViewMatchPipeMaterial(string projectId, string rbMatch)
         {
-            System.Collections.Generic.List<Model.HJGL_View_MatchPipeMaterial> viewMatchPipeMaterialList = new System.Collections.Generic.List<Model.HJGL_View_MatchPipeMaterial>();
+            List<Model.HJGL_View_MatchPipeMaterial> viewMatchPipeMaterialList = new List<Model.HJGL_View_MatchPipeMaterial>();
 
             // Null InCount or OutCount counts as 0. Only rows with a positive balance are loaded.
             // If there are none, the result is empty.
