@@ -518,7 +518,7 @@ namespace BLL
             // Removes a trailing 'G' when deleting or when the joint is not "固定", and adds one
             // otherwise. The checks make both directions idempotent, so 'G' is never doubled or
             // stripped twice.
-            if (operateState == "Delete" || jointAttribute != "固定")
+            if (operateState == Const.Delete || jointAttribute != "固定")
             {
                 HJGL_PW_JointInfo jointInfo = db.HJGL_PW_JointInfo.FirstOrDefault(e => e.JOT_ID == jotId);
                 // Needs an existing joint with a non-empty JOT_JointNo; a missing row or an empty
