@@ -39,7 +39,7 @@ namespace BLL
         {
             // A new entity is built instead of inserting the argument, so the caller's object is
             // not attached to the context; the caller must supply WeldRecordInId itself.
-            Model.WeldRecordIn newWeldRecor = new Model.WeldRecordIn
+            Model.WeldRecordIn newWeldRecordIn = new Model.WeldRecordIn
             {
                 WeldRecordInId = WeldRecor.WeldRecordInId,
                 WelderId = WeldRecor.WelderId,
@@ -50,7 +50,7 @@ namespace BLL
                 WeldJoint = WeldRecor.WeldJoint,
             };
 
-            Funs.DB.WeldRecordIn.InsertOnSubmit(newWeldRecor);
+            Funs.DB.WeldRecordIn.InsertOnSubmit(newWeldRecordIn);
             Funs.DB.SubmitChanges();
         }
         /// <summary>
@@ -60,15 +60,15 @@ namespace BLL
         public static void UpdateWeldRecor(Model.WeldRecordIn WeldRecor)
         {
             // A key with no stored record makes the update a no-op.
-            Model.WeldRecordIn newWeldRecor = Funs.DB.WeldRecordIn.FirstOrDefault(e => e.WeldRecordInId == WeldRecor.WeldRecordInId);
-            if (newWeldRecor != null)
+            Model.WeldRecordIn newWeldRecordIn = Funs.DB.WeldRecordIn.FirstOrDefault(e => e.WeldRecordInId == WeldRecor.WeldRecordInId);
+            if (newWeldRecordIn != null)
             {
-                newWeldRecor.WelderId = WeldRecor.WelderId;
-                newWeldRecor.WeldMothed = WeldRecor.WeldMothed;
-                newWeldRecor.QualifiedProjectCode = WeldRecor.QualifiedProjectCode;
-                newWeldRecor.WeldingDate = WeldRecor.WeldingDate;
-                newWeldRecor.ProjectCode = WeldRecor.ProjectCode;
-                newWeldRecor.WeldJoint = WeldRecor.WeldJoint;
+                newWeldRecordIn.WelderId = WeldRecor.WelderId;
+                newWeldRecordIn.WeldMothed = WeldRecor.WeldMothed;
+                newWeldRecordIn.QualifiedProjectCode = WeldRecor.QualifiedProjectCode;
+                newWeldRecordIn.WeldingDate = WeldRecor.WeldingDate;
+                newWeldRecordIn.ProjectCode = WeldRecor.ProjectCode;
+                newWeldRecordIn.WeldJoint = WeldRecor.WeldJoint;
                 Funs.DB.SubmitChanges();
             }
         }
@@ -79,10 +79,10 @@ namespace BLL
         public static void DeleteWeldRecorById(string WeldRecordInId)
         {
             Model.SGGLDB db = Funs.DB;
-            Model.WeldRecordIn newWeldRecor = db.WeldRecordIn.FirstOrDefault(e => e.WeldRecordInId == WeldRecordInId);
-            if (newWeldRecor != null)
+            Model.WeldRecordIn newWeldRecordIn = db.WeldRecordIn.FirstOrDefault(e => e.WeldRecordInId == WeldRecordInId);
+            if (newWeldRecordIn != null)
             {
-                db.WeldRecordIn.DeleteOnSubmit(newWeldRecor);
+                db.WeldRecordIn.DeleteOnSubmit(newWeldRecordIn);
                 db.SubmitChanges();
             }
         }
